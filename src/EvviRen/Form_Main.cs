@@ -1,0 +1,512 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Collections;
+using TXTextControl.DocumentServer;
+
+namespace EvviRen {
+	public partial class FormMain : Form
+	{
+		#region Struct: Ribbon
+		/// <summary>
+		/// These numeric IDs must equal the command IDs in the ribbon markup, since commands are
+		/// matched by number. A renumbering here must be done there too. The paste and borders
+		/// split buttons sit at 1055 and 1056, out of sequence with their groups.
+		/// </summary>
+		public enum RibbonMarkupCommand_TabHome : uint
+		{
+			cmdTabHome = (uint)1001,
+			cmdGrpClipboard = (uint)1002,
+			cmdSpltBtnPaste = (uint)1055,
+			cmdBtnPaste = (uint)1003,
+			cmdBtnCut = (uint)1004,
+			cmdBtnCopy = (uint)1005,
+			cmdBtnPasteSpecial = (uint)1006,
+			cmdGrpFont = (uint)1007,
+			cmdGrpParagraph = (uint)1008,
+			cmdBtnLstUnordered = (uint)1009,
+			cmdBtnLstOrdered = (uint)1010,
+			cmdBtnLstMultiLvl = (uint)1011,
+			cmdTglBtnULBullet = (uint)1012,
+			cmdTglBtnULDash = (uint)1013,
+			cmdTglBtnULAsterisk = (uint)1014,
+			cmdTglBtnULDiamond = (uint)1015,
+			cmdTglBtnULArrow = (uint)1016,
+			cmdBtnFmtBullets = (uint)1017,
+			cmdBtnFmtNumbering = (uint)1018,
+			cmdBtnFmtMultiLvl = (uint)1019,
+			cmdBtnIndDecr = (uint)1020,
+			cmdBtnIndIncr = (uint)1021,
+			cmdBtnTabPos = (uint)1022,
+			cmdTglBtnCntrlChar = (uint)1023,
+			cmdSpltBtnGlryStyles = (uint)1024,
+			cmdGrpStyles = (uint)1025,
+			cmdBtnManageStyles = (uint)1026,
+			cmdGrpEditing = (uint)1027,
+			cmdBtnFind = (uint)1028,
+			cmdBtnReplace = (uint)1029,
+            cmdBtnGoTo = (uint)1030,
+            cmdTglBtnHorAlignLeft = (uint)1031,
+            cmdTglBtnHorAlignCenter = (uint)1032,
+            cmdTglBtnHorAlignRight = (uint)1033,
+            cmdTglBtnHorAlignJust = (uint)1034,
+            cmdDrpDnBtnLnSpace = (uint)1035,
+            cmdChkBoxLnSpace_1_00 = (uint)1036,
+            cmdChkBoxLnSpace_1_15 = (uint)1037,
+            cmdChkBoxLnSpace_1_50 = (uint)1038,
+            cmdChkBoxLnSpace_2_00 = (uint)1039,
+            cmdChkBoxLnSpace_2_50 = (uint)1040,
+            cmdChkBoxLnSpace_3_00 = (uint)1041,
+            cmdSpltBtnBorders = (uint)1056,
+            cmdTglBtnBorderLeft = (uint)1043,
+            cmdTglBtnBorderTop = (uint)1044,
+            cmdTglBtnBorderRight = (uint)1045,
+            cmdTglBtnBorderBottom = (uint)1046,
+            cmdTglBtnBorderOutside = (uint)1047,
+            cmdTglBtnBorderAll = (uint)1048,
+            cmdTglBtnBorderInsideHor = (uint)1049,
+            cmdTglBtnBorderInsideVert = (uint)1050,
+            cmdBtnParFormat = (uint)1051,
+            cmdFntCntrol = (uint)1052
+		}
+
+		/// <summary>
+		/// Insert tab commands use the 2000 range, apart from the tab itself at 2000 and the
+		/// buttons starting at 2020. The ranges keep IDs unique across all tab enums.
+		/// </summary>
+		private enum RibbonMarkupCommand_TabInsert : uint
+		{
+			cmdTabInsert = (uint)2000,
+			cmdBtnBlankPage = (uint)2020,
+			cmdBtnPageBreak = (uint)2021,
+			cmdBtnInsertTable = (uint)2022,
+			cmdBtnInsertImage = (uint)2023,
+			cmdDrpDnBtnHyperlinks = (uint)2024,
+			cmdBtnInsertHyperlink = (uint)2025,
+			cmdBtnEditHyperlink = (uint)2026,
+			cmdDrpDnBtnBookmarks = (uint)2027,
+			cmdBtnInsertBookmark = (uint)2028,
+			cmdBtnEditBookmark = (uint)2029,
+			cmdTglBtnShowBookmarkMarkers = (uint)2030,
+			cmdDrpDnBtnHeader = (uint)2031,
+			cmdBtnEditHeader = (uint)2032,
+			cmdBtnRemoveHeader = (uint)2033,
+			cmdDrpDnBtnFooter = (uint)2034,
+			cmdBtnEditFooter = (uint)2035,
+			cmdBtnRemoveFooter = (uint)2036,
+			cmdDrpDnBtnTextFrames = (uint)2037,
+			cmdBtnInsertTextFrame = (uint)2038,
+			cmdTglBtnShowTextFrameMarkerLines = (uint)2039,
+			cmdBtnInsertFile = (uint)2040,
+			cmdDrpDnGlrySymbol = (uint)2041,
+			cmdBtnInsertChart = (uint)2042
+		}
+
+		/// <summary>
+		/// Mail merge commands occupy the 8000 range. Each value must match the ribbon markup entry
+		/// of the same name.
+		/// </summary>
+		private enum RibbonMarkupCommand_TabMailings : uint
+		{
+			cmdTabMailings = (uint)8000,
+			cmdGrpMailMerge = (uint)8001,
+			cmdSpltBtnGlryInsMergeField = (uint)8003,
+			cmdTglBtnHighlightMergeFields = (uint)8004,
+			cmdDrpDnInsertSpecialField = (uint)8005,
+			cmdBtnInsertIfField = (uint)8006,
+			cmdBtnInsertIncludeTextField = (uint)8007,
+			cmdBtnInsertDateField = (uint)8008,
+			cmdTglBtnShowFieldCodes = (uint)8009,
+			cmdTglBtnShowFieldText = (uint)8010,
+			cmdGrpMailMergeView = (uint)8011,
+			cmdGrpMailMergeDataSource = (uint)8012,
+			cmdGrpMailMergePreview = (uint)8013,
+			cmdBtnSelectDataSource = (uint)8014,
+			cmdTglBtnPreviewMergeFields = (uint)8016,
+			cmdBtnGoToFirstRecord = (uint)8017,
+			cmdBtnGoToPrevRecord = (uint)8018,
+			cmdBtnGoToNextRecord = (uint)8019,
+			cmdBtnGoToLastRecord = (uint)8020,
+			cmdDrpDnGlryMailMrgSelTable = (uint)8021,
+			cmdSpltBtnFinishAndMerge = (uint)8022,
+			cmdGrpMailMergeFinish = (uint)8023,
+			cmdBtnMergeIntoCurrent = (uint)8024,
+			cmdDrpDnMergeSaveSingle = (uint)8025,
+			cmdDrpDnMergeIntoIndivDocs = (uint)8026,
+			cmdBtnMergePrint = (uint)8027,
+			cmdBtnMergeFinishAndMerge = (uint)8028,
+			cmdBtnMergeToPDF = (uint)8029,
+			cmdBtnMergeToRTFs = (uint)8030,
+			cmdBtnMergeToDOCXs = (uint)8031,
+			cmdBtnMergeToDOCs = (uint)8032,
+			cmdBtnMergeToHTMLs = (uint)8033,
+			cmdBtnMergeToTXTs = (uint)8034,
+			cmdBtnMergeToPDFs = (uint)8035,
+			cmdBtnMergeToRTF = (uint)8036,
+			cmdBtnMergeToDOCX = (uint)8037,
+			cmdBtnMergeToDOC = (uint)8038,
+			cmdBtnMergeToHTML = (uint)8039,
+			cmdBtnMergeToTXT = (uint)8040,
+			cmdSpltBtnGlryInsertMergeBlock = (uint)8041
+		}
+
+		/// <summary>
+		/// Page layout IDs sit in the 3000 range and must stay distinct from every other tab's IDs.
+		/// </summary>
+		internal enum RibbonMarkupCommand_TabPageLayout : uint
+		{
+			cmdTabPageLayout = (uint)3000,
+			cmdBtnPageSetup = (uint)3020,
+			cmdDrpDnGlryOrientation = (uint)3021,
+			cmdBtnPortrait = (uint)3022,
+			cmdBtnLandscape = (uint)3023,
+			cmdDrpDnGlryColumns = (uint)3024,
+			cmdBtnOneColumn = (uint)3025,
+			cmdBtnTwoColumns = (uint)3026,
+			cmdBtnThreeColumns = (uint)3027,
+			cmdBtnMoreColumns = (uint)3028,
+			cmdDrpDnGlryBreaks = (uint)3029,
+			cmdBtnPageFrame = (uint)3035
+		}
+
+		/// <summary>
+		/// The zoom check boxes 4023 to 4029 run in the same order as the ZoomButton members.
+		/// </summary>
+		private enum RibbonMarkupCommand_TabView : uint
+		{
+			cmdTabView = (uint)4000,
+			cmdBtnPrintLayout = (uint)4020,
+			cmdBtnDraft = (uint)4021,
+			cmdDrpDnBtnZoom = (uint)4022,
+			cmdChkZoom_025 = (uint)4023,
+			cmdChkZoom_050 = (uint)4024,
+			cmdChkZoom_075 = (uint)4025,
+			cmdChkZoom_100 = (uint)4026,
+			cmdChkZoom_150 = (uint)4027,
+			cmdChkZoom_200 = (uint)4028,
+			cmdChkZoom_400 = (uint)4029,
+			cmdChkRulerHor = (uint)4030,
+			cmdChkRulerVert = (uint)4031,
+			cmdChkStatusBar = (uint)4032,
+			cmdBtnProofing = (uint)4033,
+			cmdTglBtnSpellCheck = (uint)4034
+		}
+
+		/// <summary>
+		/// Save As commands use the 10040 range, clear of the symbol gallery range at 10060.
+		/// </summary>
+		private enum SaveAsButtonCommand : uint
+		{
+			cmdBtnSaveAsDoc = (uint)10040,
+			cmdBtnSaveAsDocx = (uint)10041,
+			cmdBtnSaveAsRTF = (uint)10042,
+			cmdBtnSaveAsPDF = (uint)10043,
+			cmdBtnSaveAsHTML = (uint)10044,
+			cmdBtnSaveAsOtherFormats = (uint)10045
+		}
+
+		/// <summary>
+		/// The members count from 0 in the same order as cmdTglBtnULBullet through cmdTglBtnULArrow
+		/// (1012 to 1016). For example, Dash is 1 and pairs with 1013.
+		/// </summary>
+		public enum UnorderedListGalleryButton : uint
+		{
+			Bullet,
+			Dash,
+			Asterisk,
+			Diamond,
+			Arrow
+		}
+
+		/// <summary>
+		/// Ordered like cmdChkZoom_025 through cmdChkZoom_400, so _025 is 0 and pairs with 4023.
+		/// </summary>
+		private enum ZoomButton
+		{
+			_025,
+			_050,
+			_075,
+			_100,
+			_150,
+			_200,
+			_400
+		}
+		#endregion
+
+		#region GalleryButton MarkupCommand IDs
+
+		/// <summary>
+		/// The symbol IDs run contiguously from 10060 in the same order as SymbolButtonTextIndex.
+		/// An ID minus 10060 gives the index; for example, 10062 minus 10060 is 2, which is Euro.
+		/// </summary>
+		private enum SymbolGalleryButtonCommand : uint
+		{
+			cmdBtnSymbol_TM = (uint)10060,
+			cmdBtnSymbol_szLig = (uint)10061,
+			cmdBtnSymbol_euro = (uint)10062,
+			cmdBtnSymbol_pound = (uint)10063,
+			cmdBtnSymbol_yen = (uint)10064,
+			cmdBtnSymbol_copyright = (uint)10065,
+			cmdBtnSymbol_registered = (uint)10066,
+			cmdBtnSymbol_plusMinus = (uint)10067,
+			cmdBtnSymbol_inequal = (uint)10068,
+			cmdBtnSymbol_lte = (uint)10069,
+			cmdBtnSymbol_gte = (uint)10070,
+			cmdBtnSymbol_division = (uint)10071,
+			cmdBtnSymbol_multiplication = (uint)10072,
+			cmdBtnSymbol_infinity = (uint)10073,
+			cmdBtnSymbol_micro = (uint)10074,
+			cmdBtnSymbol_alpha = (uint)10075,
+			cmdBtnSymbol_pi = (uint)10076,
+			cmdBtnSymbol_omega = (uint)10077,
+			cmdBtnSymbol_sigma = (uint)10078,
+			cmdBtnSymbol_smiling = (uint)10079
+		}
+
+		/// <summary>
+		/// The order must stay parallel to SymbolGalleryButtonCommand. Inserting or moving a member
+		/// shifts every index after it.
+		/// </summary>
+		private enum SymbolButtonTextIndex
+		{
+			TM,
+			SzLig,
+			Euro,
+			Pound,
+			Yen,
+			Copyright,
+			Registered,
+			PlusMinus,
+			Inequal,
+			Lte,
+			Gte,
+			Division,
+			Multiplication,
+			Infinity,
+			Micro,
+			Alpha,
+			Pi,
+			Omega,
+			Sigma,
+			Smiling
+		}
+
+		/// <summary>
+		/// Twelve members, in rows of four: top, middle, bottom, each with left, center, right and
+		/// justify.
+		/// </summary>
+		private enum TblCellAlignButton
+		{
+			TopLeft,
+			TopCenter,
+			TopRight,
+			TopJust,
+			MidLeft,
+			MidCenter,
+			MidRight,
+			MidJust,
+			BotLeft,
+			BotCenter,
+			BotRight,
+			BotJust
+		}
+		#endregion
+	}
+
+	static class Program
+	{
+		/// <summary>
+		/// Der Haupteinstiegspunkt für die Anwendung.
+		/// </summary>
+		[STAThread]
+		static void Main(string[] args)
+		{
+			Application.EnableVisualStyles();
+			// This must run before any window is created, so it comes ahead of constructing
+			// FormMain.
+			Application.SetCompatibleTextRenderingDefault(false);
+			// The command-line arguments go to the form unchanged. The call blocks until the main
+			// window closes.
+			Application.Run(new FormMain(args));
+		}
+	}
+
+    /// <summary>
+    /// Exposes an untyped chart series collection as a typed IList&lt;SeriesProxy&gt;. Every member
+    /// casts Series to IList or ICollection on each call, so the wrapped object must implement
+    /// those interfaces. Changes go straight to the wrapped collection.
+    /// </summary>
+    public class SeriesCollectionProxy : IList<SeriesProxy>
+    {
+        IEnumerator<SeriesProxy> IEnumerable<SeriesProxy>.GetEnumerator()
+        {
+            return this.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return this.GetEnumerator();
+        }
+
+        /// <summary>
+        /// One enumerator backs both GetEnumerator overloads. It wraps the untyped enumerator of
+        /// Series so each element comes out as a SeriesProxy.
+        /// </summary>
+        private IEnumerator<SeriesProxy> GetEnumerator()
+        {
+            return new SeriesProxyEnumerator(((IEnumerable)Series).GetEnumerator());
+        }
+
+        public class SeriesProxyEnumerator : IEnumerator<SeriesProxy>
+        {
+            #region Private members
+
+            IEnumerator _seriesEnumerator;
+
+            #endregion
+
+            public SeriesProxyEnumerator(IEnumerator seriesEnumerator)
+            {
+                _seriesEnumerator = seriesEnumerator;
+            }
+
+            public SeriesProxy Current
+            {
+                get
+                {
+                    // A new SeriesProxy is built on every read of Current. Two reads of the same
+                    // position give equal contents but distinct wrapper objects.
+                    return new SeriesProxy(_seriesEnumerator.Current);
+                }
+            }
+
+            SeriesProxy IEnumerator<SeriesProxy>.Current
+            {
+                get
+                {
+                    return this.Current;
+                }
+            }
+
+            public void Dispose()
+            {
+                ((IDisposable)_seriesEnumerator).Dispose();
+            }
+
+            object IEnumerator.Current
+            {
+                get
+                {
+                    return this.Current;
+                }
+            }
+
+            public bool MoveNext()
+            {
+                return _seriesEnumerator.MoveNext();
+            }
+
+            public void Reset()
+            {
+                _seriesEnumerator.Reset();
+            }
+        }
+
+        /// <summary>
+        /// The collection is set only in the constructor, so a proxy always points at the same
+        /// underlying collection.
+        /// </summary>
+        public object Series { get; private set; }
+
+        public SeriesCollectionProxy(object series)
+        {
+            Series = series;
+        }
+
+        #region IList<SeriesProxy> Members
+
+        /// <summary>
+        /// Lookup compares the wrapped Series objects, not the proxies. A fresh proxy around the
+        /// same series is therefore found, even though wrappers are never identical.
+        /// </summary>
+        public int IndexOf(SeriesProxy item)
+        {
+            return ((IList)Series).IndexOf(item.Series);
+        }
+
+        public void Insert(int index, SeriesProxy item)
+        {
+            ((IList)Series).Insert(index, item.Series);
+        }
+
+        public void RemoveAt(int index)
+        {
+            ((IList)Series).RemoveAt(index);
+        }
+
+        /// <summary>
+        /// Like Current, the getter wraps on each access, so this[i] == this[i] compares two
+        /// distinct objects. The setter stores only the wrapped series.
+        /// </summary>
+        public SeriesProxy this[int index]
+        {
+            get
+            {
+                return new SeriesProxy(((IList)Series)[index]);
+            }
+            set
+            {
+                ((IList)Series)[index] = value.Series;
+            }
+        }
+
+        #endregion
+
+        #region ICollection<SeriesProxy> Members
+
+        public void Add(SeriesProxy item)
+        {
+            ((IList)Series).Add(item.Series);
+        }
+
+        public void Clear()
+        {
+            ((IList)Series).Clear();
+        }
+
+        public bool Contains(SeriesProxy item)
+        {
+            return ((IList)Series).Contains(item.Series);
+        }
+
+        /// <summary>
+        /// The caller's array must have room for Count slots from arrayIndex on. For example, with
+        /// Count 3 and arrayIndex 2, slots 2, 3 and 4 are written.
+        /// </summary>
+        public void CopyTo(SeriesProxy[] array, int arrayIndex)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                array[arrayIndex + i] = this[i];
+            }
+        }
+
+        public int Count
+        {
+            get { return ((ICollection)Series).Count; }
+        }
+
+        public bool IsReadOnly
+        {
+            get { return ((IList)Series).IsReadOnly; }
+        }
+
+        public bool Remove(SeriesProxy item)
+        {
+            ((IList)Series).Remove(item.Series);
+            return true;
+        }
+
+        #endregion
+    }
+}
