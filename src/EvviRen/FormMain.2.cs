@@ -157,8 +157,8 @@ namespace EvviRen
 
 		private TextControl _textControl;
 		/// <summary>
-		/// Docked at the left edge with left alignment, yet bound to TextControl.RulerBar, while
-		/// _rulerBarVert is docked at the top and bound to VerticalRulerBar. Rebind both together
+		/// Docked at the top and bound to TextControl.RulerBar, while _rulerBarVert is docked at
+		/// the left edge with left alignment and bound to VerticalRulerBar. Rebind both together
 		/// if either changes.
 		/// </summary>
 		private RulerBar _rulerBarHor;
@@ -301,8 +301,8 @@ namespace EvviRen
 			// _pnlMain
 			// 
 			this._pnlMain.Controls.Add(this._textControl);
-			this._pnlMain.Controls.Add(this._rulerBarHor);
 			this._pnlMain.Controls.Add(this._rulerBarVert);
+			this._pnlMain.Controls.Add(this._rulerBarHor);
 			this._pnlMain.Controls.Add(this._statusBar);
 			this._pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._pnlMain.Location = new System.Drawing.Point(0, 100);
@@ -481,16 +481,16 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Text_field_properties.Visible = false;
 			this._mnuItem_contextMenu_Text_field_properties.Click += new System.EventHandler(this.MnuItem_contextMenu_Text_field_properties_Click);
 			// 
-			// _rulerBarHor
+			// _rulerBarVert
 			// 
-			this._rulerBarHor.Alignment = TXTextControl.RulerBarAlignment.Left;
-			this._rulerBarHor.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(220)))), ((int)(((byte)(231)))), ((int)(((byte)(245)))));
-			this._rulerBarHor.Dock = System.Windows.Forms.DockStyle.Left;
-			this._rulerBarHor.Location = new System.Drawing.Point(0, 25);
-			this._rulerBarHor.Name = "_rulerBarHor";
-			this._rulerBarHor.Size = new System.Drawing.Size(25, 419);
-			this._rulerBarHor.TabIndex = 3;
-			this._rulerBarHor.Text = "rulerBar2";
+			this._rulerBarVert.Alignment = TXTextControl.RulerBarAlignment.Left;
+			this._rulerBarVert.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(220)))), ((int)(((byte)(231)))), ((int)(((byte)(245)))));
+			this._rulerBarVert.Dock = System.Windows.Forms.DockStyle.Left;
+			this._rulerBarVert.Location = new System.Drawing.Point(0, 25);
+			this._rulerBarVert.Name = "_rulerBarVert";
+			this._rulerBarVert.Size = new System.Drawing.Size(25, 419);
+			this._rulerBarVert.TabIndex = 3;
+			this._rulerBarVert.Text = "rulerBar2";
 			// 
 			// _statusBar
 			// 
@@ -507,16 +507,16 @@ namespace EvviRen
 			this._statusBar.Size = new System.Drawing.Size(920, 22);
 			this._statusBar.TabIndex = 0;
 			// 
-			// _rulerBarVert
+			// _rulerBarHor
 			// 
-			this._rulerBarVert.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(220)))), ((int)(((byte)(231)))), ((int)(((byte)(245)))));
-			this._rulerBarVert.Dock = System.Windows.Forms.DockStyle.Top;
-			this._rulerBarVert.Location = new System.Drawing.Point(0, 0);
-			this._rulerBarVert.Name = "_rulerBarVert";
-			this._rulerBarVert.Size = new System.Drawing.Size(920, 25);
-			this._rulerBarVert.TabIndex = 1;
-			this._rulerBarVert.Text = "rulerBar1";
-			this._rulerBarVert.DoubleClick += new System.EventHandler(this.RulerBarVert_DoubleClick);
+			this._rulerBarHor.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(220)))), ((int)(((byte)(231)))), ((int)(((byte)(245)))));
+			this._rulerBarHor.Dock = System.Windows.Forms.DockStyle.Top;
+			this._rulerBarHor.Location = new System.Drawing.Point(0, 0);
+			this._rulerBarHor.Name = "_rulerBarHor";
+			this._rulerBarHor.Size = new System.Drawing.Size(920, 25);
+			this._rulerBarHor.TabIndex = 1;
+			this._rulerBarHor.Text = "rulerBar1";
+			this._rulerBarHor.DoubleClick += new System.EventHandler(this.RulerBarVert_DoubleClick);
 			// 
 			// _imgLstGalleryUL
 			// 

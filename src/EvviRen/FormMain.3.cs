@@ -6,6 +6,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using EvviRen.Properties;
+using ValneRa;
 using TXTextControl;
 using TXTextControl.DataVisualization;
 
@@ -357,17 +358,14 @@ namespace EvviRen
 		}
 
 		/// <summary>
-		/// The ruler bar fields are assigned crosswise: the field named vertical goes to RulerBar
-		/// and the field named horizontal goes to VerticalRulerBar. Only the first command line
+		/// The ruler bars are bound in InitializeComponent. Only the first command line
 		/// argument is used, and it is opened later in Load, once the ribbon and the settings are
 		/// ready.
 		/// </summary>
 		public FormMain(string[] args)
 		{
 			InitializeComponent();
-			_textControl.RulerBar = _rulerBarVert;
 			_textControl.StatusBar = _statusBar;
-			_textControl.VerticalRulerBar = _rulerBarHor;
 			_fileHandler = new FileHandler(this, _textControl);
 			_fileDragDrop = new FileDragDropHandler();
 			if (args.Length > 0)
@@ -416,8 +414,8 @@ namespace EvviRen
 					base.Text = _fileHandler.PrintDocumentName;
 				}
 			}
-			// Marks the document dirty even when nothing has been edited yet.
-			_fileHandler.DocumentDirty = true;
+			// A new or just opened document starts as unchanged.
+			_fileHandler.DocumentDirty = false;
 			UpdateGUIState();
 		}
 
@@ -642,6 +640,9 @@ namespace EvviRen
 				{
 				case DialogResult.Yes:
 					_fileHandler.FileSave();
+					// An empty file name means the save dialog was dismissed, so nothing is lost.
+					if (_fileHandler.DocumentFileName == "")
+						return;
 					break;
 				case DialogResult.Cancel:
 					return;
@@ -824,6 +825,8 @@ namespace EvviRen
 				Settings.Default.LastWindowPos = new Point(base.RestoreBounds.Left, base.RestoreBounds.Top);
 				Settings.Default.LastWindowSize = new Size(base.RestoreBounds.Width, base.RestoreBounds.Height);
 			}
+			// A minimized window is reopened in its normal state.
+			Settings.Default.LastWindowState = base.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : base.WindowState;
 			Settings.Default.Save();
 		}
 	}

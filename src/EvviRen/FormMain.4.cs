@@ -565,13 +565,13 @@ namespace EvviRen
 
             int iSelStart = _textControl.Selection.Start;
 
-            // The TextChars lookup runs before the bound test, so the upper bound check does not
-            // guard that index. Only when every condition passes is the item placed beside the
-            // caret. Otherwise it is anchored at the left.
+            // The bound test runs before the TextChars lookup, so that index is guarded. Only when
+            // every condition passes is the item placed beside the caret. Otherwise it is anchored
+            // at the left.
             if ((_textControl.TextChars.Count > 0) &&
+                (iSelStart < _textControl.TextChars.Count) &&
                 (_textControl.TextChars[iSelStart] != null) &&
-                (_textControl.Paragraphs.GetItem(iSelStart) != null) &&
-                (iSelStart < _textControl.TextChars.Count))
+                (_textControl.Paragraphs.GetItem(iSelStart) != null))
             {
                 Rectangle rcFirstCharInPara = _textControl.TextChars[iSelStart].Bounds;
 
@@ -609,9 +609,9 @@ namespace EvviRen
             try
             {
                 if ((_textControl.TextChars.Count > 0) &&
+                    (iSelStart < _textControl.TextChars.Count) &&
                     (_textControl.TextChars[iSelStart] != null) &&
-                    (_textControl.Paragraphs.GetItem(iSelStart) != null) &&
-                    (iSelStart < _textControl.TextChars.Count))
+                    (_textControl.Paragraphs.GetItem(iSelStart) != null))
                 {
                     Rectangle rcFirstCharInPara = _textControl.TextChars[iSelStart].Bounds;
 
@@ -826,8 +826,7 @@ namespace EvviRen
             switch (buttonCommandID)
             {
                 case SaveAsButtonCommand.cmdBtnSaveAsDoc:
-                    // The Doc button saves in TX Text Control's own InternalUnicodeFormat.
-                    streamType = TXTextControl.StreamType.InternalUnicodeFormat;
+                    streamType = TXTextControl.StreamType.MSWord;
                     break;
 
                 case SaveAsButtonCommand.cmdBtnSaveAsDocx:

@@ -15,7 +15,7 @@ namespace EvviRen
       //
       // Form related globals
       //
-      private string _strSettingsFile = System.IO.Path.Combine(Config.ExecutablePath, "EvviRen_Settings.xml");
+      internal string _strSettingsFile = System.IO.Path.Combine(Config.ExecutablePath, "EvviRen_Settings.xml");
 
       #endregion
    }

@@ -183,7 +183,7 @@ namespace EvviRen
                 ((bool)_textControl.InputFormat.Superscript))
             {
 				_fntCntrl.VerticalPositioning =
-                    FontVerticalPosition.Superscript;
+                    FontVerticalPosition.SuperScript;
             }
             else
             {
@@ -203,7 +203,7 @@ namespace EvviRen
                ((bool)_textControl.InputFormat.Subscript))
             {
 				_fntCntrl.VerticalPositioning = 
-					FontVerticalPosition.Subscript;
+					FontVerticalPosition.SubScript;
             }
             else
             {
@@ -636,19 +636,19 @@ namespace EvviRen
 			switch (btnID)
 			{
 				case OrderedListGalleryButton._123:
-					_textControl.InputFormat.NumberedListFormat = NumberFormat.ArabicNumbers;
+					_textControl.InputFormat.NumberedListFormat = NumberFormat.ARABIC;
 					break;
 				case OrderedListGalleryButton.ABC: 
-					_textControl.InputFormat.NumberedListFormat = NumberFormat.CapitalLetters;
+					_textControl.InputFormat.NumberedListFormat = NumberFormat.UPPERLETTER;
 					break;
 				case OrderedListGalleryButton.abc: 
-					_textControl.InputFormat.NumberedListFormat = NumberFormat.Letters;
+					_textControl.InputFormat.NumberedListFormat = NumberFormat.LOWERLETTER;
 					break;
 				case OrderedListGalleryButton.I_II_III: 
-					_textControl.InputFormat.NumberedListFormat = NumberFormat.CapitalRomanNumbers;
+					_textControl.InputFormat.NumberedListFormat = NumberFormat.UPPERROMAN;
 					break;
 				case OrderedListGalleryButton.i_ii_iii: 
-					_textControl.InputFormat.NumberedListFormat = NumberFormat.RomanNumbers;
+					_textControl.InputFormat.NumberedListFormat = NumberFormat.LOWERROMAN;
 					break;
 					default: break;
             }
@@ -728,19 +728,19 @@ namespace EvviRen
 			switch (btnID)
 			{
 				case MultiLvlListGalleryButton._123:
-					_textControl.InputFormat.StructuredListFormat = NumberFormat.ArabicNumbers;
+					_textControl.InputFormat.StructuredListFormat = NumberFormat.ARABIC;
 					break;
 				case MultiLvlListGalleryButton.ABC: 
-					_textControl.InputFormat.StructuredListFormat = NumberFormat.CapitalLetters;
+					_textControl.InputFormat.StructuredListFormat = NumberFormat.UPPERLETTER;
 					break;
 				case MultiLvlListGalleryButton.abc: 
-					_textControl.InputFormat.StructuredListFormat = NumberFormat.Letters;
+					_textControl.InputFormat.StructuredListFormat = NumberFormat.LOWERLETTER;
 					break;
 				case MultiLvlListGalleryButton.I_II_III: 
-					_textControl.InputFormat.StructuredListFormat = NumberFormat.CapitalRomanNumbers;
+					_textControl.InputFormat.StructuredListFormat = NumberFormat.UPPERROMAN;
 					break;
 				case MultiLvlListGalleryButton.i_ii_iii: 
-					_textControl.InputFormat.StructuredListFormat = NumberFormat.RomanNumbers;
+					_textControl.InputFormat.StructuredListFormat = NumberFormat.LOWERROMAN;
 					break;
 					default: break;
             }
@@ -988,11 +988,11 @@ namespace EvviRen
                                 break;
                             // The opposite flag is cleared before the new one is set, so the two
                             // positions are never both set.
-                            case FontVerticalPosition.Subscript:
+                            case FontVerticalPosition.SubScript:
 								_textControl.InputFormat.Superscript = false;
                                 _textControl.InputFormat.Subscript = true;
                                 break;
-                            case FontVerticalPosition.Superscript:
+                            case FontVerticalPosition.SuperScript:
 								_textControl.InputFormat.Subscript = false;
                                 _textControl.InputFormat.Superscript = true;
                                 break;

@@ -20,11 +20,7 @@ namespace EvviRen
     public partial class FormMain : Form
     {
         #region Private Member Functions and Delegates
-         private RibbonLib.Ribbon _ribbonMain;
-        private TXTextControl.TextControl _textControl;
         private MSChartProxy _chartCur;
-        private RibbonButton _btnUndo;
-        private RibbonButton _btnRedo;
 
         private FontControlState _fntCntrlState;
         #region Home
@@ -200,12 +196,12 @@ namespace EvviRen
             // The slots are indexed by enum value, so the order of the enum members does not have
             // to match the order of these lines.
             this._chkBoxesLineSpace = new RibbonCheckBox[Enum.GetValues(typeof(LineSpaceChkBox)).Length];
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox.Single] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpaceSingle);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox.OneAndAHalf] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace1pt5);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._Double] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpaceDouble);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox.Two] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace2);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox.Two5] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace2pt5);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox.Three] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace3);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_00] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpaceSingle);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_15] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace1pt5);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_50] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpaceDouble);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._2_00] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace2);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._2_50] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace2pt5);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._3_00] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace3);
 
             // All eight border buttons share one handler, which tells them apart by sender.
             this._tglBtnsBorder = new RibbonToggleButton[Enum.GetValues(typeof(BorderButton)).Length];
@@ -213,10 +209,10 @@ namespace EvviRen
             this._tglBtnsBorder[(int)BorderButton.Top] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderTop);
             this._tglBtnsBorder[(int)BorderButton.Left] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderLeft);
             this._tglBtnsBorder[(int)BorderButton.Right] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderRight);
-            this._tglBtnsBorder[(int)BorderButton.NoBorder] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderNone);
+            this._tglBtnsBorder[(int)BorderButton.InsideVert] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderNone);
             this._tglBtnsBorder[(int)BorderButton.All] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderAll);
             this._tglBtnsBorder[(int)BorderButton.Outside] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderOutside);
-            this._tglBtnsBorder[(int)BorderButton.Inside] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderInside);
+            this._tglBtnsBorder[(int)BorderButton.InsideHor] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderInside);
 
             this._btnParFormat = new RibbonButton(_ribbonMain, (uint)CmdID.ParagraphBtnParFormat);
             #endregion
@@ -415,22 +411,22 @@ namespace EvviRen
             switch (_textControl.InputFormat.LineSpacing)
             {
                 case 100:
-                    _chkBoxesLineSpace[(int)LineSpaceChkBox.Single].BooleanValue = true;
+                    _chkBoxesLineSpace[(int)LineSpaceChkBox._1_00].BooleanValue = true;
                     break;
                 case 115:
-                    _chkBoxesLineSpace[(int)LineSpaceChkBox.OneAndAHalf].BooleanValue = true;
+                    _chkBoxesLineSpace[(int)LineSpaceChkBox._1_15].BooleanValue = true;
                     break;
                 case 150:
-                    _chkBoxesLineSpace[(int)LineSpaceChkBox._Double].BooleanValue = true;
+                    _chkBoxesLineSpace[(int)LineSpaceChkBox._1_50].BooleanValue = true;
                     break;
                 case 200:
-                    _chkBoxesLineSpace[(int)LineSpaceChkBox.Two].BooleanValue = true;
+                    _chkBoxesLineSpace[(int)LineSpaceChkBox._2_00].BooleanValue = true;
                     break;
                 case 250:
-                    _chkBoxesLineSpace[(int)LineSpaceChkBox.Two5].BooleanValue = true;
+                    _chkBoxesLineSpace[(int)LineSpaceChkBox._2_50].BooleanValue = true;
                     break;
                 case 300:
-                    _chkBoxesLineSpace[(int)LineSpaceChkBox.Three].BooleanValue = true;
+                    _chkBoxesLineSpace[(int)LineSpaceChkBox._3_00].BooleanValue = true;
                     break;
             }
             #endregion

@@ -885,12 +885,6 @@ namespace EvviRen
 			I_II_III,
 			i_ii_iii
 		}
-		private enum FieldDisplayMode : int
-		{
-			ShowFieldText,
-			ShowFieldCodes,
-			PreviewFields
-		}
 		/// <summary>
 		/// The values are not in member order: dropdowns use 7004 to 7010 and 7034, and their
 		/// buttons use 7011 and up.
@@ -944,5 +938,22 @@ namespace EvviRen
 
 
 
+	}
+
+	/// <summary>
+	/// Reads the ribbon font control's three-state values as the flags the input format takes:
+	/// only Set counts as on.
+	/// </summary>
+	internal static class FontPropertiesExtensions
+	{
+		public static bool IsSet(this FontProperties value)
+		{
+			return value == FontProperties.Set;
+		}
+
+		public static bool IsSet(this FontUnderline value)
+		{
+			return value == FontUnderline.Set;
+		}
 	}
 }

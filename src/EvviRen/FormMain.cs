@@ -36,141 +36,45 @@ namespace EvviRen
         int _nMergedDocs = 0;
 
         #region Variables - User interface and controls
-        private System.ComponentModel.IContainer components;
-        private RibbonLib.Ribbon _ribbonMain;
-        private Panel _pnlMain;
-        private ImageList _imgLstGalleryUL;
-        private ImageList _imgLstGalleryOL;
-        private ImageList _imgLstGalleryMultiLvl;
-        private TextControl _textControl;
-        private RulerBar _rulerBarVert;
-        private RulerBar _rulerBarHor;
-        private ImageList _imgLstBreaks;
-        private ImageList _imgLstSaveAs;
-        private ImageList _imgLstPrint;
-        private ImageList _imgLstMailings;
-        private TXTextControl.StatusBar _statusBar;
         #region Context menu for image objects
-        private ContextMenuStrip _contextMenu_Chart;
-        private ToolStripMenuItem _mnuItem_contextMenu_Chart_Cut;
-        private ToolStripMenuItem _mnuItem_contextMenu_Chart_Copy;
-        private ToolStripMenuItem _mnuItem_contextMenu_Chart_Paste;
-        private ToolStripMenuItem _contextMenu_Chart_Format;
-        private ToolStripMenuItem _contextMenu_Chart_EditData;
         #endregion Context menu for image objects
 
         #region Context menu normal text
-		internal ContextMenuStrip _contextMenu_Text;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_Cut;
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_Copy;
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_Paste;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_Character;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_Paragraph;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_BulletsAndNumbering;
 
-        internal ToolStripSeparator menuItem1;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_InsertTable;
-        ToolStripMenuItem _mnuItem_contextMenu_Text_MergeCells;
-        ToolStripMenuItem _mnuItem_contextMenu_Text_SplitCells;
-        internal ToolStripMenuItem _mnuItem_contextMenu_Text_TableProperties;
         #endregion Context menu normal text
 
         #region Context menu image objects
-        internal ContextMenuStrip _contextMenu_Images;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Images_Cut;
-        internal ToolStripMenuItem _mnuItem_contextMenu_Images_Copy;
-        internal ToolStripMenuItem _mnuItem_contextMenu_Images_Paste;
 
-        internal ToolStripSeparator _sep_contextMenu_Images_01;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_Images_FormatImage;
         #endregion Context menu image objects
 
         #region Context menu text frames
-        internal ContextMenuStrip _contextMenu_TextFrames;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_TextFrames_Cut;
-        internal ToolStripMenuItem _mnuItem_contextMenu_TextFrames_Copy;
-        internal ToolStripMenuItem _mnuItem_contextMenu_TextFrames_Paste;
 
-        internal ToolStripMenuItem _mnuItem_contextMenu_TextFrames_FormatTextFrame;
         #endregion Context menu text frames
 
         #region Context menu fields
-        private ToolStripSeparator _tsSep_contextMenu_Text_fields;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Text_delete_field;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Text_field_properties;
 
-        private ToolStripSeparator toolStripSeparator1;
         #endregion Context menu fields
 
         #region Context menu image objects - text wrap
-        private ToolStripSeparator _toolStripSep_contextMenu_images_belowZOrder;
-        private ToolStripSeparator _sep_contextMenu_Images_03;
-        private ToolStripSeparator toolStripSeparator2;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_bringToFront;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_sendToBack;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_textWrapping;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_bringToFront_bringToFront;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_bringToFront_bringForward;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_bringToFront_bringInFrontOfText;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_textWrapping_inLineWithText;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_textWrapping_topAndBottom;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_textWrapping_square;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_textWrapping_behindText;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_textWrapping_inFrontOfText;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_sendToBack_sendToBack;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_sendToBack_sendBackward;
-        private ToolStripMenuItem _mnuItem_contextMenu_Images_sendToBack_sendBehindText;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_bringToFront;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_bringToFront_bringToFront;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_bringToFront_bringForward;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_bringToFront_bringInFrontOfText;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_sendToBack;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_sendToBack_sendToBack;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_sendToBack_sendBackward;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_sendToBack_sendBehindText;
-        private ToolStripSeparator _toolStripSep_contextMenu_charts_belowZOrder;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_textWrapping;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_textWrapping_inLineWithText;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_textWrapping_topAndBottom;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_textWrapping_square;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_textWrapping_behindText;
-        private ToolStripMenuItem _mnuItem_contextMenu_Charts_textWrapping_inFrontOfText;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront_bringToFront;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront_bringForward;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront_bringInFrontOfText;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_sendToBack;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_sendToBack_sendToBack;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_sendToBack_sendBackward;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_sendToBack_sendBehindText;
 
-        private ToolStripSeparator _toolStripSep_contextMenu_textFrames_belowZOrder;
 
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_textWrapping;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_textWrapping_inLineWithText;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_textWrapping_topAndBottom;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_textWrapping_square;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_textWrapping_behindText;
-        private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText;
-        private ToolStripSeparator toolStripSeparator4;
-        private ToolStripSeparator toolStripSeparator6;
         #endregion Context menu image objects - text wrap
 
         #endregion Variables - User interface and controls
@@ -212,7 +116,6 @@ namespace EvviRen
 
         #region Variables
 
-        MSChartProxy _chartCur;
 
         FrameBase _objSel;
         #endregion Variables
@@ -259,33 +162,22 @@ namespace EvviRen
         #endregion Text group
 
         #region Recent items group
-        RibbonRecentItems _ribbonRecentItems;
 
         List<RecentItemsPropertySet> _recentItemsList;
         #endregion Recent items group
 
         #region File footer group
-        RibbonButton _btnExit;
         #endregion File footer group
 
         #region File menu controls
 
-        RibbonSplitButtonGallery _spltBtnGlrySaveAs;
 
         RibbonButton[] _btnsGallerySaveAs;
 
-        RibbonSplitButtonGallery _spltBtnGlryPrint;
 
         RibbonButton[] _btnsGalleryPrint;
 
 
-        RibbonButton _btnNew;
-        RibbonButton _btnOpen;
-        RibbonButton _btnSave;
-        RibbonButton _btnOptions;
-        RibbonButton _btnPrint;
-        RibbonButton _btnUndo;
-        RibbonButton _btnRedo;
         #endregion File menu controls
 
         #region Variables - TXSpell
@@ -302,34 +194,12 @@ namespace EvviRen
         #endregion Variables - TXSpell
 
         #region Table tools group
-        RibbonButton _btnTblSelectCell;
-        RibbonButton _btnTblSelectColumn;
-        RibbonButton _btnTblSelectRow;
-        RibbonButton _btnTblSelectTable;
 
-        RibbonToggleButton _tglBtnTblViewGridlines;
-        RibbonButton _btnTblProperties;
 
-        RibbonButton _btnDeleteCells;
-        RibbonButton _btnDeleteCellsMoveLeft;
-        RibbonButton _btnDeleteCellsWholeRow;
-        RibbonButton _btnDeleteCellsWholeColumn;
 
-        RibbonButton _btnTblDeleteColumns;
-        RibbonButton _btnTblDeleteRows;
-        RibbonButton _btnTblDeleteTable;
 
-        RibbonButton _btnTblInsertAbove;
-        RibbonButton _btnTblInsertBelow;
-        RibbonButton _btnTblInsertLeft;
-        RibbonButton _btnTblInsertRight;
 
-        RibbonButton _btnTblMergeCells;
-        RibbonButton _btnTblSplitCells;
-        RibbonButton _btnTblSplitAbove;
-        RibbonButton _btnTblSplitBelow;
 
-        RibbonToggleButton[] _tglBtnTblCellAlign;
         #endregion Table tools group
 
         #region Mailings group
@@ -380,33 +250,6 @@ namespace EvviRen
 
         #region Home tab
 
-        /// <summary>
-        /// Encapsulates the states of various controls inside the Font control, thereby allowing 
-        /// them to be restored later.
-        /// </summary>
-        private sealed class FontControlState
-        {
-            public FontControlState(RibbonFontControl fontControl)
-            {
-                SelectedValueDblFont = fontControl.SelectedValueDblFont;
-                SelectedValueDblSize = fontControl.SelectedValueDblSize;
-                SelectedValueIntColor = fontControl.SelectedValueIntColor;
-                Emphasis = fontControl.Emphasis;
-                FontRibbonToggleButtonStates = new RibbonButtonStates[]{                        
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.SuperScrpt],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.SubScrpt],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.StrikeThruPath],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.StrikeThru],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.Outline],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.Smallcaps],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.Allcaps],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.UnderlineType],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.Shadow],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.DashUnderlineType],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.WaveUnderlineType],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.Hidden],
-                        fontControl.FontRibbonToggleButtonStates[RibbonFontControl.FontRibbonToggleButtonsEnum.Invisible]
-                    };
             }
 
             public readonly double SelectedValueDblFont;
@@ -416,57 +259,29 @@ namespace EvviRen
             public readonly RibbonButtonStates[] FontRibbonToggleButtonStates;
 
         };
-        FontControlState _fntCntrlState;
 
         //Clipboard group
-        RibbonButton _btnPaste;
-        RibbonButton _btnCut;
-        RibbonButton _btnCopy;
-        RibbonButton _btnPasteSpecial;
 
-        RibbonGroup _grpClipboard;
 
         //Home tab
-        RibbonTab _tabHome;
 
         //Paragraph formatting group
-        RibbonButton _btnFmtBullets;
-        RibbonButton _btnFmtNumbering;
 
-        RibbonButton _btnFmtStructured;
 
-        RibbonButton _btnIndIncr;
-        RibbonButton _btnIndDecr;
 
-        RibbonButton _btnTabPos;
 
-        RibbonSplitButtonGallery _spltBtnGlryUL;
-        RibbonSplitButtonGallery _spltBtnGlryOL;
-        RibbonSplitButtonGallery _spltBtnGlryMultilvl;
 
-        RibbonToggleButton _tglBtnCntrlChar;
 
-        RibbonToggleButton[] _tglBtnsHorAlign;
 
-        RibbonCheckBox[] _chkBoxesLineSpace;
 
-        RibbonToggleButton[] _tglBtnsBorder;
 
-        RibbonButton _btnParFormat;
 
         //Style group
-        RibbonSplitButtonGallery _spltBtnGlryStyles;
 
-        RibbonButton _btnManageStyles;
 
         //Font group
-        RibbonFontControl _fntCntrl;
-        bool _bInFontCnrlPreviewEvent = false;
 
         //Editing group
-        RibbonButton _btnFind;
-        RibbonButton _btnReplace;
-        RibbonButton _btnGoTo;
         #endregion Home tab
 
         #region Chart Styles group

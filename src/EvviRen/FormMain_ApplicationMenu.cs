@@ -24,10 +24,10 @@ namespace EvviRen
 		#region Ribbon Setup
 		private void CreateRibbonItems_ApplicationMenu()
 		{
-			_ribbonRecentItems = new RibbonRecentItems(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdRibbonRecentItems);
+			_ribbonRecentItems = new RibbonRecentItems(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdMRUItems);
 			_btnExit = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnExit);
-			_spltBtnGlrySaveAs = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdSpltBtnGlrySaveAs);
-			_spltBtnGlryPrint = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdSpltBtnGlryPrint);
+			_spltBtnGlrySaveAs = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdGlrySaveAs);
+			_spltBtnGlryPrint = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdGlryPrint);
 			_btnNew = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnNew);
 			_btnOpen = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnOpen);
 			_btnSave = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnSave);
@@ -35,8 +35,8 @@ namespace EvviRen
 			_btnPrint = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnPrint);
 			
 			// "Edit" menu
-			_btnUndo = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmd_Btn_Undo);
-			_btnRedo = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmd_Btn_Redo);
+			_btnUndo = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnUndo);
+			_btnRedo = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_ApplicationMenu.cmdBtnRedo);
 		}
 
 		private void AttachRibbonEvents_ApplicationMenu()
@@ -72,25 +72,6 @@ namespace EvviRen
 		private RibbonButton _btnRedo;
 		#endregion
 		#region Markup commands
-		private enum RibbonMarkupCommand_ApplicationMenu
-		{
-			/// <summary>
-			/// These IDs must match the command IDs in the ribbon markup.
-			/// </summary>
-			cmdRibbonRecentItems = 5009,
-			cmdBtnExit = 5007,
-			cmdSpltBtnGlrySaveAs = 5004,
-			cmdSpltBtnGlryPrint = 5005,
-			cmdBtnNew = 5001,
-			cmdBtnOpen = 5002,
-			cmdBtnSave = 5003,
-			cmdBtnOptions = 5006,
-			cmdBtnPrint = 5008,
-
-			// "Edit" menu
-			cmd_Btn_Undo = 5010,
-			cmd_Btn_Redo = 5011
-		}
 
 		#endregion
 

@@ -56,46 +56,6 @@ namespace EvviRen
 		#endregion
 
 		#region Markup commands
-		/// <summary>
-		/// These IDs must match the command IDs in the ribbon markup, or the buttons are never
-		/// bound to their controls.
-		/// </summary>
-		private enum RibbonMarkupCommand_TabGrpTableTools
-		{
-			cmd_Btn_TblSelectCell = 6007,
-			cmd_Btn_TblSelectColumn = 6008,
-			cmd_Btn_TblSelectRow = 6009,
-			cmd_Btn_TblSelectTable = 6010,
-			cmdTglBtnTblViewGridlines = 6011,
-			cmdBtnTblProperties = 6012,
-			cmdBtnDeleteCells = 6014,
-			cmdBtnDeleteCellsMoveLeft = 6015,
-			cmdBtnDeleteCellsWholeRow = 6016,
-			cmdBtnDeleteCellsWholeColumn = 6018,
-			cmdBtnTblDeleteColumns = 6019,
-			cmdBtnTblDeleteRows = 6020,
-			cmdBtnTblDeleteTable = 6021,
-			cmdBtnTblInsertAbove = 6022,
-			cmdBtnTblInsertBelow = 6023,
-			cmdBtnTblInsertLeft = 6024,
-			cmdBtnTblInsertRight = 6025,
-			cmdBtnTblMergeCells = 6026,
-			cmdBtnTblSplitCells = 6027,
-			cmdBtnTblSplitAbove = 6029,
-			cmdBtnTblSplitBelow = 6030,
-			cmdTglBtnTblCellAlignTopLeft = 6031,
-			cmdTglBtnTblCellAlignTopCenter = 6032,
-			cmdTglBtnTblCellAlignTopRight = 6033,
-			cmdTglBtnTblCellAlignTopJust = 6034,
-			cmdTglBtnTblCellAlignMidLeft = 6035,
-			cmdTglBtnTblCellAlignMidCenter = 6036,
-			cmdTglBtnTblCellAlignMidRight = 6037,
-			cmdTglBtnTblCellAlignMidJust = 6038,
-			cmdTglBtnTblCellAlignBotLeft = 6039,
-			cmdTglBtnTblCellAlignBotCenter = 6040,
-			cmdTglBtnTblCellAlignBotRight = 6041,
-			cmdTglBtnTblCellAlignBotJust = 6042
-		};
 
 		#endregion
 
@@ -298,14 +258,14 @@ namespace EvviRen
 		#region Ribbon Setup
 		private void CreateRibbonItems_TabGrpTableTools()
 		{
-			_btnTblSelectCell = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmd_Btn_TblSelectCell); 
-			_btnTblSelectColumn = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmd_Btn_TblSelectColumn); 
-			_btnTblSelectRow = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmd_Btn_TblSelectRow); 
-			_btnTblSelectTable = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmd_Btn_TblSelectTable); 
+			_btnTblSelectCell = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblSelectCell); 
+			_btnTblSelectColumn = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblSelectColumn); 
+			_btnTblSelectRow = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblSelectRow); 
+			_btnTblSelectTable = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblSelectTable); 
 			_tglBtnTblViewGridlines = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblViewGridlines); 
 			_btnTblProperties = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblProperties); 
 			_btnDeleteCells = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnDeleteCells); 
-			_btnDeleteCellsMoveLeft = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnDeleteCellsMoveLeft); 
+			_btnDeleteCellsMoveLeft = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnDeleteCellsMoveToLeft); 
 			_btnDeleteCellsWholeRow = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnDeleteCellsWholeRow); 
 			_btnDeleteCellsWholeColumn = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnDeleteCellsWholeColumn); 
 			_btnTblDeleteColumns = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblDeleteColumns); 

@@ -292,24 +292,151 @@ namespace EvviRen {
 		}
 
 		/// <summary>
-		/// Twelve members, in rows of four: top, middle, bottom, each with left, center, right and
-		/// justify.
+		/// Home tab IDs under the names CreateRibbonItems_TabHome uses. Each slot gets the markup
+		/// command that the shared handlers decode for it (line spacing 115 and 150, the two inside
+		/// border lines).
 		/// </summary>
-		private enum TblCellAlignButton
+		private enum CmdID : uint
 		{
-			TopLeft,
-			TopCenter,
-			TopRight,
-			TopJust,
-			MidLeft,
-			MidCenter,
-			MidRight,
-			MidJust,
-			BotLeft,
-			BotCenter,
-			BotRight,
-			BotJust
+			Home = RibbonMarkupCommand_TabHome.cmdTabHome,
+			GrpClipboard = RibbonMarkupCommand_TabHome.cmdGrpClipboard,
+			ClipboardBtnPaste = RibbonMarkupCommand_TabHome.cmdBtnPaste,
+			ClipboardBtnCut = RibbonMarkupCommand_TabHome.cmdBtnCut,
+			ClipboardBtnCopy = RibbonMarkupCommand_TabHome.cmdBtnCopy,
+			ClipboardBtnPasteSpecial = RibbonMarkupCommand_TabHome.cmdBtnPasteSpecial,
+			ListBtnFmtBullets = RibbonMarkupCommand_TabHome.cmdBtnFmtBullets,
+			ListBtnFmtNumbering = RibbonMarkupCommand_TabHome.cmdBtnFmtNumbering,
+			ListBtnFmtStructured = RibbonMarkupCommand_TabHome.cmdBtnFmtMultiLvl,
+			ListSpltBtnGlryUL = RibbonMarkupCommand_TabHome.cmdBtnLstUnordered,
+			ListSpltBtnGlryOL = RibbonMarkupCommand_TabHome.cmdBtnLstOrdered,
+			ListSpltBtnGlryMultilvl = RibbonMarkupCommand_TabHome.cmdBtnLstMultiLvl,
+			ListBtnDecrIndent = RibbonMarkupCommand_TabHome.cmdBtnIndDecr,
+			ListBtnIncrIndent = RibbonMarkupCommand_TabHome.cmdBtnIndIncr,
+			ListBtnTabPos = RibbonMarkupCommand_TabHome.cmdBtnTabPos,
+			ParagraphBtnCntrlChar = RibbonMarkupCommand_TabHome.cmdTglBtnCntrlChar,
+			ParagraphTglBtnLeftAlign = RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignLeft,
+			ParagraphTglBtnCenter = RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignCenter,
+			ParagraphTglBtnRightAlign = RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignRight,
+			ParagraphTglBtnJustify = RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignJust,
+			ParagraphChkBoxLineSpaceSingle = RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_1_00,
+			ParagraphChkBoxLineSpace1pt5 = RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_1_15,
+			ParagraphChkBoxLineSpaceDouble = RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_1_50,
+			ParagraphChkBoxLineSpace2 = RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_2_00,
+			ParagraphChkBoxLineSpace2pt5 = RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_2_50,
+			ParagraphChkBoxLineSpace3 = RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_3_00,
+			ParagraphTglBtnBorderBottom = RibbonMarkupCommand_TabHome.cmdTglBtnBorderBottom,
+			ParagraphTglBtnBorderTop = RibbonMarkupCommand_TabHome.cmdTglBtnBorderTop,
+			ParagraphTglBtnBorderLeft = RibbonMarkupCommand_TabHome.cmdTglBtnBorderLeft,
+			ParagraphTglBtnBorderRight = RibbonMarkupCommand_TabHome.cmdTglBtnBorderRight,
+			ParagraphTglBtnBorderNone = RibbonMarkupCommand_TabHome.cmdTglBtnBorderInsideVert,
+			ParagraphTglBtnBorderAll = RibbonMarkupCommand_TabHome.cmdTglBtnBorderAll,
+			ParagraphTglBtnBorderOutside = RibbonMarkupCommand_TabHome.cmdTglBtnBorderOutside,
+			ParagraphTglBtnBorderInside = RibbonMarkupCommand_TabHome.cmdTglBtnBorderInsideHor,
+			ParagraphBtnParFormat = RibbonMarkupCommand_TabHome.cmdBtnParFormat,
+			StylesSpltBtnGlry = RibbonMarkupCommand_TabHome.cmdSpltBtnGlryStyles,
+			StylesBtnManageStyles = RibbonMarkupCommand_TabHome.cmdBtnManageStyles,
+			Font = RibbonMarkupCommand_TabHome.cmdFntCntrol,
+			EditingBtnFind = RibbonMarkupCommand_TabHome.cmdBtnFind,
+			EditingBtnReplace = RibbonMarkupCommand_TabHome.cmdBtnReplace,
+			EditingBtnGoTo = RibbonMarkupCommand_TabHome.cmdBtnGoTo
 		}
+
+		/// <summary>
+		/// Insert tab IDs under the names CreateRibbonItems_TabInsert uses, as plain uint values.
+		/// </summary>
+		private static class RibbonCommands
+		{
+			public const uint cmdBtnTableInsert = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertTable;
+			public const uint cmdDrpDnGlrySymbol = (uint)RibbonMarkupCommand_TabInsert.cmdDrpDnGlrySymbol;
+			public const uint cmdBtnBlankPage = (uint)RibbonMarkupCommand_TabInsert.cmdBtnBlankPage;
+			public const uint cmdBtnPageBreak = (uint)RibbonMarkupCommand_TabInsert.cmdBtnPageBreak;
+			public const uint cmdBtnInsertImage = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertImage;
+			public const uint cmdBtnInsertHyperlink = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertHyperlink;
+			public const uint cmdBtnEditHyperlink = (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditHyperlink;
+			public const uint cmdBtnInsertBookmark = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertBookmark;
+			public const uint cmdBtnEditBookmark = (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditBookmark;
+			public const uint cmdTglBtnShowBookmarkMarkers = (uint)RibbonMarkupCommand_TabInsert.cmdTglBtnShowBookmarkMarkers;
+			public const uint cmdBtnEditHeader = (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditHeader;
+			public const uint cmdBtnRemoveHeader = (uint)RibbonMarkupCommand_TabInsert.cmdBtnRemoveHeader;
+			public const uint cmdBtnEditFooter = (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditFooter;
+			public const uint cmdBtnRemoveFooter = (uint)RibbonMarkupCommand_TabInsert.cmdBtnRemoveFooter;
+			public const uint cmdBtnInsertTextFrame = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertTextFrame;
+			public const uint cmdTglBtnShowTextFrameMarkerLines = (uint)RibbonMarkupCommand_TabInsert.cmdTglBtnShowTextFrameMarkerLines;
+			public const uint cmdBtnInsertFile = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertFile;
+			public const uint cmdBtnInsertChart = (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertChart;
+		}
+
+		/// <summary>
+		/// Mailings tab IDs under the names CreateRibbonItems_TabMailings uses.
+		/// </summary>
+		private enum RibbonCtrlID : uint
+		{
+			BtnGlryInsMergeField = RibbonMarkupCommand_TabMailings.cmdSpltBtnGlryInsMergeField,
+			DrpDnGlryMailMrgSelTable = RibbonMarkupCommand_TabMailings.cmdDrpDnGlryMailMrgSelTable,
+			BtnSelectDataSource = RibbonMarkupCommand_TabMailings.cmdBtnSelectDataSource,
+			BtnInsertIFField = RibbonMarkupCommand_TabMailings.cmdBtnInsertIfField,
+			BtnInsertIncludeTextField = RibbonMarkupCommand_TabMailings.cmdBtnInsertIncludeTextField,
+			BtnInsertDateField = RibbonMarkupCommand_TabMailings.cmdBtnInsertDateField,
+			BtnGoToFirstRecord = RibbonMarkupCommand_TabMailings.cmdBtnGoToFirstRecord,
+			BtnGoToPrevRecord = RibbonMarkupCommand_TabMailings.cmdBtnGoToPrevRecord,
+			BtnGoToNextRecord = RibbonMarkupCommand_TabMailings.cmdBtnGoToNextRecord,
+			BtnGoToLastRecord = RibbonMarkupCommand_TabMailings.cmdBtnGoToLastRecord,
+			TglBtnHighlightMergeFields = RibbonMarkupCommand_TabMailings.cmdTglBtnHighlightMergeFields,
+			TglBtnShowFieldText = RibbonMarkupCommand_TabMailings.cmdTglBtnShowFieldText,
+			TglBtnShowFieldCodes = RibbonMarkupCommand_TabMailings.cmdTglBtnShowFieldCodes,
+			TglBtnPreviewMergeFields = RibbonMarkupCommand_TabMailings.cmdTglBtnPreviewMergeFields,
+			BtnMergeIntoCurrent = RibbonMarkupCommand_TabMailings.cmdBtnMergeIntoCurrent,
+			DrpDnMergeSaveSingle = RibbonMarkupCommand_TabMailings.cmdDrpDnMergeSaveSingle,
+			DrpDnMergeIntoIndivDocs = RibbonMarkupCommand_TabMailings.cmdDrpDnMergeIntoIndivDocs,
+			BtnMergePrint = RibbonMarkupCommand_TabMailings.cmdBtnMergePrint,
+			BtnMergeFinishAndMerge = RibbonMarkupCommand_TabMailings.cmdBtnMergeFinishAndMerge,
+			BtnMergeToRTFs = RibbonMarkupCommand_TabMailings.cmdBtnMergeToRTFs,
+			BtnMergeToDOCXs = RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOCXs,
+			BtnMergeToDOCs = RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOCs,
+			BtnMergeToHTMLs = RibbonMarkupCommand_TabMailings.cmdBtnMergeToHTMLs,
+			BtnMergeToTXTs = RibbonMarkupCommand_TabMailings.cmdBtnMergeToTXTs,
+			BtnMergeToPDFs = RibbonMarkupCommand_TabMailings.cmdBtnMergeToPDFs,
+			BtnMergeToPDF = RibbonMarkupCommand_TabMailings.cmdBtnMergeToPDF,
+			BtnMergeToRTF = RibbonMarkupCommand_TabMailings.cmdBtnMergeToRTF,
+			BtnMergeToHTML = RibbonMarkupCommand_TabMailings.cmdBtnMergeToHTML,
+			BtnMergeToDOCX = RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOCX,
+			BtnMergeToDOC = RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOC,
+			BtnMergeToTXT = RibbonMarkupCommand_TabMailings.cmdBtnMergeToTXT,
+			BtnGlryInsMergeBlock = RibbonMarkupCommand_TabMailings.cmdSpltBtnGlryInsertMergeBlock
+		}
+
+		/// <summary>
+		/// Slots of the border, alignment and line spacing arrays, as the input format handlers
+		/// name them.
+		/// </summary>
+		private enum RibbonCtrlInd
+		{
+			BtnOutBordLeft = BorderButton.Left,
+			BtnOutBordTop = BorderButton.Top,
+			BtnOutBordRight = BorderButton.Right,
+			BtnAlignLeft = HorAlignButton.Left,
+			BtnAlignRight = HorAlignButton.Right,
+			BtnAlignBoth = HorAlignButton.Justify,
+			ChkBoxLineSpace_100 = LineSpaceChkBox._1_00,
+			ChkBoxLineSpace_115 = LineSpaceChkBox._1_15,
+			ChkBoxLineSpace_150 = LineSpaceChkBox._1_50,
+			ChkBoxLineSpace_200 = LineSpaceChkBox._2_00,
+			ChkBoxLineSpace_250 = LineSpaceChkBox._2_50,
+			ChkBoxLineSpace_300 = LineSpaceChkBox._3_00
+		}
+
+		/// <summary>
+		/// Number format gallery items, in the order of the ordered and multilevel list galleries.
+		/// </summary>
+		private enum NumFmtInd : uint
+		{
+			Arabic = OrderedListGalleryButton._123,
+			UpperLetter = OrderedListGalleryButton.ABC,
+			LowerLetter = OrderedListGalleryButton.abc,
+			UpperRoman = OrderedListGalleryButton.I_II_III,
+			LowerRoman = OrderedListGalleryButton.i_ii_iii
+		}
+
 		#endregion
 	}
 
