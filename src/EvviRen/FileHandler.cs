@@ -18,7 +18,7 @@ namespace EvviRen
         private const int MaxRecentFiles = 10;
         private const string Untitled = "Untitled";
 
-        private const string OpenFilter =
+        private static readonly string OpenFilter =
             "All supported documents|*.rtf;*.docx;*.doc;*.htm;*.html;*.txt;*.tx|" +
             "Rich Text Format (*.rtf)|*.rtf|Word Document (*.docx)|*.docx|Word 97 - 2003 Document (*.doc)|*.doc|" +
             "HTML (*.htm;*.html)|*.htm;*.html|Plain Text (*.txt)|*.txt|" + Application.ProductName + " Document (*.tx)|*.tx";

@@ -250,16 +250,6 @@ namespace EvviRen
 
         #region Home tab
 
-            }
-
-            public readonly double SelectedValueDblFont;
-            public readonly double SelectedValueDblSize;
-            public readonly int SelectedValueIntColor;
-            public readonly RibbonFontControl.FontEmphasis Emphasis;
-            public readonly RibbonButtonStates[] FontRibbonToggleButtonStates;
-
-        };
-
         //Clipboard group
 
 

@@ -1,13 +1,13 @@
 using System;
 using System.Windows.Forms;
-using ValneRa.Charts;
+using EvviRen;
 using TXTextControl.DataVisualization;
 
 namespace ValneRa
 {
   public partial class FrmChartType : Form
   {
-    ValneRa.Charts.MSChartProxy _chart;
+    MSChartProxy _chart;
     ChartFrame _chartFrame;
     TXTextControl.TextControl _textControl;
     /// <summary>

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+
+namespace EvviRen
+{
+    using RibbonLib;
+    using System.Windows.Forms;
+    using TXTextControl;
+    using MergeField = TXTextControl.DocumentServer.Fields.MergeField;
+
+    public partial class FormMain : Form
+    {
+        #region Mail merge
+
+        // A merge block: the text between the targets BlockStart_table and BlockEnd_table, repeated
+        // once per row of the table. Start and End are 0-based and follow the targets.
+        private class MergeBlock
+        {
+            public DocumentTarget StartTarget, EndTarget;
+            public string Table;
+            public int Start { get { return StartTarget.Start - 1; } }
+            public int End { get { return EndTarget.Start - 1; } }
+        }
+
+        // Fills the table gallery with the tables (category 1) and views (category 2) of the data
+        // source.
+        private void ListTablesAndViews()
+        {
+            RibbonLib.Interop.IUICollection items = _drpDnGlryMailMrgSelTable.ItemsSource;
+
+            items.Clear();
+            if (_dbCon == null)
+                return;
+            foreach (string name in _dbCon.TableNames)
+                items.Add(new GalleryItemPropertySet() { Label = name, CategoryID = 1, ItemImage = _ribbonMain.ConvertToUIImage((System.Drawing.Bitmap)_imgLstMailings.Images["tables"]) });
+            foreach (string name in _dbCon.ViewNames)
+                items.Add(new GalleryItemPropertySet() { Label = name, CategoryID = 2, ItemImage = _ribbonMain.ConvertToUIImage((System.Drawing.Bitmap)_imgLstMailings.Images["views"]) });
+        }
+
+        private static bool IsMergeField(ApplicationField fld)
+        {
+            return fld.TypeName == "MERGEFIELD";
+        }
+
+        private List<ApplicationField> MergeFields()
+        {
+            return _textControl.ApplicationFields.Cast<ApplicationField>().Where(IsMergeField).ToList();
+        }
+
+        // Shows every field as the display mode says: its code, its name («name») or, for a merge
+        // field in preview mode, the value of the current record (its name when there is none).
+        // Fields other than merge fields keep their text unless codes are shown.
+        private void UpdateFieldValues()
+        {
+            DataRow row = _dbCon == null || _dbCon.SelectedTable == null ? null : _dbCon.SelectedTable.CurrentRow;
+            int nSelStart = _textControl.Selection.Start, nSelLen = _textControl.Selection.Length;
+            bool bChanged = false;
+
+            foreach (ApplicationField fld in _textControl.ApplicationFields.Cast<ApplicationField>().ToList())
+            {
+                string text = fld.Text;
+
+                if (_fldDispModeCur == FieldDisplayMode.ShowFieldCodes)
+                    text = "{" + fld.TypeName + string.Concat((fld.Parameters ?? new string[0]).Select(p => " " + p)) + " }";
+                else if (IsMergeField(fld))
+                {
+                    string name = new MergeField(fld).Name;
+
+                    text = "«" + name + "»";
+                    if (_fldDispModeCur == FieldDisplayMode.PreviewFields && row != null && row.Table.Columns.Contains(name))
+                        text = row[name].ToString();
+                }
+                if (fld.Text != text)
+                {
+                    fld.Text = text;
+                    bChanged = true;
+                }
+            }
+            // Replacing a field's text moves the caret, so it goes back where it was.
+            if (bChanged)
+                _textControl.Select(Math.Min(nSelStart, _textControl.Text.Length), nSelLen);
+        }
+
+        private void GoToFirstRecord() { MoveToRecord(t => t.GoToFirstRecord()); }
+
+        private void GoToPreviousRecord() { MoveToRecord(t => t.GoToPreviousRecord()); }
+
+        private void GoToNextRecord() { MoveToRecord(t => t.GoToNextRecord()); }
+
+        private void GoToLastRecord() { MoveToRecord(t => t.GoToLastRecord()); }
+
+        private void MoveToRecord(Action<DataTableAdapter> move)
+        {
+            if (_dbCon == null || _dbCon.SelectedTable == null)
+                return;
+            move(_dbCon.SelectedTable);
+            UpdateFieldValues();
+        }
+
+        // Merges all records into the current document, each record on a new page.
+        private void MergeIntoCurrentDoc()
+        {
+            Merge(true, result =>
+            {
+                string data;
+
+                result.Save(out data, StringStreamType.RichTextFormat);
+                _textControl.Load(data, StringStreamType.RichTextFormat);
+                _fileHandler.DocumentDirty = true;
+            }, null);
+        }
+
+        private void MergePrint()
+        {
+            Merge(true, result => result.Print(_fileHandler.PrintDocumentName), null);
+        }
+
+        // Merges all records into one file of the given type.
+        private void MergeSaveSingleDoc(StreamType type)
+        {
+            string strFile = null;
+
+            Merge(true, result => result.Save(strFile, type), () =>
+            {
+                strFile = AskMergeFileName(type);
+                _mergeStreamType = type;
+                return strFile != null;
+            });
+        }
+
+        // Merges each record into a file of its own: prefix + counter + extension, in the folder
+        // and with the prefix of the name chosen in the dialog.
+        private void MergeToMultipleFiles(StreamType type)
+        {
+            Merge(false, doc => doc.Save(Path.Combine(_strMergeDocPath, _strMergeDocPrefix + (++_nMergedDocs) + MergeFileExtension(type)), type), () =>
+            {
+                string strFile = AskMergeFileName(type);
+
+                if (strFile == null)
+                    return false;
+                _strMergeDocPath = Path.GetDirectoryName(strFile);
+                _strMergeDocPrefix = Path.GetFileNameWithoutExtension(strFile);
+                _mergeStreamType = type;
+                _nMergedDocs = 0;
+                return true;
+            });
+        }
+
+        private static string MergeFileExtension(StreamType type)
+        {
+            switch (type)
+            {
+                case StreamType.AdobePDF: return ".pdf";
+                case StreamType.MSWord: return ".doc";
+                case StreamType.WordprocessingML: return ".docx";
+                case StreamType.HTMLFormat: return ".htm";
+                case StreamType.PlainText: return ".txt";
+                case StreamType.InternalUnicodeFormat: return ".tx";
+                default: return ".rtf";
+            }
+        }
+
+        private string AskMergeFileName(StreamType type)
+        {
+            string ext = MergeFileExtension(type);
+
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Filter = type + " (*" + ext + ")|*" + ext;
+                dlg.DefaultExt = ext;
+                dlg.FileName = _strMergeDocPrefix;
+                if (_strMergeDocPath != string.Empty)
+                    dlg.InitialDirectory = _strMergeDocPath;
+                return dlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK ? dlg.FileName : null;
+            }
+        }
+
+        // Runs a merge: checks the document and the data source, asks what 'ready' asks, merges
+        // every record, then hands the result (one document, or each record's document) to 'done'.
+        // Errors are collected and shown once at the end.
+        private void Merge(bool bOneDoc, Action<TextControl> done, Func<bool> ready)
+        {
+            if (MergeFields().Count == 0)
+            {
+                MessageBox.Show(MsgNoFields, ProductName);
+                return;
+            }
+            if (_dbCon == null || _dbCon.SelectedTable == null || _dbCon.SelectedTable.DataTable == null)
+            {
+                MessageBox.Show("Please select a data source and a table first.", ProductName);
+                return;
+            }
+            if (ready != null && !ready())
+                return;
+            _strMergeExceptionMessage = string.Empty;
+            TextControl result = bOneDoc ? new TextControl() : null;
+
+            try
+            {
+                MergeRecords(result, bOneDoc ? null : done);
+                if (bOneDoc)
+                    done(result);
+            }
+            catch (Exception ex)
+            {
+                _strMergeExceptionMessage += ex.Message + Environment.NewLine;
+            }
+            finally
+            {
+                if (result != null)
+                    result.Dispose();
+            }
+            if (_strMergeExceptionMessage != string.Empty)
+                MessageBox.Show(_strMergeExceptionMessage, ProductName);
+        }
+
+        // Builds a copy of the document for each record of the selected table: the merge fields
+        // take the record's values, and each merge block is repeated for each row of its table. The
+        // copies are appended to 'target' (each after the first on a new page) or, without a
+        // target, each goes to a scratch TextControl handed to 'recordDone'. The fields are filled
+        // in the current document, whose parts are copied; afterwards it is shown as before.
+        private void MergeRecords(TextControl target, Action<TextControl> recordDone)
+        {
+            List<ApplicationField> fields = MergeFields();
+            List<MergeBlock> blocks = FindMergeBlocks();
+            Dictionary<ApplicationField, MergeBlock> fieldBlock = fields.ToDictionary(f => f,
+                f => blocks.FirstOrDefault(b => f.Start - 1 >= b.Start && f.Start - 1 + f.Length <= b.End));
+            DataSet ds = blocks.Count == 0 ? null : _dbCon.GetDataSet(blocks.Select(b => b.Table).Distinct().ToList());
+            int nSelStart = _textControl.Selection.Start, nSelLen = _textControl.Selection.Length;
+            bool bDirty = _fileHandler.DocumentDirty, bFirst = true;
+
+            try
+            {
+                foreach (DataRow row in _dbCon.SelectedTable.DataTable.Rows)
+                {
+                    try
+                    {
+                        TextControl doc = target ?? new TextControl();
+
+                        if (target != null && !bFirst)
+                        {
+                            doc.Select(doc.Text.Length, 0);
+                            doc.Selection.Text = "\f";
+                        }
+                        bFirst = false;
+                        SetFieldValues(fields.Where(f => fieldBlock[f] == null), row, null);
+                        int nPos = 0;
+
+                        foreach (MergeBlock blk in blocks)
+                        {
+                            if (blk.Start < nPos)
+                                continue;
+                            AppendRange(doc, nPos, blk.Start);
+                            DataTable blkTable = ds == null || !ds.Tables.Contains(blk.Table) ? null : ds.Tables[blk.Table];
+
+                            if (blkTable != null)
+                                foreach (DataRow blkRow in blkTable.Rows)
+                                {
+                                    SetFieldValues(fields.Where(f => fieldBlock[f] == blk), blkRow, row);
+                                    AppendRange(doc, blk.Start, blk.End);
+                                }
+                            nPos = blk.End;
+                        }
+                        AppendRange(doc, nPos, _textControl.Text.Length);
+                        if (recordDone != null)
+                        {
+                            recordDone(doc);
+                            doc.Dispose();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        _strMergeExceptionMessage += ex.Message + Environment.NewLine;
+                    }
+                }
+            }
+            finally
+            {
+                UpdateFieldValues();
+                _textControl.Select(Math.Min(nSelStart, _textControl.Text.Length), nSelLen);
+                _fileHandler.DocumentDirty = bDirty;
+            }
+        }
+
+        // The merge blocks of the document in text order; a start target without its end target is
+        // no block.
+        private List<MergeBlock> FindMergeBlocks()
+        {
+            List<DocumentTarget> targets = _textControl.DocumentTargets.Cast<DocumentTarget>()
+                .Where(t => t.TargetName != null).ToList();
+
+            return targets.Where(t => t.TargetName.StartsWith(MergeBlockStartPrefix))
+                .Select(t => new MergeBlock()
+                {
+                    StartTarget = t,
+                    Table = t.TargetName.Substring(MergeBlockStartPrefix.Length),
+                    EndTarget = targets.FirstOrDefault(e => e.TargetName == MergeBlockEndPrefix + t.TargetName.Substring(MergeBlockStartPrefix.Length))
+                })
+                .Where(b => b.EndTarget != null && b.End >= b.Start).OrderBy(b => b.Start).ToList();
+        }
+
+        // Gives each field the value of its column in 'row', or else in 'fallback' (empty when
+        // neither has the column or the value is DBNull).
+        private static void SetFieldValues(IEnumerable<ApplicationField> fields, DataRow row, DataRow fallback)
+        {
+            foreach (ApplicationField fld in fields.ToList())
+            {
+                string name = new MergeField(fld).Name;
+                DataRow src = row.Table.Columns.Contains(name) ? row
+                    : fallback != null && fallback.Table.Columns.Contains(name) ? fallback : null;
+
+                fld.Text = src == null ? string.Empty : src[name].ToString();
+            }
+        }
+
+        // Copies a range of the current document to the end of 'doc'.
+        private void AppendRange(TextControl doc, int nStart, int nEnd)
+        {
+            string data;
+
+            if (nEnd <= nStart)
+                return;
+            _textControl.Select(nStart, nEnd - nStart);
+            _textControl.Selection.Save(out data, StringStreamType.RichTextFormat);
+            doc.Select(doc.Text.Length, 0);
+            doc.Selection.Load(data, StringStreamType.RichTextFormat);
+        }
+
+        #endregion Mail merge
+    }
+}

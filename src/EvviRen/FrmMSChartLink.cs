@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace EvviRen
+{
+	public partial class FrmMSChartLink : Form
+	{
+		public FrmMSChartLink()
+		{
+			InitializeComponent();
+		}
+	}
+}

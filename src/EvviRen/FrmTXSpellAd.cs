@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace EvviRen
+{
+	public partial class FrmTXSpellAd : Form
+	{
+		public FrmTXSpellAd()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,390 @@
+// Stand-in for the TXTextControl engine: objects anchored at character positions of the document (frames,
+// charts, document targets, links, application fields) and their collections. Unlike a real engine, an
+// image, text frame or chart is shown as one marker character (U+FFFC) in the text; a field's or link's
+// text is an ordinary range of the document. Anchors move with the text as the user edits.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+
+namespace TXTextControl
+{
+    // Base of everything that sits at a character position: Pos is 0-based, Len the number of characters.
+    public abstract class TextAnchor
+    {
+        internal TextControl Owner;
+        internal int Pos;
+        internal int Len;
+
+        // An inclusive range takes in text typed at either of its ends (tables, sub/superscript runs).
+        internal virtual bool Inclusive => false;
+    }
+
+    public abstract class FrameBase : TextAnchor
+    {
+        internal Point Location;
+        internal int ZIndex;
+
+        public HorizontalAlignment Alignment { get; set; }
+
+        public FrameInsertionMode InsertionMode { get; set; }
+
+        public Size Size { get; set; } = new Size(2880, 2880);
+
+        public void ChangeZOrder(ZOrder zOrder)
+        {
+            List<FrameBase> frames = Owner == null ? new List<FrameBase>() : Owner.Of<FrameBase>();
+            int max = frames.Count == 0 ? 0 : frames.Max(f => f.ZIndex);
+            int min = frames.Count == 0 ? 0 : frames.Min(f => f.ZIndex);
+            switch (zOrder)
+            {
+                case ZOrder.BringToFront: ZIndex = max + 1; break;
+                case ZOrder.SendToBack: ZIndex = min - 1; break;
+                case ZOrder.BringForward: ZIndex++; break;
+                case ZOrder.SendBackward: ZIndex--; break;
+            }
+        }
+
+        internal void Place(TextControl tc, int textPosition, FrameInsertionMode mode)
+        {
+            if (mode != FrameInsertionMode.Inline && (mode & (FrameInsertionMode.MoveWithText | FrameInsertionMode.FixedOnPage)) == 0)
+                mode |= FrameInsertionMode.MoveWithText;
+            InsertionMode = mode;
+            int pos = textPosition < 0 ? tc.SelectionStart : Math.Min(textPosition, tc.TextLength);
+            tc.InsertAnchored(this, pos, TextControl.Marker.ToString());
+        }
+    }
+
+    public class Image : FrameBase
+    {
+    }
+
+    public class TextFrame : FrameBase
+    {
+        public TextFrame(Size size)
+        {
+            Size = size;
+        }
+    }
+
+    public class DocumentTarget : TextAnchor
+    {
+        public DocumentTarget(string targetName)
+        {
+            TargetName = targetName;
+        }
+
+        public string TargetName { get; set; }
+
+        public int Start => Owner == null ? 0 : Pos + 1;
+
+        public void ScrollTo()
+        {
+            if (Owner == null)
+                return;
+            Owner.Select(Pos, 0);
+            Owner.ScrollToCaret();
+        }
+    }
+
+    public class HypertextLink : TextAnchor
+    {
+        private string _text;
+
+        public HypertextLink(string text, string target)
+        {
+            _text = text ?? "";
+            Target = target;
+        }
+
+        public string Target { get; set; }
+
+        public string Text
+        {
+            get { return Owner == null ? _text : Owner.DocText.Substring(Pos, Len); }
+            set
+            {
+                _text = value ?? "";
+                if (Owner != null)
+                    Owner.ReplaceRange(Pos, Len, _text, this);
+            }
+        }
+    }
+
+    public class DocumentLink : TextAnchor
+    {
+        internal DocumentLink(DocumentTarget target)
+        {
+            DocumentTarget = target;
+        }
+
+        public DocumentTarget DocumentTarget { get; }
+    }
+
+    public class ApplicationField : TextAnchor
+    {
+        private string _text;
+
+        internal ApplicationField(string typeName, string[] parameters, string text)
+        {
+            TypeName = typeName;
+            Parameters = parameters;
+            _text = text ?? "";
+        }
+
+        public string TypeName { get; }
+
+        public string[] Parameters { get; set; }
+
+        public bool Editable { get; set; } = true;
+
+        public bool DoubledInputPosition { get; set; }
+
+        public bool ShowActivated { get; set; }
+
+        public int Start => Owner == null ? 0 : Pos + 1;
+
+        public int Length => Owner == null ? _text.Length : Len;
+
+        // Once the field is in a document, setting the text replaces the field's range there.
+        public string Text
+        {
+            get { return Owner == null ? _text : Owner.DocText.Substring(Pos, Len); }
+            set
+            {
+                _text = value ?? "";
+                if (Owner != null)
+                    Owner.ReplaceRange(Pos, Len, _text, this);
+            }
+        }
+    }
+
+    // Base of the stand-in's collections: each has Count and can be enumerated.
+    public abstract class ObjectCollection<T> : IEnumerable<T>
+    {
+        internal abstract List<T> Items { get; }
+
+        public int Count => Items.Count;
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public abstract class AnchorCollection<T> : ObjectCollection<T> where T : TextAnchor
+    {
+        internal readonly TextControl Tc;
+
+        internal AnchorCollection(TextControl tc)
+        {
+            Tc = tc;
+        }
+
+        internal override List<T> Items => Tc.Of<T>();
+
+        // The object whose range holds the caret (ends included), or null.
+        internal T AtCaret()
+        {
+            int c = Tc.SelectionStart;
+            return Items.FirstOrDefault(a => a.Pos <= c && c <= a.Pos + a.Len);
+        }
+    }
+
+    public class ImageCollection : AnchorCollection<Image>
+    {
+        internal ImageCollection(TextControl tc) : base(tc) { }
+
+        public Image GetItem()
+        {
+            return Tc.FrameNear<Image>();
+        }
+
+        public bool Add(Image image, Point location, int textPosition, ImageInsertionMode insertionMode)
+        {
+            image.Location = location;
+            image.Place(Tc, textPosition, (FrameInsertionMode)insertionMode);
+            return true;
+        }
+
+        public bool Add(Image image, HorizontalAlignment alignment, int textPosition, ImageInsertionMode insertionMode)
+        {
+            image.Alignment = alignment;
+            image.Place(Tc, textPosition, (FrameInsertionMode)insertionMode);
+            return true;
+        }
+    }
+
+    public class TextFrameCollection : AnchorCollection<TextFrame>
+    {
+        internal TextFrameCollection(TextControl tc) : base(tc) { }
+
+        public TextFrame GetItem()
+        {
+            return Tc.FrameNear<TextFrame>();
+        }
+
+        public bool Add(TextFrame textFrame, Point location, int textPosition, TextFrameInsertionMode insertionMode)
+        {
+            textFrame.Location = location;
+            textFrame.Place(Tc, textPosition, (FrameInsertionMode)insertionMode);
+            return true;
+        }
+
+        public bool Add(TextFrame textFrame, HorizontalAlignment alignment, int textPosition, TextFrameInsertionMode insertionMode)
+        {
+            textFrame.Alignment = alignment;
+            textFrame.Place(Tc, textPosition, (FrameInsertionMode)insertionMode);
+            return true;
+        }
+    }
+
+    public class FrameCollection : AnchorCollection<FrameBase>
+    {
+        internal FrameCollection(TextControl tc) : base(tc) { }
+
+        public FrameBase GetItem()
+        {
+            return Tc.FrameNear<FrameBase>();
+        }
+    }
+
+    public class DocumentTargetCollection : AnchorCollection<DocumentTarget>
+    {
+        internal DocumentTargetCollection(TextControl tc) : base(tc) { }
+
+        public DocumentTarget GetItem()
+        {
+            int c = Tc.SelectionStart;
+            return Items.FirstOrDefault(t => t.Pos == c);
+        }
+
+        // A target without a name, or with a name already in the document, is rejected.
+        public bool Add(DocumentTarget target)
+        {
+            if (string.IsNullOrEmpty(target.TargetName) || Items.Any(t => t.TargetName == target.TargetName))
+                return false;
+            target.Pos = Tc.SelectionStart;
+            target.Len = 0;
+            Tc.AddAnchor(target);
+            return true;
+        }
+    }
+
+    public class HypertextLinkCollection : AnchorCollection<HypertextLink>
+    {
+        internal HypertextLinkCollection(TextControl tc) : base(tc) { }
+
+        public HypertextLink GetItem()
+        {
+            return AtCaret();
+        }
+
+        // The link's text goes in at the caret, shown blue and underlined.
+        public bool Add(HypertextLink link)
+        {
+            int pos = Tc.SelectionStart;
+            Tc.InsertAnchored(link, pos, link.Text);
+            Tc.Select(pos, link.Len);
+            Tc.SelectionColor = Color.Blue;
+            Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, Tc.SelectionFontOrDefault.Style | FontStyle.Underline);
+            Tc.Select(pos + link.Len, 0);
+            return true;
+        }
+    }
+
+    public class DocumentLinkCollection : AnchorCollection<DocumentLink>
+    {
+        internal DocumentLinkCollection(TextControl tc) : base(tc) { }
+
+        public DocumentLink GetItem()
+        {
+            return AtCaret();
+        }
+    }
+
+    public class ApplicationFieldCollection : AnchorCollection<ApplicationField>
+    {
+        internal ApplicationFieldCollection(TextControl tc) : base(tc) { }
+
+        public ApplicationField GetItem()
+        {
+            return AtCaret();
+        }
+
+        // The field's text goes in at the caret, replacing the selection.
+        public bool Add(ApplicationField field)
+        {
+            Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, field.Text, field);
+            return true;
+        }
+
+        // Removes the field together with its text.
+        public bool Remove(ApplicationField field)
+        {
+            if (field.Owner != Tc)
+                return false;
+            Tc.RemoveAnchor(field);
+            Tc.ReplaceRange(field.Pos, field.Len, "");
+            return true;
+        }
+    }
+}
+
+namespace TXTextControl.DataVisualization
+{
+    public delegate void ChartEventHandler(object sender, ChartEventArgs e);
+
+    public class ChartEventArgs : EventArgs
+    {
+    }
+
+    // A chart in the text: the chart control that the program hands over, shown as one marker character.
+    public class ChartFrame : FrameBase
+    {
+        internal int UndoUnits;
+
+        public ChartFrame(object chart)
+        {
+            Chart = chart;
+            Size = new Size(7500, 6000);
+        }
+
+        [Browsable(false)]
+        public object Chart { get; }
+
+        public void Refresh()
+        {
+            Owner?.Invalidate();
+        }
+
+        public void AddUndoUnit()
+        {
+            UndoUnits++;
+        }
+    }
+
+    public class ChartCollection : AnchorCollection<ChartFrame>
+    {
+        internal ChartCollection(TextControl tc) : base(tc) { }
+
+        public ChartFrame GetItem()
+        {
+            return Tc.FrameNear<ChartFrame>();
+        }
+
+        public bool Add(ChartFrame chart, HorizontalAlignment alignment, int textPosition, FrameInsertionMode insertionMode)
+        {
+            chart.Alignment = alignment;
+            chart.Place(Tc, textPosition, insertionMode);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,135 @@
+// Stand-in for the TXTextControl engine: printing. The document's text is broken into lines and pages
+// (page breaks, sections that begin at a new page, the section's page size and margins) and drawn line by
+// line in the control's font through a PrintDocument; character formatting and objects are not drawn.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace TXTextControl
+{
+    internal class OutputPage
+    {
+        public SectionFormat Format;
+        public List<string> Lines = new List<string>();
+    }
+
+    public partial class TextControl
+    {
+        public void Print(string docName)
+        {
+            using (PrintDocument document = new PrintDocument { DocumentName = docName })
+            using (PrintDialog dialog = new PrintDialog { Document = document, UseEXDialog = true })
+            {
+                Attach(document);
+                if (dialog.ShowDialog(FindForm()) == DialogResult.OK)
+                    document.Print();
+            }
+        }
+
+        public void Print(PrintDocument document)
+        {
+            Attach(document);
+            document.Print();
+        }
+
+        public void PrintPreview(string docName)
+        {
+            using (PrintDocument document = new PrintDocument { DocumentName = docName })
+            using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document })
+            {
+                Attach(document);
+                dialog.ShowDialog(FindForm());
+            }
+        }
+
+        private void Attach(PrintDocument document)
+        {
+            List<OutputPage> pages = null;
+            int index = 0;
+            document.BeginPrint += (s, e) => pages = null;
+            document.PrintPage += (s, e) =>
+            {
+                Graphics g = e.Graphics;
+                float lineHeight = Font.GetHeight(g);
+                if (pages == null)
+                {
+                    pages = Paginate(t => g.MeasureString(t, Font).Width * 0.96, lineHeight * 0.96);
+                    PrinterSettings settings = document.PrinterSettings;
+                    index = settings.PrintRange == PrintRange.SomePages ? Math.Max(0, settings.FromPage - 1) : 0;
+                }
+                OutputPage page = pages[Math.Min(index, pages.Count - 1)];
+                float x = page.Format.PageMargins.Left / 0.96f, y = page.Format.PageMargins.Top / 0.96f;
+                foreach (string line in page.Lines)
+                {
+                    g.DrawString(line, Font, Brushes.Black, x, y);
+                    y += lineHeight;
+                }
+                index++;
+                int last = document.PrinterSettings.PrintRange == PrintRange.SomePages ? document.PrinterSettings.ToPage : pages.Count;
+                e.HasMorePages = index < Math.Min(last, pages.Count);
+            };
+        }
+
+        // Lines and pages for output; widths and heights are in 1/96 inch, like the section's page size.
+        internal List<OutputPage> Paginate(Func<string, double> measure, double lineHeight)
+        {
+            List<OutputPage> pages = new List<OutputPage>();
+            OutputPage page = null;
+            double y = 0;
+            Action<SectionFormat> newPage = format =>
+            {
+                page = new OutputPage { Format = format };
+                pages.Add(page);
+                y = 0;
+            };
+            newPage(SectionAt(0).Format);
+            int pos = 0;
+            foreach (string para in _text.Split('\n'))
+            {
+                Section section = SectionAt(pos);
+                if (section.Pos == pos && pos > 0 && section.NewPage)
+                    newPage(section.Format);
+                SectionFormat f = section.Format;
+                double width = f.PageSize.Width - f.PageMargins.Left - f.PageMargins.Right;
+                double height = f.PageSize.Height - f.PageMargins.Top - f.PageMargins.Bottom;
+                string[] parts = para.Replace(Marker.ToString(), "").Replace("\t", "    ").Split('\f');
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    if (i > 0)
+                        newPage(f);
+                    foreach (string line in Wrap(parts[i], measure, width))
+                    {
+                        if (y + lineHeight > height && page.Lines.Count > 0)
+                            newPage(f);
+                        page.Lines.Add(line);
+                        y += lineHeight;
+                    }
+                }
+                pos += para.Length + 1;
+            }
+            return pages;
+        }
+
+        private static IEnumerable<string> Wrap(string text, Func<string, double> measure, double width)
+        {
+            foreach (string part in text.Split('\x0B', '\x0E'))
+            {
+                string line = "";
+                foreach (string word in Regex.Split(part, "(?<= )").Where(w => w.Length > 0))
+                {
+                    if (line.Length > 0 && measure((line + word).TrimEnd()) > width)
+                    {
+                        yield return line.TrimEnd();
+                        line = "";
+                    }
+                    line += word;
+                }
+                yield return line.TrimEnd();
+            }
+        }
+    }
+}

@@ -1,0 +1,537 @@
+// Stand-in for the TXTextControl engine: the TextControl. It is a RichTextBox, so typing, selection, undo,
+// clipboard, find, zoom and character and paragraph formatting are the RichTextBox's own. Objects anchored
+// at character positions (see Objects.cs) and per-paragraph settings that a RichTextBox does not keep (line
+// spacing, frame lines, lists, styles, indents) are held here and moved along on every edit: the old and
+// new text are compared (common prefix and suffix) and anchors after the edit point are shifted or dropped.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using TXTextControl.DataVisualization;
+
+namespace TXTextControl
+{
+    internal class ParaInfo
+    {
+        public int LineSpacing = 100;
+        public int Frame;
+        public int List;
+        public char Bullet = '\u00B7';
+        public NumberFormat Format = NumberFormat.ARABIC;
+        public string Style = "[Normal]";
+        public int Indent;
+        public bool Justify;
+
+        public ParaInfo Clone()
+        {
+            return (ParaInfo)MemberwiseClone();
+        }
+    }
+
+    // A run of subscript or superscript text (RichTextBox under Mono does not keep a character offset).
+    internal class ScriptRun : TextAnchor
+    {
+        public bool Super;
+
+        internal override bool Inclusive => true;
+    }
+
+    public partial class TextControl : RichTextBox, IFormattedText
+    {
+        internal const char Marker = '\uFFFC';
+        internal const int Twips = 15;
+
+        private readonly List<TextAnchor> _anchors = new List<TextAnchor>();
+        internal List<ParaInfo> Paras = new List<ParaInfo>();
+        private string _text = "";
+        private int _busy;
+        private FrameBase _lastFrame;
+        private StatusBar _statusBar;
+        internal HeaderFooter ActiveHeaderFooter;
+
+        public TextControl()
+        {
+            AcceptsTab = true;
+            InputFormat = new InputFormat(this);
+            ApplicationFields = new ApplicationFieldCollection(this);
+            Charts = new ChartCollection(this);
+            Images = new ImageCollection(this);
+            TextFrames = new TextFrameCollection(this);
+            Frames = new FrameCollection(this);
+            DocumentTargets = new DocumentTargetCollection(this);
+            HypertextLinks = new HypertextLinkCollection(this);
+            DocumentLinks = new DocumentLinkCollection(this);
+            Tables = new TableCollection(this);
+            Sections = new SectionCollection(this);
+            ResetDocument();
+        }
+
+        public event EventHandler Changed;
+        public event EventHandler FormattingStyleListChanged;
+        public event EventHandler InputPositionChanged;
+        public event HypertextLinkEventHandler HypertextLinkClicked;
+        public event DocumentLinkEventHandler DocumentLinkClicked;
+        public event ImageEventHandler ImageClicked;
+        public event ImageEventHandler ImageDeleted;
+        public event ImageEventHandler ImageRightClicked;
+        public event TextFrameEventHandler TextFrameClicked;
+        public event TextFrameEventHandler TextFrameDeleted;
+        public event TextFrameEventHandler TextFrameRightClicked;
+        public event TextFrameEventHandler TextFrameDeactivated;
+        public event ChartEventHandler ChartClicked;
+        public event ChartEventHandler ChartDeleted;
+        public event ChartEventHandler ChartRightClicked;
+        public event HeaderFooterEventHandler HeaderFooterActivated;
+        public event HeaderFooterEventHandler HeaderFooterDeactivated;
+
+        public bool AllowDrag { get; set; }
+
+        public new BorderStyle BorderStyle
+        {
+            get { return (BorderStyle)(int)base.BorderStyle; }
+            set { base.BorderStyle = (System.Windows.Forms.BorderStyle)(int)value; }
+        }
+
+        public DisplayColors DisplayColors { get; } = new DisplayColors();
+
+        public bool DocumentTargetMarkers { get; set; }
+
+        public bool TextFrameMarkerLines { get; set; } = true;
+
+        public bool ControlChars { get; set; }
+
+        public ViewMode ViewMode { get; set; }
+
+        public InsertionMode InsertionMode { get; set; }
+
+        public new int ZoomFactor
+        {
+            get { return (int)Math.Round(base.ZoomFactor * 100); }
+            set
+            {
+                base.ZoomFactor = value / 100f;
+                UpdateStatusBar();
+            }
+        }
+
+        public RulerBar RulerBar { get; set; }
+
+        public RulerBar VerticalRulerBar { get; set; }
+
+        public StatusBar StatusBar
+        {
+            get { return _statusBar; }
+            set
+            {
+                _statusBar = value;
+                UpdateStatusBar();
+            }
+        }
+
+        public InputFormat InputFormat { get; }
+
+        public Selection Selection => new Selection(this);
+
+        public InputPosition InputPosition
+        {
+            get
+            {
+                int pos = SelectionStart;
+                return new InputPosition(pos) { Location = CharBounds(pos).Location, Page = PageOf(pos) };
+            }
+            set { Select(value.TextPosition, 0); }
+        }
+
+        // In twips: the scroll offset of the view. Setting it scrolls the caret into view.
+        public Point ScrollLocation
+        {
+            get
+            {
+                Point origin = GetPositionFromCharIndex(0);
+                return new Point(-origin.X * Twips, -origin.Y * Twips);
+            }
+            set
+            {
+                if (IsHandleCreated)
+                    ScrollToCaret();
+            }
+        }
+
+        public bool CanCopy => SelectionLength > 0;
+
+        public new bool CanPaste
+        {
+            get
+            {
+                try
+                {
+                    return Clipboard.ContainsText() || Clipboard.ContainsImage();
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
+        }
+
+        public ApplicationFieldCollection ApplicationFields { get; }
+        public ChartCollection Charts { get; }
+        public ImageCollection Images { get; }
+        public TextFrameCollection TextFrames { get; }
+        public FrameCollection Frames { get; }
+        public DocumentTargetCollection DocumentTargets { get; }
+        public HypertextLinkCollection HypertextLinks { get; }
+        public DocumentLinkCollection DocumentLinks { get; }
+        public TableCollection Tables { get; }
+        public SectionCollection Sections { get; }
+        public TextCharCollection TextChars => new TextCharCollection(this);
+        public ParagraphCollection Paragraphs => new ParagraphCollection(this);
+        public new LineCollection Lines => new LineCollection(this);
+        public TextPartCollection TextParts => new TextPartCollection(this);
+
+        public void ResetContents()
+        {
+            _busy++;
+            Text = "";
+            Select(0, 0);
+            ClearUndo();
+            _busy--;
+            ResetDocument();
+            NotifyChanged();
+        }
+
+        public void Paste(ClipboardFormat format)
+        {
+            switch (format)
+            {
+                case ClipboardFormat.RichTextFormat:
+                    Paste(DataFormats.GetFormat(DataFormats.Rtf));
+                    break;
+                case ClipboardFormat.PlainText:
+                    ReplaceRange(SelectionStart, SelectionLength, Clipboard.GetText());
+                    break;
+                case ClipboardFormat.HTMLFormat:
+                    ReplaceRange(SelectionStart, SelectionLength, HtmlToText(Clipboard.GetText(TextDataFormat.Html)));
+                    break;
+                case ClipboardFormat.Image:
+                    if (Clipboard.ContainsImage())
+                        Images.Add(new Image { Size = Clipboard.GetImage().Size }, HorizontalAlignment.Left, -1, ImageInsertionMode.DisplaceText);
+                    break;
+            }
+        }
+
+        internal string DocText => _text;
+
+        // Mono's RichTextBox can fail to give the selection's font right after an edit.
+        internal Font SelectionFontOrDefault
+        {
+            get
+            {
+                try
+                {
+                    return SelectionFont ?? Font;
+                }
+                catch (NullReferenceException)
+                {
+                    return Font;
+                }
+            }
+        }
+
+        internal List<T> Of<T>()
+        {
+            return _anchors.OfType<T>().OrderBy(a => (a as TextAnchor).Pos).ToList();
+        }
+
+        internal void AddAnchor(TextAnchor anchor)
+        {
+            anchor.Owner = this;
+            _anchors.Add(anchor);
+            NotifyChanged();
+        }
+
+        internal void RemoveAnchor(TextAnchor anchor)
+        {
+            _anchors.Remove(anchor);
+        }
+
+        internal void InsertAnchored(TextAnchor anchor, int pos, string text)
+        {
+            ReplaceRange(pos, 0, text, anchor);
+        }
+
+        // The frame whose marker is at the caret or just before it.
+        internal T FrameNear<T>() where T : FrameBase
+        {
+            int c = SelectionStart;
+            List<T> frames = Of<T>();
+            return frames.FirstOrDefault(f => f.Pos == c) ?? frames.FirstOrDefault(f => f.Pos == c - 1);
+        }
+
+        // Replaces a range of the text; "keep" is the anchor that the new text becomes the range of.
+        internal void ReplaceRange(int pos, int len, string text, TextAnchor keep = null)
+        {
+            if (keep != null)
+                _anchors.Remove(keep);
+            _busy++;
+            Select(pos, len);
+            SelectedText = text;
+            Select(pos + text.Length, 0);
+            _busy--;
+            Sync(pos, len, text.Length);
+            if (keep != null)
+            {
+                keep.Pos = pos;
+                keep.Len = text.Length;
+                AddAnchor(keep);
+            }
+            Select(pos + text.Length, 0);
+        }
+
+        // Runs formatting work on temporary selections; the user's selection comes back afterwards.
+        internal void Batch(Action action)
+        {
+            int start = SelectionStart, length = SelectionLength;
+            _busy++;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Select(start, length);
+                _busy--;
+            }
+            NotifyChanged();
+        }
+
+        internal void NotifyChanged()
+        {
+            if (_busy > 0)
+                return;
+            InputFormat.Refresh();
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal void RaiseStyleListChanged()
+        {
+            FormattingStyleListChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal void RaiseHeaderFooterActivated(HeaderFooter headerFooter)
+        {
+            ActiveHeaderFooter = headerFooter;
+            HeaderFooterActivated?.Invoke(this, new HeaderFooterEventArgs());
+        }
+
+        // Loading or clearing a document drops all anchored objects and paragraph settings.
+        internal void ResetDocument()
+        {
+            _anchors.Clear();
+            _text = Text;
+            Paras = Enumerable.Range(0, _text.Count(c => c == '\n') + 1).Select(i => new ParaInfo()).ToList();
+            AddAnchor(new Section { Format = new SectionFormat() });
+            ActiveHeaderFooter = null;
+            _lastFrame = null;
+        }
+
+        // Paragraph index of a position, and the range of a paragraph (without its closing '\n').
+        internal int ParaIndex(int pos)
+        {
+            int n = 0;
+            for (int i = 0; i < pos && i < _text.Length; i++)
+                if (_text[i] == '\n')
+                    n++;
+            return n;
+        }
+
+        internal void ParaRange(int pos, out int start, out int end)
+        {
+            pos = Math.Max(0, Math.Min(pos, _text.Length));
+            start = pos == 0 ? 0 : _text.LastIndexOf('\n', pos - 1) + 1;
+            end = _text.IndexOf('\n', pos);
+            if (end < 0)
+                end = _text.Length;
+        }
+
+        // The paragraph indexes the selection touches.
+        internal IEnumerable<int> SelectedParas()
+        {
+            int first = ParaIndex(SelectionStart);
+            int last = ParaIndex(SelectionStart + SelectionLength);
+            return Enumerable.Range(first, last - first + 1);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (_busy == 0)
+                Sync(-1, 0, 0);
+        }
+
+        protected override void OnSelectionChanged(EventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            if (_busy > 0)
+                return;
+            int c = SelectionStart;
+            _anchors.RemoveAll(a => a is ScriptRun && a.Len == 0 && a.Pos != c);
+            InputFormat.Refresh();
+            UpdateStatusBar();
+            InputPositionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        // A click on or next to an object's marker raises its Clicked (or RightClicked) event, a click in a
+        // link's range raises the link's event, and a click in the main text ends header/footer editing.
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (ActiveHeaderFooter != null)
+            {
+                ActiveHeaderFooter = null;
+                HeaderFooterDeactivated?.Invoke(this, new HeaderFooterEventArgs());
+            }
+            bool right = e.Button == MouseButtons.Right;
+            if (right && IsHandleCreated)
+            {
+                int at = GetCharIndexFromPosition(e.Location);
+                if (Of<FrameBase>().Any(f => f.Pos == at))
+                    Select(at, 0);
+            }
+            FrameBase frame = FrameNear<FrameBase>();
+            if (_lastFrame is TextFrame && frame != _lastFrame)
+                TextFrameDeactivated?.Invoke(this, new TextFrameEventArgs());
+            _lastFrame = frame;
+            if (frame is Image)
+                (right ? ImageRightClicked : ImageClicked)?.Invoke(this, new ImageEventArgs());
+            else if (frame is TextFrame)
+                (right ? TextFrameRightClicked : TextFrameClicked)?.Invoke(this, new TextFrameEventArgs());
+            else if (frame is ChartFrame)
+                (right ? ChartRightClicked : ChartClicked)?.Invoke(this, new ChartEventArgs());
+            else if (!right && HypertextLinks.GetItem() is HypertextLink link && link.Len > 0)
+                HypertextLinkClicked?.Invoke(this, new HypertextLinkEventArgs(link));
+            else if (!right && DocumentLinks.GetItem() is DocumentLink docLink && docLink.Len > 0)
+                DocumentLinkClicked?.Invoke(this, new DocumentLinkEventArgs(docLink));
+        }
+
+        // Tab moves between table cells instead of adding a cell.
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Handled || e.KeyCode != Keys.Tab || e.Control || e.Alt)
+                return;
+            Table table = Tables.GetItem();
+            if (table == null)
+                return;
+            List<List<string>> g = table.Grid();
+            table.Locate(SelectionStart, out int row, out int cell);
+            int index = g.Take(row).Sum(r => r.Count) + cell + (e.Shift ? -1 : 1);
+            if (index >= 0 && index < g.Sum(r => r.Count))
+            {
+                int r2 = 0;
+                while (index >= g[r2].Count)
+                    index -= g[r2++].Count;
+                Select(table.Pos + table.CellOffset(g, r2, index), g[r2][index].Length);
+            }
+            e.Handled = e.SuppressKeyPress = true;
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
+                && SelectionStart < TextLength && _text[SelectionStart] != '\n')
+                SelectionLength = 1;
+            base.OnKeyPress(e);
+        }
+
+        // Brings the anchors and paragraph settings in line with the text. A known edit (p, rem, ins) is
+        // used as it is; otherwise (p < 0) the edit is found from the common prefix and suffix, the suffix
+        // ending at the caret, which stands after the inserted text.
+        private void Sync(int p, int rem, int ins)
+        {
+            string now = Text;
+            if (p < 0 || now.Length != _text.Length - rem + ins)
+            {
+                if (now == _text)
+                    return;
+                int max = Math.Min(_text.Length, now.Length);
+                int s = 0, sMax = Math.Min(max, now.Length - Math.Min(SelectionStart, now.Length));
+                while (s < sMax && _text[_text.Length - 1 - s] == now[now.Length - 1 - s])
+                    s++;
+                p = 0;
+                while (p < max - s && _text[p] == now[p])
+                    p++;
+                rem = _text.Length - s - p;
+                ins = now.Length - s - p;
+            }
+            List<TextAnchor> gone = ApplyEdit(p, rem, ins, now);
+            _text = now;
+            foreach (TextAnchor a in gone)
+            {
+                if (a is Image)
+                    ImageDeleted?.Invoke(this, new ImageEventArgs());
+                else if (a is TextFrame)
+                    TextFrameDeleted?.Invoke(this, new TextFrameEventArgs());
+                else if (a is ChartFrame)
+                    ChartDeleted?.Invoke(this, new ChartEventArgs());
+            }
+            NotifyChanged();
+        }
+
+        private List<TextAnchor> ApplyEdit(int p, int rem, int ins, string now)
+        {
+            int k = ParaIndex(p);
+            int removed = _text.Substring(p, rem).Count(c => c == '\n');
+            int added = now.Substring(p, ins).Count(c => c == '\n');
+            ParaInfo basis = Paras[Math.Min(k, Paras.Count - 1)];
+            Paras.RemoveRange(k + 1, Math.Min(removed, Paras.Count - k - 1));
+            for (int n = 0; n < added; n++)
+                Paras.Insert(k + 1, basis.Clone());
+            int paraCount = now.Count(c => c == '\n') + 1;
+            while (Paras.Count < paraCount)
+                Paras.Add(new ParaInfo());
+            Paras.RemoveRange(paraCount, Paras.Count - paraCount);
+
+            List<TextAnchor> gone = new List<TextAnchor>();
+            foreach (TextAnchor a in _anchors)
+            {
+                if (a.Len == 0 && !a.Inclusive)
+                {
+                    a.Pos = MapEnd(a.Pos, p, rem, ins, false);
+                    continue;
+                }
+                int start = MapStart(a.Pos, p, rem, ins, a.Inclusive), end = MapEnd(a.Pos + a.Len, p, rem, ins, a.Inclusive);
+                if (a.Len > 0 && end <= start)
+                    gone.Add(a);
+                a.Pos = start;
+                a.Len = Math.Max(0, end - start);
+            }
+            List<Section> sections = Of<Section>();
+            for (int i = 1; i < sections.Count; i++)
+                if (sections[i].Pos == sections[i - 1].Pos)
+                    gone.Add(sections[i]);
+            _anchors.RemoveAll(gone.Contains);
+            return gone;
+        }
+
+        private static int MapStart(int x, int p, int rem, int ins, bool inclusive)
+        {
+            if (x < p)
+                return x;
+            if (x >= p + rem && (x > p || !inclusive))
+                return x + ins - rem;
+            return inclusive ? p : p + ins;
+        }
+
+        private static int MapEnd(int x, int p, int rem, int ins, bool inclusive)
+        {
+            if (x < p || (x == p && (rem > 0 || !inclusive)))
+                return x;
+            if (x >= p + rem)
+                return x + ins - rem;
+            return inclusive ? p + ins : p;
+        }
+    }
+}
