@@ -342,6 +342,9 @@ namespace EvviRen
                     return;
                 InsertMergeField(item.Label);
             }
+            // Values are refreshed so a field named in its dialog shows in the current display
+            // mode at once.
+            UpdateFieldValues();
         }
 
         /// <summary>

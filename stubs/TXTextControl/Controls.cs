@@ -8,10 +8,7 @@ namespace TXTextControl
 {
     public class RulerBar : Control
     {
-        public RulerBar()
-        {
-            DoubleBuffered = true;
-        }
+        public RulerBar() => DoubleBuffered = true;
 
         public RulerBarAlignment Alignment { get; set; }
 
@@ -37,10 +34,7 @@ namespace TXTextControl
     {
         private string _values = "";
 
-        public StatusBar()
-        {
-            DoubleBuffered = true;
-        }
+        public StatusBar() => DoubleBuffered = true;
 
         public string PageText { get; set; } = "Page";
 

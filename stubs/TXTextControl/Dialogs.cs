@@ -19,17 +19,10 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal TabSettings(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal TabSettings(TextControl tc) => _tc = tc;
 
         [Description("Tab positions of the selected paragraphs, in pixels.")]
-        public int[] TabPositions
-        {
-            get { return _tc.SelectionTabs; }
-            set { _tc.SelectionTabs = value ?? new int[0]; }
-        }
+        public int[] TabPositions { get => _tc.SelectionTabs; set => _tc.SelectionTabs = value ?? new int[0]; }
     }
 
     internal class StyleSettings
@@ -73,25 +66,13 @@ namespace TXTextControl
             }
         }
 
-        public DialogResult ParagraphFormatDialog()
-        {
-            return EditDialog(FindForm(), "Paragraph", Selection.ParagraphFormat);
-        }
+        public DialogResult ParagraphFormatDialog() => EditDialog(FindForm(), "Paragraph", Selection.ParagraphFormat);
 
-        public DialogResult TabDialog()
-        {
-            return EditDialog(FindForm(), "Tabs", new TabSettings(this));
-        }
+        public DialogResult TabDialog() => EditDialog(FindForm(), "Tabs", new TabSettings(this));
 
-        public DialogResult ListFormatDialog()
-        {
-            return EditDialog(FindForm(), "Bullets and Numbering", InputFormat, "List");
-        }
+        public DialogResult ListFormatDialog() => EditDialog(FindForm(), "Bullets and Numbering", InputFormat, "List");
 
-        public DialogResult FontDialog()
-        {
-            return EditDialog(FindForm(), "Font", InputFormat, "Font");
-        }
+        public DialogResult FontDialog() => EditDialog(FindForm(), "Font", InputFormat, "Font");
 
         // Edits the style at the caret; a new name adds a style. OK applies the style to the selection.
         public DialogResult FormattingStylesDialog()
@@ -122,10 +103,7 @@ namespace TXTextControl
         }
 
         // The page number of a real engine's dialog is not used: all settings are on one grid.
-        public DialogResult SectionFormatDialog(int page)
-        {
-            return EditDialog(FindForm(), "Section Format", Sections.GetItem().Format);
-        }
+        public DialogResult SectionFormatDialog(int page) => EditDialog(FindForm(), "Section Format", Sections.GetItem().Format);
 
         public DialogResult TableFormatDialog()
         {
@@ -151,15 +129,9 @@ namespace TXTextControl
             return chart == null ? DialogResult.Cancel : EditDialog(FindForm(), "Chart Layout", chart);
         }
 
-        public void Find()
-        {
-            ShowFindForm(false);
-        }
+        public void Find() => ShowFindForm(false);
 
-        public void Replace()
-        {
-            ShowFindForm(true);
-        }
+        public void Replace() => ShowFindForm(true);
 
         // Goes through the unknown words from the caret on, one at a time: Change, Ignore or Close.
         public DialogResult SpellCheckDialog()
@@ -286,14 +258,13 @@ namespace TXTextControl
         // A PropertyGrid on the object (only the properties of one category when one is given).
         internal static DialogResult EditDialog(IWin32Window owner, string title, object target, string category = null)
         {
-            Attribute[] filter = category == null ? new Attribute[] { BrowsableAttribute.Yes } : new Attribute[] { new CategoryAttribute(category) };
             List<Action> undo = new List<Action>();
-            Snapshot(target, filter, undo, true);
+            CategoryView view = new CategoryView(target, category);
+            Snapshot(target, view.GetProperties(), undo, true);
             using (Form form = new Form { Text = title, ClientSize = new Size(380, 420), MinimizeBox = false, MaximizeBox = false,
                 ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent })
             {
-                PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, ToolbarVisible = false, BrowsableAttributes = new AttributeCollection(filter) };
-                grid.SelectedObject = target;
+                PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, ToolbarVisible = false, SelectedObject = view };
                 FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
                 Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
                 Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
@@ -311,13 +282,13 @@ namespace TXTextControl
             }
         }
 
-        private static void Snapshot(object target, Attribute[] filter, List<Action> undo, bool top)
+        private static void Snapshot(object target, PropertyDescriptorCollection properties, List<Action> undo, bool top)
         {
-            foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(target, filter))
+            foreach (PropertyDescriptor pd in properties)
             {
                 object value = pd.GetValue(target);
                 if (top && value != null && pd.Converter is ExpandableObjectConverter)
-                    Snapshot(value, new Attribute[] { BrowsableAttribute.Yes }, undo, false);
+                    Snapshot(value, TypeDescriptor.GetProperties(value), undo, false);
                 else if (!pd.IsReadOnly)
                     undo.Add(() =>
                     {
@@ -325,6 +296,26 @@ namespace TXTextControl
                             pd.SetValue(target, value);
                     });
             }
+        }
+
+        // The browsable properties of an object, or those of one category (Mono's PropertyGrid does not filter).
+        private class CategoryView : CustomTypeDescriptor
+        {
+            private readonly object _target;
+            private readonly string _category;
+
+            public CategoryView(object target, string category) : base(TypeDescriptor.GetProvider(target).GetTypeDescriptor(target))
+            {
+                _target = target;
+                _category = category;
+            }
+
+            public override PropertyDescriptorCollection GetProperties() => GetProperties(null);
+
+            public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) => new PropertyDescriptorCollection(
+                base.GetProperties(new Attribute[] { BrowsableAttribute.Yes }).Cast<PropertyDescriptor>().Where(p => _category == null || p.Category == _category).ToArray());
+
+            public override object GetPropertyOwner(PropertyDescriptor pd) => _target;
         }
     }
 }

@@ -15,10 +15,7 @@ namespace TXTextControl.DocumentServer.Fields
             ApplicationField = new ApplicationField(typeName, parameters, text);
         }
 
-        protected FieldAdapter(ApplicationField field)
-        {
-            ApplicationField = field;
-        }
+        protected FieldAdapter(ApplicationField field) => ApplicationField = field;
 
         [Browsable(false)]
         public ApplicationField ApplicationField { get; }
@@ -26,17 +23,9 @@ namespace TXTextControl.DocumentServer.Fields
         [Browsable(false)]
         public string TypeName => ApplicationField.TypeName;
 
-        public string Text
-        {
-            get { return ApplicationField.Text; }
-            set { ApplicationField.Text = value; }
-        }
+        public string Text { get => ApplicationField.Text; set => ApplicationField.Text = value; }
 
-        public string[] Parameters
-        {
-            get { return ApplicationField.Parameters; }
-            set { ApplicationField.Parameters = value ?? new string[0]; }
-        }
+        public string[] Parameters { get => ApplicationField.Parameters; set => ApplicationField.Parameters = value ?? new string[0]; }
 
         public DialogResult ShowDialog()
         {

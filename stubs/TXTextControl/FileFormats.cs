@@ -350,25 +350,13 @@ namespace TXTextControl
             }
         }
 
-        // PDFsharp needs the font files: DejaVu Sans where it is installed, else Arial from the Windows fonts.
+        // PDFsharp needs the font files: DejaVu Sans (Debian's fonts-dejavu-core).
         private class PdfFontResolver : IFontResolver
         {
-            private static readonly string Dir = Directory.Exists("/usr/share/fonts/truetype/dejavu") ? "/usr/share/fonts/truetype/dejavu" : null;
+            public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic) =>
+                new FontResolverInfo("DejaVuSans" + (isBold || isItalic ? "-" : "") + (isBold ? "Bold" : "") + (isItalic ? "Oblique" : ""));
 
-            public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic)
-            {
-                if (Dir == null)
-                    return new FontResolverInfo("arial" + (isBold ? "b" : "") + (isItalic ? "i" : ""));
-                return new FontResolverInfo("DejaVuSans" + (isBold || isItalic ? "-" : "") + (isBold ? "Bold" : "") + (isItalic ? "Oblique" : ""));
-            }
-
-            public byte[] GetFont(string faceName)
-            {
-                string path = Dir == null
-                    ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), faceName == "arialb" ? "arialbd.ttf" : faceName + ".ttf")
-                    : Path.Combine(Dir, faceName + ".ttf");
-                return File.ReadAllBytes(path);
-            }
+            public byte[] GetFont(string faceName) => File.ReadAllBytes(Path.Combine("/usr/share/fonts/truetype/dejavu", faceName + ".ttf"));
         }
     }
 }

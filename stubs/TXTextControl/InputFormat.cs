@@ -21,18 +21,12 @@ namespace TXTextControl
 
     public class InputFormat
     {
-        private static readonly string[] Names =
-        {
-            "Bold", "FontFamily", "FontSize", "Italic", "Strikeout", "Subscript", "Superscript", "TextBackColor",
-            "TextColor", "Underline", "AllFrameLines", "BottomFrameLine", "BoxFrame", "BulletCharacter",
-            "BulletedList", "Centered", "InnerHorizontalFrameLines", "InnerVerticalFrameLines", "Justified",
-            "LeftAligned", "LeftFrameLine", "LineSpacing", "NumberedList", "NumberedListFormat", "RightAligned",
-            "RightFrameLine", "StructuredList", "StructuredListFormat", "TopFrameLine", "StyleName"
-        };
-        private static readonly PropertyInfo[] Props = Names.Select(n => typeof(InputFormat).GetProperty(n)).ToArray();
+        // Each ...Changed event with the property it follows and the event's backing field.
+        private static readonly EventInfo[] Events = typeof(InputFormat).GetEvents();
+        private static readonly PropertyInfo[] Props = Events.Select(e => typeof(InputFormat).GetProperty(e.Name.Substring(0, e.Name.Length - 7))).ToArray();
+        private static readonly FieldInfo[] Handlers = Events.Select(e => typeof(InputFormat).GetField(e.Name, BindingFlags.NonPublic | BindingFlags.Instance)).ToArray();
 
         private readonly TextControl _tc;
-        private readonly Dictionary<string, EventHandler> _handlers = new Dictionary<string, EventHandler>();
         private object[] _last;
         internal readonly List<string> StyleList = new List<string> { "[Normal]", "Heading 1", "Heading 2", "Heading 3", "Title" };
         internal readonly Dictionary<string, StyleDef> Styles = new Dictionary<string, StyleDef>
@@ -44,48 +38,42 @@ namespace TXTextControl
             { "Title", new StyleDef { Family = "Arial", Size = 26 } }
         };
 
-        internal InputFormat(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal InputFormat(TextControl tc) => _tc = tc;
 
-        public event EventHandler BoldChanged { add { On("Bold", value); } remove { Off("Bold", value); } }
-        public event EventHandler FontFamilyChanged { add { On("FontFamily", value); } remove { Off("FontFamily", value); } }
-        public event EventHandler FontSizeChanged { add { On("FontSize", value); } remove { Off("FontSize", value); } }
-        public event EventHandler ItalicChanged { add { On("Italic", value); } remove { Off("Italic", value); } }
-        public event EventHandler StrikeoutChanged { add { On("Strikeout", value); } remove { Off("Strikeout", value); } }
-        public event EventHandler SubscriptChanged { add { On("Subscript", value); } remove { Off("Subscript", value); } }
-        public event EventHandler SuperscriptChanged { add { On("Superscript", value); } remove { Off("Superscript", value); } }
-        public event EventHandler TextBackColorChanged { add { On("TextBackColor", value); } remove { Off("TextBackColor", value); } }
-        public event EventHandler TextColorChanged { add { On("TextColor", value); } remove { Off("TextColor", value); } }
-        public event EventHandler UnderlineChanged { add { On("Underline", value); } remove { Off("Underline", value); } }
-        public event EventHandler AllFrameLinesChanged { add { On("AllFrameLines", value); } remove { Off("AllFrameLines", value); } }
-        public event EventHandler BottomFrameLineChanged { add { On("BottomFrameLine", value); } remove { Off("BottomFrameLine", value); } }
-        public event EventHandler BoxFrameChanged { add { On("BoxFrame", value); } remove { Off("BoxFrame", value); } }
-        public event EventHandler BulletCharacterChanged { add { On("BulletCharacter", value); } remove { Off("BulletCharacter", value); } }
-        public event EventHandler BulletedListChanged { add { On("BulletedList", value); } remove { Off("BulletedList", value); } }
-        public event EventHandler CenteredChanged { add { On("Centered", value); } remove { Off("Centered", value); } }
-        public event EventHandler InnerHorizontalFrameLinesChanged { add { On("InnerHorizontalFrameLines", value); } remove { Off("InnerHorizontalFrameLines", value); } }
-        public event EventHandler InnerVerticalFrameLinesChanged { add { On("InnerVerticalFrameLines", value); } remove { Off("InnerVerticalFrameLines", value); } }
-        public event EventHandler JustifiedChanged { add { On("Justified", value); } remove { Off("Justified", value); } }
-        public event EventHandler LeftAlignedChanged { add { On("LeftAligned", value); } remove { Off("LeftAligned", value); } }
-        public event EventHandler LeftFrameLineChanged { add { On("LeftFrameLine", value); } remove { Off("LeftFrameLine", value); } }
-        public event EventHandler LineSpacingChanged { add { On("LineSpacing", value); } remove { Off("LineSpacing", value); } }
-        public event EventHandler NumberedListChanged { add { On("NumberedList", value); } remove { Off("NumberedList", value); } }
-        public event EventHandler NumberedListFormatChanged { add { On("NumberedListFormat", value); } remove { Off("NumberedListFormat", value); } }
-        public event EventHandler RightAlignedChanged { add { On("RightAligned", value); } remove { Off("RightAligned", value); } }
-        public event EventHandler RightFrameLineChanged { add { On("RightFrameLine", value); } remove { Off("RightFrameLine", value); } }
-        public event EventHandler StructuredListChanged { add { On("StructuredList", value); } remove { Off("StructuredList", value); } }
-        public event EventHandler StructuredListFormatChanged { add { On("StructuredListFormat", value); } remove { Off("StructuredListFormat", value); } }
-        public event EventHandler TopFrameLineChanged { add { On("TopFrameLine", value); } remove { Off("TopFrameLine", value); } }
-        public event EventHandler StyleNameChanged { add { On("StyleName", value); } remove { Off("StyleName", value); } }
+#pragma warning disable CS0067 // raised through the backing fields in Refresh
+        public event EventHandler BoldChanged;
+        public event EventHandler FontFamilyChanged;
+        public event EventHandler FontSizeChanged;
+        public event EventHandler ItalicChanged;
+        public event EventHandler StrikeoutChanged;
+        public event EventHandler SubscriptChanged;
+        public event EventHandler SuperscriptChanged;
+        public event EventHandler TextBackColorChanged;
+        public event EventHandler TextColorChanged;
+        public event EventHandler UnderlineChanged;
+        public event EventHandler AllFrameLinesChanged;
+        public event EventHandler BottomFrameLineChanged;
+        public event EventHandler BoxFrameChanged;
+        public event EventHandler BulletCharacterChanged;
+        public event EventHandler BulletedListChanged;
+        public event EventHandler CenteredChanged;
+        public event EventHandler InnerHorizontalFrameLinesChanged;
+        public event EventHandler InnerVerticalFrameLinesChanged;
+        public event EventHandler JustifiedChanged;
+        public event EventHandler LeftAlignedChanged;
+        public event EventHandler LeftFrameLineChanged;
+        public event EventHandler LineSpacingChanged;
+        public event EventHandler NumberedListChanged;
+        public event EventHandler NumberedListFormatChanged;
+        public event EventHandler RightAlignedChanged;
+        public event EventHandler RightFrameLineChanged;
+        public event EventHandler StructuredListChanged;
+        public event EventHandler StructuredListFormatChanged;
+        public event EventHandler TopFrameLineChanged;
+        public event EventHandler StyleNameChanged;
+#pragma warning restore CS0067
 
-        [Category("Font")]
-        public string FontFamily
-        {
-            get { return CurrentFont.FontFamily.Name; }
-            set { ApplyFont(f => new Font(value, f.SizeInPoints, f.Style)); }
-        }
+        [Category("Font")] public string FontFamily { get => CurrentFont.FontFamily.Name; set => ApplyFont(f => new Font(value, f.SizeInPoints, f.Style)); }
 
         // In twips (twenty per point).
         [Category("Font")]
@@ -99,23 +87,17 @@ namespace TXTextControl
             }
         }
 
-        [Category("Font")]
-        public bool? Bold { get { return CurrentFont.Bold; } set { SetStyle(FontStyle.Bold, value); } }
+        [Category("Font")] public bool? Bold { get => CurrentFont.Bold; set => SetStyle(FontStyle.Bold, value); }
 
-        [Category("Font")]
-        public bool? Italic { get { return CurrentFont.Italic; } set { SetStyle(FontStyle.Italic, value); } }
+        [Category("Font")] public bool? Italic { get => CurrentFont.Italic; set => SetStyle(FontStyle.Italic, value); }
 
-        [Category("Font")]
-        public bool? Underline { get { return CurrentFont.Underline; } set { SetStyle(FontStyle.Underline, value); } }
+        [Category("Font")] public bool? Underline { get => CurrentFont.Underline; set => SetStyle(FontStyle.Underline, value); }
 
-        [Category("Font")]
-        public bool? Strikeout { get { return CurrentFont.Strikeout; } set { SetStyle(FontStyle.Strikeout, value); } }
+        [Category("Font")] public bool? Strikeout { get => CurrentFont.Strikeout; set => SetStyle(FontStyle.Strikeout, value); }
 
-        [Category("Font")]
-        public bool? Superscript { get { return ScriptAt(true); } set { SetScript(true, value); } }
+        [Category("Font")] public bool? Superscript { get => ScriptAt(true); set => SetScript(true, value); }
 
-        [Category("Font")]
-        public bool? Subscript { get { return ScriptAt(false); } set { SetScript(false, value); } }
+        [Category("Font")] public bool? Subscript { get => ScriptAt(false); set => SetScript(false, value); }
 
         [Category("Font")]
         public Color? TextColor
@@ -143,17 +125,13 @@ namespace TXTextControl
             }
         }
 
-        [Category("Paragraph")]
-        public bool? LeftAligned { get { return Alignment == HorizontalAlignment.Left; } set { SetAlignment(HorizontalAlignment.Left, value); } }
+        [Category("Paragraph")] public bool? LeftAligned { get => Alignment == HorizontalAlignment.Left; set => SetAlignment(HorizontalAlignment.Left, value); }
 
-        [Category("Paragraph")]
-        public bool? Centered { get { return Alignment == HorizontalAlignment.Center; } set { SetAlignment(HorizontalAlignment.Center, value); } }
+        [Category("Paragraph")] public bool? Centered { get => Alignment == HorizontalAlignment.Center; set => SetAlignment(HorizontalAlignment.Center, value); }
 
-        [Category("Paragraph")]
-        public bool? RightAligned { get { return Alignment == HorizontalAlignment.Right; } set { SetAlignment(HorizontalAlignment.Right, value); } }
+        [Category("Paragraph")] public bool? RightAligned { get => Alignment == HorizontalAlignment.Right; set => SetAlignment(HorizontalAlignment.Right, value); }
 
-        [Category("Paragraph")]
-        public bool? Justified { get { return Alignment == HorizontalAlignment.Justify; } set { SetAlignment(HorizontalAlignment.Justify, value); } }
+        [Category("Paragraph")] public bool? Justified { get => Alignment == HorizontalAlignment.Justify; set => SetAlignment(HorizontalAlignment.Justify, value); }
 
         // In percent of single spacing; null when the selected paragraphs differ.
         [Category("Paragraph")]
@@ -167,14 +145,11 @@ namespace TXTextControl
             }
         }
 
-        [Category("List")]
-        public bool? BulletedList { get { return Common(p => p.List == 1); } set { SetList(1, value, null); } }
+        [Category("List")] public bool? BulletedList { get => Common(p => p.List == 1); set => SetList(1, value, null); }
 
-        [Category("List")]
-        public bool? NumberedList { get { return Common(p => p.List == 2); } set { SetList(2, value, null); } }
+        [Category("List")] public bool? NumberedList { get => Common(p => p.List == 2); set => SetList(2, value, null); }
 
-        [Category("List")]
-        public bool? StructuredList { get { return Common(p => p.List == 3); } set { SetList(3, value, null); } }
+        [Category("List")] public bool? StructuredList { get => Common(p => p.List == 3); set => SetList(3, value, null); }
 
         // Setting a bullet character makes the paragraphs a bulleted list.
         [Category("List")]
@@ -207,29 +182,21 @@ namespace TXTextControl
             set { SetList(3, value != NumberFormat.NONE, p => p.Format = value); }
         }
 
-        [Category("Frame")]
-        public bool TopFrameLine { get { return HasFrame(1); } set { SetFrame(1, value); } }
+        [Category("Frame")] public bool TopFrameLine { get => HasFrame(1); set => SetFrame(1, value); }
 
-        [Category("Frame")]
-        public bool BottomFrameLine { get { return HasFrame(2); } set { SetFrame(2, value); } }
+        [Category("Frame")] public bool BottomFrameLine { get => HasFrame(2); set => SetFrame(2, value); }
 
-        [Category("Frame")]
-        public bool LeftFrameLine { get { return HasFrame(4); } set { SetFrame(4, value); } }
+        [Category("Frame")] public bool LeftFrameLine { get => HasFrame(4); set => SetFrame(4, value); }
 
-        [Category("Frame")]
-        public bool RightFrameLine { get { return HasFrame(8); } set { SetFrame(8, value); } }
+        [Category("Frame")] public bool RightFrameLine { get => HasFrame(8); set => SetFrame(8, value); }
 
-        [Category("Frame")]
-        public bool BoxFrame { get { return HasFrame(15); } set { SetFrame(15, value); } }
+        [Category("Frame")] public bool BoxFrame { get => HasFrame(15); set => SetFrame(15, value); }
 
-        [Category("Frame")]
-        public bool AllFrameLines { get { return HasFrame(63); } set { SetFrame(63, value); } }
+        [Category("Frame")] public bool AllFrameLines { get => HasFrame(63); set => SetFrame(63, value); }
 
-        [Category("Frame")]
-        public bool InnerHorizontalFrameLines { get { return HasFrame(16); } set { SetFrame(16, value); } }
+        [Category("Frame")] public bool InnerHorizontalFrameLines { get => HasFrame(16); set => SetFrame(16, value); }
 
-        [Category("Frame")]
-        public bool InnerVerticalFrameLines { get { return HasFrame(32); } set { SetFrame(32, value); } }
+        [Category("Frame")] public bool InnerVerticalFrameLines { get => HasFrame(32); set => SetFrame(32, value); }
 
         [Browsable(false)]
         public string[] StyleNames => StyleList.ToArray();
@@ -297,20 +264,8 @@ namespace TXTextControl
             if (last == null)
                 return;
             for (int i = 0; i < now.Length; i++)
-                if (!Equals(last[i], now[i]) && _handlers.TryGetValue(Names[i], out EventHandler handler) && handler != null)
-                    handler(this, EventArgs.Empty);
-        }
-
-        private void On(string name, EventHandler handler)
-        {
-            _handlers.TryGetValue(name, out EventHandler h);
-            _handlers[name] = h + handler;
-        }
-
-        private void Off(string name, EventHandler handler)
-        {
-            _handlers.TryGetValue(name, out EventHandler h);
-            _handlers[name] = h - handler;
+                if (!Equals(last[i], now[i]))
+                    (Handlers[i].GetValue(this) as EventHandler)?.Invoke(this, EventArgs.Empty);
         }
 
         private void Changed()
@@ -394,15 +349,9 @@ namespace TXTextControl
             _tc.NotifyChanged();
         }
 
-        private bool HasFrame(int bits)
-        {
-            return _tc.SelectedParas().All(k => (_tc.Paras[k].Frame & bits) == bits);
-        }
+        private bool HasFrame(int bits) => _tc.SelectedParas().All(k => (_tc.Paras[k].Frame & bits) == bits);
 
-        private void SetFrame(int bits, bool value)
-        {
-            SetParas(p => p.Frame = value ? p.Frame | bits : p.Frame & ~bits);
-        }
+        private void SetFrame(int bits, bool value) => SetParas(p => p.Frame = value ? p.Frame | bits : p.Frame & ~bits);
 
         // Kind 1 is a bulleted, 2 a numbered and 3 a structured list; the bullet shows on the RichTextBox.
         private void SetList(int kind, bool? value, Action<ParaInfo> change)
@@ -431,40 +380,23 @@ namespace TXTextControl
     {
         internal readonly TextControl Tc;
 
-        internal Selection(TextControl tc)
-        {
-            Tc = tc;
-        }
+        internal Selection(TextControl tc) => Tc = tc;
 
         // 0-based.
-        public virtual int Start
-        {
-            get { return Tc.SelectionStart; }
-            set { Tc.Select(value, 0); }
-        }
+        public virtual int Start { get => Tc.SelectionStart; set => Tc.Select(value, 0); }
 
         public virtual int Length => Tc.SelectionLength;
 
         // Setting the text replaces the selection; "\x0B", "\x0E" and "\x0C" are line, column and page breaks.
-        public virtual string Text
-        {
-            get { return Tc.SelectedText; }
-            set { Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, value ?? ""); }
-        }
+        public virtual string Text { get => Tc.SelectedText; set => Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, value ?? ""); }
 
         public ParagraphFormat ParagraphFormat => new ParagraphFormat(Tc);
 
         public SectionFormat SectionFormat => Tc.Sections.GetItem().Format;
 
-        public void IncreaseIndent()
-        {
-            Tc.ChangeIndent(360);
-        }
+        public void IncreaseIndent() => Tc.ChangeIndent(360);
 
-        public void DecreaseIndent()
-        {
-            Tc.ChangeIndent(-360);
-        }
+        public void DecreaseIndent() => Tc.ChangeIndent(-360);
 
         // Inserts a file at the selection.
         public void Load(string fileName, StreamType type)
@@ -495,38 +427,20 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal ParagraphFormat(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal ParagraphFormat(TextControl tc) => _tc = tc;
 
-        public HorizontalAlignment Alignment
-        {
-            get { return _tc.InputFormat.Alignment; }
-            set { _tc.InputFormat.SetAlignment(value); }
-        }
+        public HorizontalAlignment Alignment { get => _tc.InputFormat.Alignment; set => _tc.InputFormat.SetAlignment(value); }
 
         // In twips.
-        public int LeftIndent
-        {
-            get { return _tc.InputFormat.Para.Indent; }
-            set { _tc.ChangeIndent(value - LeftIndent); }
-        }
+        public int LeftIndent { get => _tc.InputFormat.Para.Indent; set => _tc.ChangeIndent(value - LeftIndent); }
 
         // In percent of single spacing.
-        public int LineSpacing
-        {
-            get { return _tc.InputFormat.LineSpacing ?? 100; }
-            set { _tc.InputFormat.LineSpacing = value; }
-        }
+        public int LineSpacing { get => _tc.InputFormat.LineSpacing ?? 100; set => _tc.InputFormat.LineSpacing = value; }
     }
 
     public class InputPosition
     {
-        public InputPosition(int textPosition)
-        {
-            TextPosition = textPosition;
-        }
+        public InputPosition(int textPosition) => TextPosition = textPosition;
 
         // 0-based.
         public int TextPosition { get; }

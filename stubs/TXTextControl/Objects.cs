@@ -1,6 +1,6 @@
 // Stand-in for the TXTextControl engine: objects anchored at character positions of the document (frames,
 // charts, document targets, links, application fields) and their collections. Unlike a real engine, an
-// image, text frame or chart is shown as one marker character (U+FFFC) in the text; a field's or link's
+// image, text frame or chart is shown as one marker character (U+25A3) in the text; a field's or link's
 // text is an ordinary range of the document. Anchors move with the text as the user edits.
 using System;
 using System.Collections;
@@ -31,6 +31,7 @@ namespace TXTextControl
 
         public FrameInsertionMode InsertionMode { get; set; }
 
+        // In twips.
         public Size Size { get; set; } = new Size(2880, 2880);
 
         public void ChangeZOrder(ZOrder zOrder)
@@ -63,18 +64,12 @@ namespace TXTextControl
 
     public class TextFrame : FrameBase
     {
-        public TextFrame(Size size)
-        {
-            Size = size;
-        }
+        public TextFrame(Size size) => Size = size;
     }
 
     public class DocumentTarget : TextAnchor
     {
-        public DocumentTarget(string targetName)
-        {
-            TargetName = targetName;
-        }
+        public DocumentTarget(string targetName) => TargetName = targetName;
 
         public string TargetName { get; set; }
 
@@ -115,10 +110,7 @@ namespace TXTextControl
 
     public class DocumentLink : TextAnchor
     {
-        internal DocumentLink(DocumentTarget target)
-        {
-            DocumentTarget = target;
-        }
+        internal DocumentLink(DocumentTarget target) => DocumentTarget = target;
 
         public DocumentTarget DocumentTarget { get; }
     }
@@ -168,10 +160,7 @@ namespace TXTextControl
 
         public int Count => Items.Count;
 
-        public IEnumerator<T> GetEnumerator()
-        {
-            return Items.GetEnumerator();
-        }
+        public IEnumerator<T> GetEnumerator() => Items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator()
         {
@@ -183,10 +172,7 @@ namespace TXTextControl
     {
         internal readonly TextControl Tc;
 
-        internal AnchorCollection(TextControl tc)
-        {
-            Tc = tc;
-        }
+        internal AnchorCollection(TextControl tc) => Tc = tc;
 
         internal override List<T> Items => Tc.Of<T>();
 
@@ -202,10 +188,7 @@ namespace TXTextControl
     {
         internal ImageCollection(TextControl tc) : base(tc) { }
 
-        public Image GetItem()
-        {
-            return Tc.FrameNear<Image>();
-        }
+        public Image GetItem() => Tc.FrameNear<Image>();
 
         public bool Add(Image image, Point location, int textPosition, ImageInsertionMode insertionMode)
         {
@@ -226,10 +209,7 @@ namespace TXTextControl
     {
         internal TextFrameCollection(TextControl tc) : base(tc) { }
 
-        public TextFrame GetItem()
-        {
-            return Tc.FrameNear<TextFrame>();
-        }
+        public TextFrame GetItem() => Tc.FrameNear<TextFrame>();
 
         public bool Add(TextFrame textFrame, Point location, int textPosition, TextFrameInsertionMode insertionMode)
         {
@@ -250,10 +230,7 @@ namespace TXTextControl
     {
         internal FrameCollection(TextControl tc) : base(tc) { }
 
-        public FrameBase GetItem()
-        {
-            return Tc.FrameNear<FrameBase>();
-        }
+        public FrameBase GetItem() => Tc.FrameNear<FrameBase>();
     }
 
     public class DocumentTargetCollection : AnchorCollection<DocumentTarget>
@@ -282,10 +259,7 @@ namespace TXTextControl
     {
         internal HypertextLinkCollection(TextControl tc) : base(tc) { }
 
-        public HypertextLink GetItem()
-        {
-            return AtCaret();
-        }
+        public HypertextLink GetItem() => AtCaret();
 
         // The link's text goes in at the caret, shown blue and underlined.
         public bool Add(HypertextLink link)
@@ -304,20 +278,14 @@ namespace TXTextControl
     {
         internal DocumentLinkCollection(TextControl tc) : base(tc) { }
 
-        public DocumentLink GetItem()
-        {
-            return AtCaret();
-        }
+        public DocumentLink GetItem() => AtCaret();
     }
 
     public class ApplicationFieldCollection : AnchorCollection<ApplicationField>
     {
         internal ApplicationFieldCollection(TextControl tc) : base(tc) { }
 
-        public ApplicationField GetItem()
-        {
-            return AtCaret();
-        }
+        public ApplicationField GetItem() => AtCaret();
 
         // The field's text goes in at the caret, replacing the selection.
         public bool Add(ApplicationField field)
@@ -360,25 +328,16 @@ namespace TXTextControl.DataVisualization
         [Browsable(false)]
         public object Chart { get; }
 
-        public void Refresh()
-        {
-            Owner?.Invalidate();
-        }
+        public void Refresh() => Owner?.Invalidate();
 
-        public void AddUndoUnit()
-        {
-            UndoUnits++;
-        }
+        public void AddUndoUnit() => UndoUnits++;
     }
 
     public class ChartCollection : AnchorCollection<ChartFrame>
     {
         internal ChartCollection(TextControl tc) : base(tc) { }
 
-        public ChartFrame GetItem()
-        {
-            return Tc.FrameNear<ChartFrame>();
-        }
+        public ChartFrame GetItem() => Tc.FrameNear<ChartFrame>();
 
         public bool Add(ChartFrame chart, HorizontalAlignment alignment, int textPosition, FrameInsertionMode insertionMode)
         {

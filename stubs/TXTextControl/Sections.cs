@@ -22,6 +22,8 @@ namespace TXTextControl
         public float Left { get; set; } = 96;
 
         public float Right { get; set; } = 96;
+
+        public override string ToString() => Top + "; " + Bottom + "; " + Left + "; " + Right;
     }
 
     public class SectionFormat
@@ -31,7 +33,7 @@ namespace TXTextControl
         public Size PageSize { get; set; } = new Size(816, 1056);
 
         [TypeConverter(typeof(ExpandableObjectConverter))]
-        public PageMargins PageMargins { get; private set; } = new PageMargins();
+        public PageMargins PageMargins { get; set; } = new PageMargins();
 
         public bool Landscape
         {
@@ -43,11 +45,7 @@ namespace TXTextControl
             }
         }
 
-        public int Columns
-        {
-            get { return _columns; }
-            set { _columns = Math.Max(1, value); }
-        }
+        public int Columns { get => _columns; set => _columns = Math.Max(1, value); }
 
         public bool EqualColumnWidth { get; set; } = true;
 
@@ -88,10 +86,7 @@ namespace TXTextControl
 
         public Selection Selection => new PartSelection(_section.Owner, this);
 
-        public void Activate()
-        {
-            _section.Owner?.RaiseHeaderFooterActivated(this);
-        }
+        public void Activate() => _section.Owner?.RaiseHeaderFooterActivated(this);
 
         // The selection of a header or footer: text set on it is added at the end of the part's text.
         private class PartSelection : Selection
@@ -111,11 +106,7 @@ namespace TXTextControl
 
             public override int Length => 0;
 
-            public override string Text
-            {
-                get { return ""; }
-                set { _part.Text += value; }
-            }
+            public override string Text { get => ""; set => _part.Text += value; }
         }
     }
 
@@ -123,17 +114,11 @@ namespace TXTextControl
     {
         private readonly Section _section;
 
-        internal HeaderFooterCollection(Section section)
-        {
-            _section = section;
-        }
+        internal HeaderFooterCollection(Section section) => _section = section;
 
         internal override List<HeaderFooter> Items => _section.Parts.ToList();
 
-        public HeaderFooter GetItem(HeaderFooterType type)
-        {
-            return _section.Parts.FirstOrDefault(p => p.Type == type);
-        }
+        public HeaderFooter GetItem(HeaderFooterType type) => _section.Parts.FirstOrDefault(p => p.Type == type);
 
         public bool Add(HeaderFooterType type)
         {
@@ -206,10 +191,7 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal PageCollection(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal PageCollection(TextControl tc) => _tc = tc;
 
         internal override List<Page> Items
         {
@@ -228,18 +210,12 @@ namespace TXTextControl
         // 1-based.
         public Page this[int number] => Items[number - 1];
 
-        public Page GetItem()
-        {
-            return Items[_tc.PageOf(_tc.SelectionStart) - 1];
-        }
+        public Page GetItem() => Items[_tc.PageOf(_tc.SelectionStart) - 1];
     }
 
     public class Line
     {
-        internal Line(Rectangle textBounds)
-        {
-            TextBounds = textBounds;
-        }
+        internal Line(Rectangle textBounds) => TextBounds = textBounds;
 
         public Rectangle TextBounds { get; }
     }
@@ -248,10 +224,7 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal LineCollection(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal LineCollection(TextControl tc) => _tc = tc;
 
         internal override List<Line> Items => _tc.LineStarts().Select(l => new Line(
             new Rectangle(0, l.Y * TextControl.Twips, _tc.ClientSize.Width * TextControl.Twips, _tc.Font.Height * TextControl.Twips))).ToList();
@@ -278,10 +251,7 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal TextCharCollection(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal TextCharCollection(TextControl tc) => _tc = tc;
 
         internal override List<TextChar> Items => Enumerable.Range(0, _tc.TextLength).Select(i => new TextChar(_tc, i)).ToList();
 
@@ -293,10 +263,7 @@ namespace TXTextControl
 
     public class Paragraph
     {
-        internal Paragraph(int start)
-        {
-            Start = start;
-        }
+        internal Paragraph(int start) => Start = start;
 
         // 1-based character position of the paragraph's first character.
         public int Start { get; }
@@ -306,10 +273,7 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal ParagraphCollection(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal ParagraphCollection(TextControl tc) => _tc = tc;
 
         internal override List<Paragraph> Items => Enumerable.Range(0, _tc.Paras.Count).Select(k => new Paragraph(_tc.ParaStart(k) + 1)).ToList();
 
@@ -327,36 +291,24 @@ namespace TXTextControl
     {
         private readonly TextControl _tc;
 
-        internal TextPartCollection(TextControl tc)
-        {
-            _tc = tc;
-        }
+        internal TextPartCollection(TextControl tc) => _tc = tc;
 
         internal override List<IFormattedText> Items =>
             new IFormattedText[] { _tc }.Concat(_tc.Sections.SelectMany(s => s.Parts)).ToList();
 
         // The header or footer being edited, else the main text.
-        public IFormattedText GetItem()
-        {
-            return (IFormattedText)_tc.ActiveHeaderFooter ?? _tc;
-        }
+        public IFormattedText GetItem() => (IFormattedText)_tc.ActiveHeaderFooter ?? _tc;
     }
 
     public partial class TextControl
     {
         internal bool IsBusy => _busy > 0;
 
-        public PageCollection GetPages()
-        {
-            return new PageCollection(this);
-        }
+        public PageCollection GetPages() => new PageCollection(this);
 
         public int Pages => PageStarts().Count;
 
-        internal Section SectionAt(int pos)
-        {
-            return Of<Section>().LastOrDefault(s => s.Pos <= pos) ?? Of<Section>()[0];
-        }
+        internal Section SectionAt(int pos) => Of<Section>().LastOrDefault(s => s.Pos <= pos) ?? Of<Section>()[0];
 
         internal int ParaStart(int k)
         {
@@ -406,26 +358,25 @@ namespace TXTextControl
         {
             List<int> starts = new List<int> { 0 };
             List<Point> lines = LineStarts();
+            List<Section> sections = Of<Section>();
             lines.Add(new Point(TextLength + 1, int.MaxValue / 2));
             int top = 0;
             for (int i = 1; i < lines.Count; i++)
             {
                 int c = lines[i].X, prev = lines[i - 1].X;
-                int f = c > prev && prev < _text.Length ? _text.LastIndexOf('\f', Math.Min(c, _text.Length) - 1, Math.Min(c, _text.Length) - prev) : -1;
-                if (c > TextLength)
+                for (int f = prev; f < Math.Min(c, _text.Length); f++)
                 {
-                    if (f >= 0)
+                    if (_text[f] == '\f')
+                    {
                         starts.Add(f + 1);
+                        top = lines[i - 1].Y;
+                    }
+                }
+                if (c > TextLength)
                     break;
-                }
-                SectionFormat format = SectionAt(c).Format;
+                SectionFormat format = sections.Last(s => s.Pos <= c || s == sections[0]).Format;
                 float height = format.PageSize.Height - format.PageMargins.Top - format.PageMargins.Bottom;
-                bool newPage = Of<Section>().Any(s => s.Pos == c && s.Pos > 0 && s.NewPage);
-                if (f >= 0)
-                {
-                    starts.Add(f + 1);
-                    top = lines[i - 1].Y;
-                }
+                bool newPage = sections.Any(s => s.Pos == c && s.Pos > 0 && s.NewPage);
                 if (newPage || lines[i].Y + Font.Height - top > height)
                 {
                     if (starts[starts.Count - 1] != c)
@@ -436,10 +387,7 @@ namespace TXTextControl
             return starts;
         }
 
-        internal int PageOf(int pos)
-        {
-            return Math.Max(1, PageStarts().Count(s => s <= pos));
-        }
+        internal int PageOf(int pos) => Math.Max(1, PageStarts().Count(s => s <= pos));
 
         // In twips, in document coordinates.
         internal Rectangle CharBounds(int pos)

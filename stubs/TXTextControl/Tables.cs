@@ -51,10 +51,7 @@ namespace TXTextControl
             }
         }
 
-        public void Select()
-        {
-            Owner?.Select(Pos, Len);
-        }
+        public void Select() => Owner?.Select(Pos, Len);
 
         // Splits before or after the caret's row; the parts are kept apart by an empty paragraph.
         public void Split(TableAddPosition position)
@@ -130,10 +127,7 @@ namespace TXTextControl
             return g;
         }
 
-        internal static string Join(IEnumerable<List<string>> rows)
-        {
-            return string.Join("\n", rows.Select(r => string.Join("\t", r)));
-        }
+        internal static string Join(IEnumerable<List<string>> rows) => string.Join("\n", rows.Select(r => string.Join("\t", r)));
 
         internal void Locate(int pos, out int row, out int cell)
         {
@@ -169,10 +163,7 @@ namespace TXTextControl
             return Info[row].Count - 1;
         }
 
-        internal int ColumnOf(int row, int cell)
-        {
-            return Info[row].Take(cell).Sum(c => c.Span);
-        }
+        internal int ColumnOf(int row, int cell) => Info[row].Take(cell).Sum(c => c.Span);
 
         internal void Range(out int r1, out int c1, out int r2, out int c2)
         {
@@ -229,10 +220,7 @@ namespace TXTextControl
 
         public TableCellFormat CellFormat => _table.Info[Row][Index].Format;
 
-        public void Select()
-        {
-            _table.Owner.Select(Start - 1, Length);
-        }
+        public void Select() => _table.Owner.Select(Start - 1, Length);
     }
 
     public class TableRow
@@ -279,10 +267,7 @@ namespace TXTextControl
     {
         private readonly Table _table;
 
-        internal TableCellCollection(Table table)
-        {
-            _table = table;
-        }
+        internal TableCellCollection(Table table) => _table = table;
 
         internal override List<TableCell> Items
         {
@@ -326,10 +311,7 @@ namespace TXTextControl
     {
         private readonly Table _table;
 
-        internal TableRowCollection(Table table)
-        {
-            _table = table;
-        }
+        internal TableRowCollection(Table table) => _table = table;
 
         internal override List<TableRow> Items => Enumerable.Range(0, _table.Grid().Count).Select(i => new TableRow(_table, i)).ToList();
 
@@ -369,10 +351,7 @@ namespace TXTextControl
     {
         private readonly Table _table;
 
-        internal TableColumnCollection(Table table)
-        {
-            _table = table;
-        }
+        internal TableColumnCollection(Table table) => _table = table;
 
         internal override List<TableColumn> Items => Enumerable.Range(0, _table.ColumnCount).Select(i => new TableColumn(_table, i)).ToList();
 
@@ -433,10 +412,7 @@ namespace TXTextControl
 
         public bool GridLines { get; set; } = true;
 
-        public Table GetItem()
-        {
-            return AtCaret();
-        }
+        public Table GetItem() => AtCaret();
 
         // Inserts an empty table at the caret, on paragraphs of its own.
         public bool Add(int rows, int columns)

@@ -24,10 +24,7 @@ namespace TXTextControl
         public int Indent;
         public bool Justify;
 
-        public ParaInfo Clone()
-        {
-            return (ParaInfo)MemberwiseClone();
-        }
+        public ParaInfo Clone() => (ParaInfo)MemberwiseClone();
     }
 
     // A run of subscript or superscript text (RichTextBox under Mono does not keep a character offset).
@@ -40,7 +37,7 @@ namespace TXTextControl
 
     public partial class TextControl : RichTextBox, IFormattedText
     {
-        internal const char Marker = '\uFFFC';
+        internal const char Marker = '\u25A3';
         internal const int Twips = 15;
 
         private readonly List<TextAnchor> _anchors = new List<TextAnchor>();
@@ -88,11 +85,7 @@ namespace TXTextControl
 
         public bool AllowDrag { get; set; }
 
-        public new BorderStyle BorderStyle
-        {
-            get { return (BorderStyle)(int)base.BorderStyle; }
-            set { base.BorderStyle = (System.Windows.Forms.BorderStyle)(int)value; }
-        }
+        public new BorderStyle BorderStyle { get => (BorderStyle)(int)base.BorderStyle; set => base.BorderStyle = (System.Windows.Forms.BorderStyle)(int)value; }
 
         public DisplayColors DisplayColors { get; } = new DisplayColors();
 
@@ -240,10 +233,7 @@ namespace TXTextControl
             }
         }
 
-        internal List<T> Of<T>()
-        {
-            return _anchors.OfType<T>().OrderBy(a => (a as TextAnchor).Pos).ToList();
-        }
+        internal List<T> Of<T>() => _anchors.OfType<T>().OrderBy(a => (a as TextAnchor).Pos).ToList();
 
         internal void AddAnchor(TextAnchor anchor)
         {
@@ -252,15 +242,9 @@ namespace TXTextControl
             NotifyChanged();
         }
 
-        internal void RemoveAnchor(TextAnchor anchor)
-        {
-            _anchors.Remove(anchor);
-        }
+        internal void RemoveAnchor(TextAnchor anchor) => _anchors.Remove(anchor);
 
-        internal void InsertAnchored(TextAnchor anchor, int pos, string text)
-        {
-            ReplaceRange(pos, 0, text, anchor);
-        }
+        internal void InsertAnchored(TextAnchor anchor, int pos, string text) => ReplaceRange(pos, 0, text, anchor);
 
         // The frame whose marker is at the caret or just before it.
         internal T FrameNear<T>() where T : FrameBase
@@ -279,7 +263,6 @@ namespace TXTextControl
             Select(pos, len);
             SelectedText = text;
             Select(pos + text.Length, 0);
-            _busy--;
             Sync(pos, len, text.Length);
             if (keep != null)
             {
@@ -287,7 +270,9 @@ namespace TXTextControl
                 keep.Len = text.Length;
                 AddAnchor(keep);
             }
-            Select(pos + text.Length, 0);
+            _busy--;
+            NotifyChanged();
+            CaretMoved();
         }
 
         // Runs formatting work on temporary selections; the user's selection comes back afterwards.
@@ -315,10 +300,7 @@ namespace TXTextControl
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        internal void RaiseStyleListChanged()
-        {
-            FormattingStyleListChanged?.Invoke(this, EventArgs.Empty);
-        }
+        internal void RaiseStyleListChanged() => FormattingStyleListChanged?.Invoke(this, EventArgs.Empty);
 
         internal void RaiseHeaderFooterActivated(HeaderFooter headerFooter)
         {
@@ -374,8 +356,12 @@ namespace TXTextControl
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (_busy > 0)
-                return;
+            if (_busy == 0)
+                CaretMoved();
+        }
+
+        private void CaretMoved()
+        {
             int c = SelectionStart;
             _anchors.RemoveAll(a => a is ScriptRun && a.Len == 0 && a.Pos != c);
             InputFormat.Refresh();
@@ -410,32 +396,15 @@ namespace TXTextControl
                 (right ? TextFrameRightClicked : TextFrameClicked)?.Invoke(this, new TextFrameEventArgs());
             else if (frame is ChartFrame)
                 (right ? ChartRightClicked : ChartClicked)?.Invoke(this, new ChartEventArgs());
-            else if (!right && HypertextLinks.GetItem() is HypertextLink link && link.Len > 0)
+            else if (right || SelectionLength > 0)
+                return;
+            int c = SelectionStart;
+            HypertextLink link = Of<HypertextLink>().FirstOrDefault(l => l.Pos <= c && c < l.Pos + l.Len);
+            DocumentLink docLink = Of<DocumentLink>().FirstOrDefault(l => l.Pos <= c && c < l.Pos + l.Len);
+            if (link != null)
                 HypertextLinkClicked?.Invoke(this, new HypertextLinkEventArgs(link));
-            else if (!right && DocumentLinks.GetItem() is DocumentLink docLink && docLink.Len > 0)
+            else if (docLink != null)
                 DocumentLinkClicked?.Invoke(this, new DocumentLinkEventArgs(docLink));
-        }
-
-        // Tab moves between table cells instead of adding a cell.
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            base.OnKeyDown(e);
-            if (e.Handled || e.KeyCode != Keys.Tab || e.Control || e.Alt)
-                return;
-            Table table = Tables.GetItem();
-            if (table == null)
-                return;
-            List<List<string>> g = table.Grid();
-            table.Locate(SelectionStart, out int row, out int cell);
-            int index = g.Take(row).Sum(r => r.Count) + cell + (e.Shift ? -1 : 1);
-            if (index >= 0 && index < g.Sum(r => r.Count))
-            {
-                int r2 = 0;
-                while (index >= g[r2].Count)
-                    index -= g[r2++].Count;
-                Select(table.Pos + table.CellOffset(g, r2, index), g[r2][index].Length);
-            }
-            e.Handled = e.SuppressKeyPress = true;
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)

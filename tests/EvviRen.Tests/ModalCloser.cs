@@ -1,40 +1,76 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
 namespace EvviRen.Tests
 {
     /// <summary>
-    /// Closes the modal window that a job opens: a WinForms timer, ticking inside the modal loop,
-    /// finds the newest open form that is not the main window, lets the test act on it and closes it.
+    /// Closes the modal windows that a job opens, as a user would: a WinForms timer, ticking inside
+    /// the modal loop, finds the newest modal form, lets the test act on it (fill its fields) and
+    /// closes it with the given result, unless the action returns false (it closed it itself).
     /// </summary>
     sealed class ModalCloser : IDisposable
     {
-        private readonly Timer _timer = new Timer { Interval = 200 };
-        public int Closed { get; private set; }
+        private readonly Timer _timer = new Timer { Interval = 100 };
+        public List<string> Seen { get; } = new List<string>();
+        public int Closed => Seen.Count;
         public string LastText { get; private set; }
 
-        public ModalCloser(Func<Form, bool> act = null, DialogResult result = DialogResult.Cancel, Form except = null)
+        public ModalCloser(Func<Form, bool> act = null, DialogResult result = DialogResult.Cancel)
         {
             _timer.Tick += (s, e) =>
             {
-                Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != except && f.Visible && f.Modal);
+                Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
                 if (dlg == null) return;
-                LastText = dlg.Text + "|" + string.Join("|", AllTexts(dlg));
-                if (act != null && !act(dlg)) return;
-                Closed++;
-                dlg.DialogResult = result;
-                dlg.Close();
+                _timer.Stop();
+                Seen.Add(dlg.Text);
+                LastText = dlg.Text + "|" + string.Join("|", Texts(dlg));
+                if (act == null || act(dlg))
+                {
+                    dlg.DialogResult = result;
+                    dlg.Close();
+                }
+                _timer.Start();
             };
             _timer.Start();
         }
 
-        private static System.Collections.Generic.IEnumerable<string> AllTexts(Control c)
+        /// <summary>Answers Mono's file dialogs with a full path, and other dialogs with the result.</summary>
+        public static ModalCloser FileName(string path, DialogResult other = DialogResult.OK)
+        {
+            return new ModalCloser(f =>
+            {
+                ComboBox name = Find<ComboBox>(f).FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList && !(c.GetType().Name == "DirComboBox"));
+                Button ok = Find<Button>(f).FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                if (name == null || ok == null || Find<Label>(f).All(l => l.Text != "File name:"))
+                    return true;
+                name.Text = path;
+                ok.PerformClick();
+                return false;
+            }, other);
+        }
+
+        public static IEnumerable<T> Find<T>(Control c) where T : Control
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child is T) yield return (T)child;
+                foreach (T t in Find<T>(child)) yield return t;
+            }
+        }
+
+        public static T Named<T>(Form f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true).Single();
+        }
+
+        private static IEnumerable<string> Texts(Control c)
         {
             foreach (Control child in c.Controls)
             {
                 yield return child.Text;
-                foreach (string t in AllTexts(child)) yield return t;
+                foreach (string t in Texts(child)) yield return t;
             }
         }
 

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TXTextControl;
+using Xunit;
+
+namespace EvviRen.Tests
+{
+    /// <summary>
+    /// Starts the program as Program.Main does (new FormMain(args), shown) and drives it the way a
+    /// user does: through the ribbon widgets (named "cmd" + command id), menus and keys.
+    /// </summary>
+    sealed class App : IDisposable
+    {
+        public FormMain Form { get; }
+
+        public App(params string[] args)
+        {
+            Form = new FormMain(args);
+            Form.Show();
+            Pump();
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        public T Field<T>(string name)
+        {
+            return (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(FormMain).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(Form, args);
+        }
+
+        public TextControl Tx => Field<TextControl>("_textControl");
+
+        public bool Dirty
+        {
+            get { return Field<FileHandler>("_fileHandler").DocumentDirty; }
+            set { Field<FileHandler>("_fileHandler").DocumentDirty = value; }
+        }
+
+        /// <summary>Every widget of the window: controls, and the items of their drop-downs.</summary>
+        public IEnumerable<object> Widgets()
+        {
+            return Walk(Form).Concat(new object[] { Field<ContextMenuStrip>("_contextMenu_Text") });
+        }
+
+        private static IEnumerable<object> Walk(Control c)
+        {
+            yield return c;
+            if (c.ContextMenuStrip != null)
+                foreach (object o in Items(c.ContextMenuStrip.Items)) yield return o;
+            foreach (Control child in c.Controls)
+                foreach (object o in Walk(child)) yield return o;
+        }
+
+        private static IEnumerable<object> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                ToolStripDropDownItem dd = item as ToolStripDropDownItem;
+                if (dd != null)
+                    foreach (object o in Items(dd.DropDownItems)) yield return o;
+            }
+        }
+
+        public object Widget(string name)
+        {
+            object w = Widgets().FirstOrDefault(o => (o as Control)?.Name == name || (o as ToolStripItem)?.Name == name);
+            Assert.NotNull(w);
+            return w;
+        }
+
+        /// <summary>Clicks the ribbon widget of a command id (or a widget name such as "cmd2041_3").</summary>
+        public void Click(object idOrName)
+        {
+            object w = Widget(idOrName is string ? (string)idOrName : "cmd" + Convert.ToUInt32(idOrName));
+            if (w is ToolStripItem)
+                ((ToolStripItem)w).PerformClick();
+            else
+                ((IButtonControl)w).PerformClick();
+            Pump();
+        }
+
+        public void Dispose()
+        {
+            Dirty = false;
+            Form.Close();
+            Form.Dispose();
+            Pump();
+        }
+    }
+
+}
