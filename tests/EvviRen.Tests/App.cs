@@ -88,6 +88,10 @@ namespace EvviRen.Tests
         public void Click(object idOrName)
         {
             object w = Widget(idOrName is string ? (string)idOrName : "cmd" + Convert.ToUInt32(idOrName));
+            // A user first brings the widget's ribbon tab to the front (a button on a hidden tab page does not click).
+            for (Control c = w as Control; c != null; c = c.Parent)
+                if (c is TabPage && c.Parent is TabControl)
+                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
             if (w is ToolStripItem)
                 ((ToolStripItem)w).PerformClick();
             else
