@@ -1,0 +1,462 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TXTextControl;
+using Xunit;
+
+namespace EvviRen.Tests
+{
+    /// <summary>
+    /// The jobs of the Insert and Page Layout tabs, the ruler and the links in the text.
+    /// </summary>
+    public class InsertTabJobTests
+    {
+        private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>A document holding text, the caret at a position, and not dirty; the tab
+        /// (Insert 2000, Page Layout 3000) chosen, so that its buttons can be clicked.</summary>
+        private static App Start(string text, int caret, uint tab = 2000)
+        {
+            App app = new App();
+            Tab(app, tab);
+            app.Tx.Text = text;
+            app.Tx.Select(caret, 0);
+            App.Pump();
+            app.Dirty = false;
+            return app;
+        }
+
+        private static void Tab(App app, uint tab)
+        {
+            TabPage page = (TabPage)app.Widget("cmd" + tab);
+            ((TabControl)page.Parent).SelectedTab = page;
+            App.Pump();
+        }
+
+        /// <summary>The text of the last message box that Fill closed (Mono's message box draws it).</summary>
+        private static string _message;
+
+        /// <summary>Types into the named fields of the program's dialog and presses its OK button
+        /// (other windows, such as a message box, are closed with OK).</summary>
+        private static ModalCloser Fill(params string[] nameAndValue)
+        {
+            return new ModalCloser(f =>
+            {
+                if (f.Controls.Find("_btnOK", true).Length == 0)
+                {
+                    _message = (string)f.GetType().GetField("msgbox_text", Hidden)?.GetValue(f);
+                    return true;
+                }
+                for (int i = 0; i < nameAndValue.Length; i += 2)
+                {
+                    Control c = ModalCloser.Named<Control>(f, nameAndValue[i]);
+                    if (c is NumericUpDown)
+                        ((NumericUpDown)c).Value = decimal.Parse(nameAndValue[i + 1]);
+                    else
+                        c.Text = nameAndValue[i + 1];
+                }
+                ModalCloser.Named<Button>(f, "_btnOK").PerformClick();
+                return false;
+            }, DialogResult.OK);
+        }
+
+        /// <summary>Sets a property in the stand-in's property-grid dialog, as a user does in the grid.</summary>
+        private static ModalCloser Grid(string property, object value, DialogResult result)
+        {
+            return new ModalCloser(f =>
+            {
+                object shown = ModalCloser.Find<PropertyGrid>(f).Single().SelectedObject;
+                TypeDescriptor.GetProperties(shown)[property].SetValue(shown, value);
+                return true;
+            }, result);
+        }
+
+        private static void Raise(Control c, string onEvent, EventArgs e)
+        {
+            c.GetType().GetMethod(onEvent, Hidden).Invoke(c, new object[] { e });
+            App.Pump();
+        }
+
+        private static void ClickInText(App app, int pos)
+        {
+            app.Tx.Select(pos, 0);
+            Raise(app.Tx, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        }
+
+        private static bool Enabled(App app, uint id) => ((ToolStripItem)app.Widget("cmd" + id)).Enabled;
+
+        [Fact]
+        public void Insert_table_adds_a_table_of_the_size_typed_in_its_dialog()
+        {
+            using (App app = Start("Text", 4))
+            using (Fill("_numRows", "3", "_numColumns", "4"))
+            {
+                app.Click(2022u);
+                Table table = app.Tx.Tables.Single();
+                Assert.Equal(3, table.Rows.Count);
+                Assert.Equal(4, table.Columns.Count);
+                Assert.True(app.Dirty);
+            }
+        }
+
+        [Fact]
+        public void Symbol_gallery_types_the_symbol_of_the_item_into_the_active_text_part()
+        {
+            using (App app = Start("ab", 1))
+            {
+                app.Click("cmd10060");
+                app.Click("cmd10079");
+                Assert.Equal("a™☺b", app.Tx.Text);
+
+                app.Click(2032u);   // Edit header: the header is now the active text part
+                app.Click("cmd10062");
+                Assert.Equal("€", app.Tx.Sections.GetItem().HeadersAndFooters.GetItem(HeaderFooterType.Header).Text);
+                Assert.Equal("a™☺b", app.Tx.Text);
+            }
+        }
+
+        [Fact]
+        public void Blank_page_adds_one_page_break_at_the_end_of_the_text_and_two_inside_it()
+        {
+            using (App app = Start("abc", 1))
+            {
+                app.Click(2020u);
+                Assert.Equal("a\f\fbc", app.Tx.Text);
+                Assert.Equal(3, app.Tx.Pages);
+
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click(2020u);
+                Assert.Equal("a\f\fbc\f", app.Tx.Text);
+                Assert.Equal(4, app.Tx.Pages);
+            }
+        }
+
+        [Fact]
+        public void Page_break_button_and_breaks_gallery_insert_their_breaks()
+        {
+            using (App app = Start("one two", 3))
+            {
+                app.Click(2021u);                   // Insert ▸ Page Break
+                app.Click("cmd10030");              // Breaks ▸ Page
+                app.Click("cmd10031");              // Column
+                app.Click("cmd10032");              // Text Wrapping
+                Assert.Equal("one\f\f\x0E\x0B two", app.Tx.Text);
+                Assert.Equal(3, app.Tx.Pages);
+
+                app.Click("cmd10033");              // Next Page: a section on a new page
+                Assert.Equal(2, app.Tx.Sections.Count);
+                Assert.Equal(4, app.Tx.Pages);
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click("cmd10034");              // Continuous: a section on the same page
+                Assert.Equal(3, app.Tx.Sections.Count);
+                Assert.Equal(4, app.Tx.Pages);
+                Assert.True(app.Dirty);
+            }
+        }
+
+        [Fact]
+        public void Insert_image_places_it_at_the_caret_also_at_the_end_of_the_text()
+        {
+            using (App app = Start("Hello", 2))
+            using (ModalCloser closer = new ModalCloser())
+            {
+                app.Click(2023u);
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click(2023u);
+                Assert.Equal(2, app.Tx.Images.Count);
+                Assert.Equal("He\u25A3llo\u25A3", app.Tx.Text);
+                Assert.Empty(closer.Seen);
+            }
+        }
+
+        [Fact]
+        public void Insert_text_frame_places_it_at_the_caret_also_at_the_end_of_the_text_without_an_error_box()
+        {
+            using (App app = Start("Hello", 2))
+            using (ModalCloser closer = new ModalCloser())
+            {
+                app.Click(2038u);
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click(2038u);
+                Assert.Equal(2, app.Tx.TextFrames.Count);
+                Assert.Equal("He\u25A3llo\u25A3", app.Tx.Text);
+                Assert.Empty(closer.Seen);
+            }
+        }
+
+        [Fact]
+        public void Marker_toggles_show_or_hide_bookmark_markers_and_text_frame_lines()
+        {
+            using (App app = Start("x", 0))
+            {
+                // Both are shown at the start.
+                app.Click(2030u);
+                Assert.False(app.Tx.DocumentTargetMarkers);
+                app.Click(2039u);
+                Assert.False(app.Tx.TextFrameMarkerLines);
+                app.Click(2030u);
+                app.Click(2039u);
+                Assert.True(app.Tx.DocumentTargetMarkers);
+                Assert.True(app.Tx.TextFrameMarkerLines);
+            }
+        }
+
+        [Fact]
+        public void Insert_hyperlink_makes_the_selection_a_link_and_edit_hyperlink_changes_it()
+        {
+            using (App app = Start("see EvviRen here", 0))
+            {
+                app.Tx.Select(4, 7);
+                using (Fill("_txtTarget", "example.org"))
+                    app.Click(2025u);
+                HypertextLink link = app.Tx.HypertextLinks.Single();
+                Assert.Equal("EvviRen", link.Text);
+                Assert.Equal("example.org", link.Target);
+                Assert.Equal("see EvviRen here", app.Tx.Text);
+
+                app.Tx.Select(6, 0);
+                App.Pump();
+                Assert.True(Enabled(app, 2026u));
+                app.Dirty = false;
+                using (Fill("_txtText", "the site", "_txtTarget", "evviren.example"))
+                    app.Click(2026u);
+                Assert.Equal("evviren.example", link.Target);
+                Assert.Equal("see the site here", app.Tx.Text);
+                Assert.True(app.Dirty);
+            }
+        }
+
+        [Fact]
+        public void Insert_bookmark_adds_the_named_target_and_edit_bookmark_renames_it()
+        {
+            using (App app = Start("Intro text", 6))
+            {
+                Assert.False(Enabled(app, 2029u));
+                using (Fill("_txtValue", "Intro"))
+                    app.Click(2028u);
+                DocumentTarget target = app.Tx.DocumentTargets.Single();
+                Assert.Equal("Intro", target.TargetName);
+                Assert.True(app.Dirty);
+
+                Assert.True(Enabled(app, 2029u));
+                app.Dirty = false;
+                using (Fill("_txtValue", "Start"))
+                    app.Click(2029u);
+                Assert.Equal("Start", target.TargetName);
+                Assert.True(app.Dirty);
+            }
+        }
+
+        [Fact]
+        public void A_rejected_bookmark_name_shows_the_warning_and_leaves_the_document_clean()
+        {
+            using (App app = Start("Intro text", 0))
+            {
+                using (Fill("_txtValue", "Intro"))
+                    app.Click(2028u);
+                app.Tx.Select(6, 0);
+                foreach (string name in new[] { "Intro", "" })   // a name in use, no name
+                {
+                    app.Dirty = false;
+                    _message = null;
+                    using (Fill("_txtValue", name))
+                        app.Click(2028u);
+                    Assert.Equal("Bookmark could not be added.", _message);
+                    Assert.Single(app.Tx.DocumentTargets);
+                    Assert.False(app.Dirty);
+                }
+            }
+        }
+
+        [Fact]
+        public void Edit_and_remove_header_and_footer()
+        {
+            using (App app = Start("Body", 0))
+            {
+                HeaderFooterCollection parts = app.Tx.Sections.GetItem().HeadersAndFooters;
+                // With none there, Remove is not offered.
+                Assert.False(Enabled(app, 2033u));
+                Assert.False(Enabled(app, 2036u));
+
+                app.Click(2032u);
+                Assert.Same(parts.GetItem(HeaderFooterType.Header), app.Tx.TextParts.GetItem());
+                app.Click(2035u);
+                Assert.Same(parts.GetItem(HeaderFooterType.Footer), app.Tx.TextParts.GetItem());
+                Assert.True(Enabled(app, 2033u));
+                Assert.True(Enabled(app, 2036u));
+
+                app.Click(2033u);
+                Assert.Null(parts.GetItem(HeaderFooterType.Header));
+                Assert.NotNull(parts.GetItem(HeaderFooterType.Footer));
+                Assert.False(Enabled(app, 2033u));
+                app.Click(2036u);
+                Assert.Empty(parts);
+                Assert.False(Enabled(app, 2036u));
+            }
+        }
+
+        [Fact]
+        public void Insert_file_puts_the_chosen_file_in_at_the_caret()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(path, "inserted ");
+            using (App app = Start("one two", 4))
+            using (ModalCloser.FileName(path))
+            {
+                app.Click(2040u);
+                Assert.Equal("one inserted two", app.Tx.Text);
+                Assert.True(app.Dirty);
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void Insert_chart_adds_a_chart_with_sample_data_and_opens_its_data_editor()
+        {
+            using (App app = Start("", 0))
+            using (ModalCloser closer = new ModalCloser())
+            {
+                app.Click(2042u);
+                Assert.Equal(new[] { "Chart Data" }, closer.Seen);
+                MSChartProxy chart = new MSChartProxy(app.Tx.Charts.Single());
+                Assert.NotEmpty(chart.Series);
+                Assert.All(chart.Series, s => Assert.NotEqual(0, s.Points.Count));
+                Assert.True(chart.Is3D);
+            }
+        }
+
+        [Fact]
+        public void Page_setup_more_columns_and_page_frame_dialogs_change_the_section_on_ok()
+        {
+            using (App app = Start("Text", 0, 3000))
+            {
+                SectionFormat format = app.Tx.Sections.GetItem().Format;
+                foreach (var (id, property, value) in new[] { (3020u, "Landscape", (object)true), (3028u, "Columns", 2), (3035u, "EqualColumnWidth", false) })
+                {
+                    app.Dirty = false;
+                    using (Grid(property, value, DialogResult.OK))
+                        app.Click(id);
+                    Assert.Equal(value, TypeDescriptor.GetProperties(format)[property].GetValue(format));
+                    Assert.True(app.Dirty);
+                }
+            }
+        }
+
+        [Fact]
+        public void Dialog_cancel_leaves_the_document_clean()
+        {
+            using (App app = Start("Text", 4, 3000))
+            {
+                SectionFormat format = app.Tx.Sections.GetItem().Format;
+                using (Grid("Columns", 3, DialogResult.Cancel))
+                    app.Click(3020u);
+                Tab(app, 2000);
+                using (new ModalCloser(f => { ModalCloser.Named<TextBox>(f, "_txtTarget").Text = "x"; return true; }))
+                    app.Click(2025u);
+                using (new ModalCloser())
+                {
+                    app.Click(2022u);
+                    app.Click(2028u);
+                }
+                Assert.Equal(1, format.Columns);
+                Assert.Empty(app.Tx.HypertextLinks);
+                Assert.Empty(app.Tx.Tables);
+                Assert.Empty(app.Tx.DocumentTargets);
+                Assert.Equal("Text", app.Tx.Text);
+                Assert.False(app.Dirty);
+            }
+        }
+
+        [Fact]
+        public void Portrait_and_landscape_turn_the_page()
+        {
+            using (App app = Start("Text", 0, 3000))
+            {
+                SectionFormat format = app.Tx.Sections.GetItem().Format;
+                app.Click(3023u);
+                Assert.True(format.Landscape);
+                app.Click(3022u);
+                Assert.False(format.Landscape);
+            }
+        }
+
+        [Fact]
+        public void Column_buttons_set_the_column_count_of_the_section()
+        {
+            using (App app = Start("Text", 0, 3000))
+            {
+                SectionFormat format = app.Tx.Sections.GetItem().Format;
+                app.Click(3027u);
+                Assert.Equal(3, format.Columns);
+                app.Click(3026u);
+                Assert.Equal(2, format.Columns);
+                app.Click(3025u);
+                Assert.Equal(1, format.Columns);
+            }
+        }
+
+        [Fact]
+        public void Double_click_on_the_horizontal_ruler_opens_the_tab_dialog()
+        {
+            using (App app = Start("Text", 0))
+            using (ModalCloser closer = new ModalCloser())
+            {
+                Raise(app.Field<RulerBar>("_rulerBarHor"), "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(new[] { "Tabs" }, closer.Seen);
+            }
+        }
+
+        [Fact]
+        public void Click_on_a_hyperlink_starts_its_target_with_http_added()
+        {
+            // "http://probe" is the program "probe" in the folder "http:" of the working folder,
+            // which leaves a mark when it runs: no browser is started.
+            string dir = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N"));
+            string mark = Path.Combine(dir, "ran");
+            Directory.CreateDirectory(Path.Combine(dir, "http:"));
+            File.WriteAllText(Path.Combine(dir, "http:", "probe"), "#!/bin/sh\ntouch '" + mark + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x '" + Path.Combine(dir, "http:", "probe") + "'").WaitForExit();
+            string cwd = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = dir;
+                using (App app = Start("see here", 4))
+                using (ModalCloser closer = new ModalCloser())
+                {
+                    app.Tx.HypertextLinks.Add(new HypertextLink("probe", "probe"));
+                    ClickInText(app, 6);
+                    for (int i = 0; i < 50 && !File.Exists(mark); i++)
+                        Thread.Sleep(100);
+                    Assert.True(File.Exists(mark));
+                    Assert.Empty(closer.Seen);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void Click_on_a_document_link_moves_to_its_bookmark()
+        {
+            using (App app = Start("go to the goal", 10))
+            {
+                DocumentTarget target = new DocumentTarget("goal");
+                app.Tx.DocumentTargets.Add(target);
+                // A document link, as a loaded document brings it, over "go".
+                DocumentLink link = (DocumentLink)Activator.CreateInstance(typeof(DocumentLink), Hidden, null, new object[] { target }, null);
+                typeof(TextAnchor).GetField("Len", Hidden).SetValue(link, 2);
+                typeof(TextControl).GetMethod("AddAnchor", Hidden).Invoke(app.Tx, new object[] { link });
+
+                ClickInText(app, 1);
+                Assert.Equal(10, app.Tx.SelectionStart);
+            }
+        }
+    }
+}
