@@ -565,13 +565,13 @@ namespace EvviRen
 
             int iSelStart = _textControl.Selection.Start;
 
-            // The bound test runs before the TextChars lookup, so that index is guarded. Only when
-            // every condition passes is the item placed beside the caret. Otherwise it is anchored
-            // at the left.
+            // The TextChars lookup runs before the bound test, so the upper bound check does not
+            // guard that index. Only when every condition passes is the item placed beside the
+            // caret. Otherwise it is anchored at the left.
             if ((_textControl.TextChars.Count > 0) &&
-                (iSelStart < _textControl.TextChars.Count) &&
                 (_textControl.TextChars[iSelStart] != null) &&
-                (_textControl.Paragraphs.GetItem(iSelStart) != null))
+                (_textControl.Paragraphs.GetItem(iSelStart) != null) &&
+                (iSelStart < _textControl.TextChars.Count))
             {
                 Rectangle rcFirstCharInPara = _textControl.TextChars[iSelStart].Bounds;
 
@@ -609,9 +609,9 @@ namespace EvviRen
             try
             {
                 if ((_textControl.TextChars.Count > 0) &&
-                    (iSelStart < _textControl.TextChars.Count) &&
                     (_textControl.TextChars[iSelStart] != null) &&
-                    (_textControl.Paragraphs.GetItem(iSelStart) != null))
+                    (_textControl.Paragraphs.GetItem(iSelStart) != null) &&
+                    (iSelStart < _textControl.TextChars.Count))
                 {
                     Rectangle rcFirstCharInPara = _textControl.TextChars[iSelStart].Bounds;
 
