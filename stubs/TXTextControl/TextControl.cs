@@ -360,6 +360,20 @@ namespace TXTextControl
                 CaretMoved();
         }
 
+        // Mono's RichTextBox raises SelectionChanged when the start moves (Select sets the start, then the
+        // length), not when the length changes, so the selection is reported here once it is complete.
+        public override int SelectionLength
+        {
+            get { return base.SelectionLength; }
+            set
+            {
+                bool changed = value != base.SelectionLength;
+                base.SelectionLength = value;
+                if (changed && _busy == 0)
+                    CaretMoved();
+            }
+        }
+
         private void CaretMoved()
         {
             int c = SelectionStart;
