@@ -21,8 +21,18 @@ namespace TXTextControl
 
         internal TabSettings(TextControl tc) => _tc = tc;
 
+        // Kept per paragraph: Mono's RichTextBox ignores SelectionTabs.
         [Description("Tab positions of the selected paragraphs, in pixels.")]
-        public int[] TabPositions { get => _tc.SelectionTabs; set => _tc.SelectionTabs = value ?? new int[0]; }
+        public int[] TabPositions
+        {
+            get { return _tc.InputFormat.Para.Tabs; }
+            set
+            {
+                foreach (int k in _tc.SelectedParas())
+                    _tc.Paras[k].Tabs = value ?? new int[0];
+                _tc.NotifyChanged();
+            }
+        }
     }
 
     internal class StyleSettings

@@ -1,9 +1,9 @@
 // Stand-in for the TXTextControl engine: the TextControl. It is a RichTextBox, so typing, selection, undo,
 // clipboard, find, zoom and character and paragraph formatting are the RichTextBox's own (RTF is pasted
 // through InsertRtf). Objects anchored at character positions (see Objects.cs) and per-paragraph settings
-// that a RichTextBox does not keep (line spacing, frame lines, lists, styles, indents) are held here and
-// moved along on every edit: the old and new text are compared (common prefix and suffix) and anchors after
-// the edit point are shifted or dropped.
+// that a RichTextBox under Mono does not keep (line spacing, frame lines, lists, styles, indents, tab
+// positions) are held here and moved along on every edit: the old and new text are compared (common prefix
+// and suffix) and anchors after the edit point are shifted or dropped.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -23,6 +23,7 @@ namespace TXTextControl
         public NumberFormat Format = NumberFormat.ARABIC;
         public string Style = "[Normal]";
         public int Indent;
+        public int[] Tabs = new int[0];
         public bool Justify;
 
         public ParaInfo Clone() => (ParaInfo)MemberwiseClone();
