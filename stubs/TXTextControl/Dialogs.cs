@@ -1,8 +1,9 @@
 // Stand-in for the TXTextControl engine: the dialogs and proofing. Unlike a real engine, each dialog is one
 // plain form with a PropertyGrid on the object it edits (changes show at once; Cancel puts the old values
-// back), OK and Cancel. Find and Replace open a small modeless form over RichTextBox.Find. Spell checking
-// asks the spell checker component set as SpellChecker (its public bool IsWordKnown(string), called by
-// reflection) and draws a red line under unknown words after the control paints.
+// back; the control reports a change only after OK), OK and Cancel. Find and Replace open a small modeless
+// form over RichTextBox.Find. Spell checking asks the spell checker component set as SpellChecker (its
+// public bool IsWordKnown(string), called by reflection) and draws a red line under unknown words after the
+// control paints.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -76,13 +77,13 @@ namespace TXTextControl
             }
         }
 
-        public DialogResult ParagraphFormatDialog() => EditDialog(FindForm(), "Paragraph", Selection.ParagraphFormat);
+        public DialogResult ParagraphFormatDialog() => EditDialog(this, "Paragraph", Selection.ParagraphFormat);
 
-        public DialogResult TabDialog() => EditDialog(FindForm(), "Tabs", new TabSettings(this));
+        public DialogResult TabDialog() => EditDialog(this, "Tabs", new TabSettings(this));
 
-        public DialogResult ListFormatDialog() => EditDialog(FindForm(), "Bullets and Numbering", InputFormat, "List");
+        public DialogResult ListFormatDialog() => EditDialog(this, "Bullets and Numbering", InputFormat, "List");
 
-        public DialogResult FontDialog() => EditDialog(FindForm(), "Font", InputFormat, "Font");
+        public DialogResult FontDialog() => EditDialog(this, "Font", InputFormat, "Font");
 
         // Edits the style at the caret; a new name adds a style. OK applies the style to the selection.
         public DialogResult FormattingStylesDialog()
@@ -96,7 +97,7 @@ namespace TXTextControl
                 FontSize = def.Size > 0 ? def.Size : Font.SizeInPoints,
                 Bold = def.Bold
             };
-            DialogResult result = EditDialog(FindForm(), "Formatting Styles", settings);
+            DialogResult result = EditDialog(this, "Formatting Styles", settings);
             if (result != DialogResult.OK || string.IsNullOrEmpty(settings.Name))
                 return result;
             if (!InputFormat.Styles.TryGetValue(settings.Name, out def))
@@ -113,30 +114,30 @@ namespace TXTextControl
         }
 
         // The page number of a real engine's dialog is not used: all settings are on one grid.
-        public DialogResult SectionFormatDialog(int page) => EditDialog(FindForm(), "Section Format", Sections.GetItem().Format);
+        public DialogResult SectionFormatDialog(int page) => EditDialog(this, "Section Format", Sections.GetItem().Format);
 
         public DialogResult TableFormatDialog()
         {
             Table table = Tables.GetItem();
-            return table == null ? DialogResult.Cancel : EditDialog(FindForm(), "Table Cell", table.Cells.GetItem().CellFormat);
+            return table == null ? DialogResult.Cancel : EditDialog(this, "Table Cell", table.Cells.GetItem().CellFormat);
         }
 
         public DialogResult ImageAttributesDialog()
         {
             Image image = Images.GetItem();
-            return image == null ? DialogResult.Cancel : EditDialog(FindForm(), "Image", image);
+            return image == null ? DialogResult.Cancel : EditDialog(this, "Image", image);
         }
 
         public DialogResult TextFrameAttributesDialog()
         {
             TextFrame frame = TextFrames.GetItem();
-            return frame == null ? DialogResult.Cancel : EditDialog(FindForm(), "Text Frame", frame);
+            return frame == null ? DialogResult.Cancel : EditDialog(this, "Text Frame", frame);
         }
 
         public DialogResult ChartLayoutDialog()
         {
             ChartFrame chart = Charts.GetItem();
-            return chart == null ? DialogResult.Cancel : EditDialog(FindForm(), "Chart Layout", chart);
+            return chart == null ? DialogResult.Cancel : EditDialog(this, "Chart Layout", chart);
         }
 
         public void Find() => ShowFindForm(false);
@@ -265,12 +266,17 @@ namespace TXTextControl
             return count;
         }
 
-        // A PropertyGrid on the object (only the properties of one category when one is given).
+        // A PropertyGrid on the object (only the properties of one category when one is given). When the owner is a
+        // TextControl, its Changed and ...Changed events wait while the dialog is open and come once, after OK.
         internal static DialogResult EditDialog(IWin32Window owner, string title, object target, string category = null)
         {
             List<Action> undo = new List<Action>();
             CategoryView view = new CategoryView(target, category);
             Snapshot(target, view.GetProperties(), undo, true);
+            TextControl tc = owner as TextControl;
+            if (tc != null)
+                tc._busy++;
+            DialogResult result;
             using (Form form = new Form { Text = title, ClientSize = new Size(380, 420), MinimizeBox = false, MaximizeBox = false,
                 ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent })
             {
@@ -284,12 +290,22 @@ namespace TXTextControl
                 form.Controls.Add(buttons);
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
-                DialogResult result = form.ShowDialog(owner);
-                if (result != DialogResult.OK)
-                    for (int i = undo.Count - 1; i >= 0; i--)
-                        undo[i]();
-                return result;
+                try
+                {
+                    result = form.ShowDialog(tc?.FindForm() ?? owner);
+                    if (result != DialogResult.OK)
+                        for (int i = undo.Count - 1; i >= 0; i--)
+                            undo[i]();
+                }
+                finally
+                {
+                    if (tc != null)
+                        tc._busy--;
+                }
             }
+            if (tc != null && result == DialogResult.OK)
+                tc.NotifyChanged();
+            return result;
         }
 
         private static void Snapshot(object target, PropertyDescriptorCollection properties, List<Action> undo, bool top)
