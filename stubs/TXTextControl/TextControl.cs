@@ -1,8 +1,9 @@
 // Stand-in for the TXTextControl engine: the TextControl. It is a RichTextBox, so typing, selection, undo,
-// clipboard, find, zoom and character and paragraph formatting are the RichTextBox's own. Objects anchored
-// at character positions (see Objects.cs) and per-paragraph settings that a RichTextBox does not keep (line
-// spacing, frame lines, lists, styles, indents) are held here and moved along on every edit: the old and
-// new text are compared (common prefix and suffix) and anchors after the edit point are shifted or dropped.
+// clipboard, find, zoom and character and paragraph formatting are the RichTextBox's own (RTF is pasted
+// through InsertRtf). Objects anchored at character positions (see Objects.cs) and per-paragraph settings
+// that a RichTextBox does not keep (line spacing, frame lines, lists, styles, indents) are held here and
+// moved along on every edit: the old and new text are compared (common prefix and suffix) and anchors after
+// the edit point are shifted or dropped.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -195,12 +196,23 @@ namespace TXTextControl
             NotifyChanged();
         }
 
+        // RTF is pasted through InsertRtf: Mono's own paste keeps the extra paragraph mark that Mono's copy
+        // writes at the end of the RTF.
+        public new void Paste()
+        {
+            if (Clipboard.ContainsData(DataFormats.Rtf))
+                InsertRtf((string)Clipboard.GetData(DataFormats.Rtf));
+            else
+                base.Paste();
+        }
+
         public void Paste(ClipboardFormat format)
         {
             switch (format)
             {
                 case ClipboardFormat.RichTextFormat:
-                    Paste(DataFormats.GetFormat(DataFormats.Rtf));
+                    if (Clipboard.ContainsData(DataFormats.Rtf))
+                        InsertRtf((string)Clipboard.GetData(DataFormats.Rtf));
                     break;
                 case ClipboardFormat.PlainText:
                     ReplaceRange(SelectionStart, SelectionLength, Clipboard.GetText());
