@@ -1,7 +1,9 @@
 // Stand-in for the TXTextControl engine: objects anchored at character positions of the document (frames,
 // charts, document targets, links, application fields) and their collections. Unlike a real engine, an
 // image, text frame or chart is shown as one marker character (U+25A3) in the text; a field's or link's
-// text is an ordinary range of the document. Anchors move with the text as the user edits.
+// text is an ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy
+// remember the objects in the selection; Paste puts copies of them in while the clipboard still holds that
+// text (a copied chart shares its chart object with the original).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +35,8 @@ namespace TXTextControl
 
         // In twips.
         public Size Size { get; set; } = new Size(2880, 2880);
+
+        internal FrameBase Clone() => (FrameBase)MemberwiseClone();
 
         public void ChangeZOrder(ZOrder zOrder)
         {
@@ -150,6 +154,50 @@ namespace TXTextControl
                 if (Owner != null)
                     Owner.ReplaceRange(Pos, Len, _text, this);
             }
+        }
+    }
+
+    public partial class TextControl
+    {
+        private static string _clipText = "";
+        private static List<FrameBase> _clipFrames = new List<FrameBase>();
+
+        public new void Copy()
+        {
+            Remember();
+            base.Copy();
+        }
+
+        public new void Cut()
+        {
+            Remember();
+            base.Cut();
+        }
+
+        // The selected text and its objects, with positions counted from the start of the selection.
+        private void Remember()
+        {
+            int start = SelectionStart, end = start + SelectionLength;
+            _clipText = DocText.Substring(start, end - start);
+            _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => f.Clone()).ToList();
+            _clipFrames.ForEach(f => f.Pos -= start);
+        }
+
+        // While the clipboard holds the text last cut or copied here, pasting puts that text in with copies
+        // of its objects; false otherwise.
+        private bool PasteObjects()
+        {
+            if (_clipFrames.Count == 0 || System.Windows.Forms.Clipboard.GetText() != _clipText)
+                return false;
+            int at = SelectionStart;
+            ReplaceRange(at, SelectionLength, _clipText);
+            foreach (FrameBase f in _clipFrames)
+            {
+                FrameBase copy = f.Clone();
+                copy.Pos += at;
+                AddAnchor(copy);
+            }
+            return true;
         }
     }
 

@@ -200,6 +200,8 @@ namespace TXTextControl
         // writes at the end of the RTF.
         public new void Paste()
         {
+            if (PasteObjects())
+                return;
             if (Clipboard.ContainsData(DataFormats.Rtf))
                 InsertRtf((string)Clipboard.GetData(DataFormats.Rtf));
             else
@@ -383,6 +385,7 @@ namespace TXTextControl
 
         // A click on or next to an object's marker raises its Clicked (or RightClicked) event, a click in a
         // link's range raises the link's event, and a click in the main text ends header/footer editing.
+        // A right click on an object selects it (its marker), so that it can be cut or copied.
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
@@ -396,7 +399,7 @@ namespace TXTextControl
             {
                 int at = GetCharIndexFromPosition(e.Location);
                 if (Of<FrameBase>().Any(f => f.Pos == at))
-                    Select(at, 0);
+                    Select(at, 1);
             }
             FrameBase frame = FrameNear<FrameBase>();
             if (_lastFrame is TextFrame && frame != _lastFrame)
