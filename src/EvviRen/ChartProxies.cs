@@ -160,14 +160,16 @@ namespace EvviRen
         }
 
         /// <summary>
-        /// Opens the data editor; after OK the chart frame is redrawn.
+        /// Opens the data editor; after OK the chart frame is redrawn. True after OK.
         /// </summary>
-        public void Edit()
+        public bool Edit()
         {
             using (FrmChartData frm = new FrmChartData(this))
             {
-                if (frm.ShowDialog() == DialogResult.OK && TXChartFrame != null)
+                bool ok = frm.ShowDialog() == DialogResult.OK;
+                if (ok && TXChartFrame != null)
                     TXChartFrame.Refresh();
+                return ok;
             }
         }
     }

@@ -241,8 +241,8 @@ namespace EvviRen
 			if (_chartCur == null)
 				return;
 
-			_chartCur.Edit();
-			_fileHandler.DocumentDirty = true;
+			if (_chartCur.Edit())
+				_fileHandler.DocumentDirty = true;
 		}
 
 		#endregion
