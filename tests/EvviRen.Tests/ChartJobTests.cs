@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TXTextControl;
+using TXTextControl.DataVisualization;
+using Xunit;
+
+namespace EvviRen.Tests
+{
+    // Jobs of the Chart Tools tab (7000) and of the chart type dialog (ValneRa.FrmChartType).
+    public class ChartJobTests
+    {
+        // A chart inserted through the Insert tab (its data editor closed), selected by a click unless told not to.
+        static App AppWithChart(bool select = true)
+        {
+            var app = new App();
+            app.Tx.Text = "Chart here: ";
+            app.Tx.Select(app.Tx.TextLength, 0);
+            using (new ModalCloser())
+                app.Click(2042u);
+            if (select)
+                Mouse(app, MouseButtons.Left);
+            return app;
+        }
+
+        // A click on the chart, through the stand-in's mouse handling.
+        static void Mouse(App app, MouseButtons button)
+        {
+            var at = app.Tx.GetPositionFromCharIndex(app.Tx.Text.IndexOf('\u25A3'));
+            foreach (string m in button == MouseButtons.Left ? new[] { "OnClick", "OnMouseUp" } : new[] { "OnMouseUp" })
+                typeof(TextControl).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Tx,
+                    new object[] { m == "OnClick" ? EventArgs.Empty : new MouseEventArgs(button, 1, at.X + 2, at.Y + 2, 0) });
+            App.Pump();
+        }
+
+        static MSChartProxy Chart(App app) => app.Field<MSChartProxy>("_chartCur");
+
+        // A property of the chart model that the proxy only sets.
+        static string P(ChartElementProxy o, string name) => o.Element.GetType().GetProperty(name).GetValue(o.Element, null).ToString();
+
+        static bool Shown(App app, uint id) => app.Widgets().OfType<ToolStripItem>().Any(w => w.Name == "cmd" + id);
+
+        // Answers the program's input box with the text (OK) and cancels the font dialog that follows.
+        static ModalCloser Input(string text) => new ModalCloser(f =>
+        {
+            if (!(f is FrmInputBox)) return true;
+            ModalCloser.Named<TextBox>(f, "_txtValue").Text = text;
+            ModalCloser.Named<Button>(f, "_btnOK").PerformClick();
+            return false;
+        });
+
+        static string State(MSChartProxy chart)
+        {
+            var s = chart.ChartAreas[0].Area3DStyle;
+            return string.Join(",", chart.Series.Select(x => x.ChartType)) + "|" + s.Enable3D + "," + s.Inclination + "," + s.Perspective + "," + s.Rotation + "," + s.IsRightAngleAxes;
+        }
+
+        // Opens the chart type dialog as a user does: right click on the chart, Format Chart (job 122).
+        static void FormatChart(App app, Func<Form, bool> act)
+        {
+            using (new ModalCloser(act))
+            {
+                Mouse(app, MouseButtons.Right);
+                ((ToolStripItem)app.Field<ContextMenuStrip>("_contextMenu_Chart").Items["_contextMenu_Chart_Format"]).PerformClick();
+                App.Pump();
+            }
+        }
+
+        [Fact]
+        public void Chart_tools_appear_with_a_selected_chart_and_go_when_it_is_deleted()
+        {
+            using (var app = AppWithChart(false))
+            {
+                Assert.False(Shown(app, 7011));
+                Mouse(app, MouseButtons.Left);
+                Assert.Same(app.Tx.Charts.Single(), Chart(app).TXChartFrame);
+                Assert.True(Shown(app, 7011));
+                app.Tx.Select(app.Tx.Text.IndexOf('\u25A3'), 1);
+                app.Tx.SelectedText = "";
+                App.Pump();
+                Assert.Null(Chart(app));
+                Assert.False(Shown(app, 7011));
+            }
+        }
+
+        // An empty caption leaves the titles as they are.
+        [Fact]
+        public void Chart_title_above_chart_centred_overlay_and_none()
+        {
+            using (var app = AppWithChart())
+            {
+                var chart = Chart(app);
+                using (Input("Sales"))
+                    app.Click(7013u);
+                Assert.Equal("Sales|", chart.Titles.Single().Text + "|" + P(chart.Titles[0], "DockedToChartArea"));
+                using (Input("Sales 2024"))
+                    app.Click(7012u);
+                Assert.Equal("Sales 2024|ChartArea1", chart.Titles.Single().Text + "|" + P(chart.Titles[0], "DockedToChartArea"));
+                app.Click(7011u);
+                Assert.Equal(0, chart.Titles.Count);
+                using (Input(""))
+                    app.Click(7013u);
+                Assert.Equal(0, chart.Titles.Count);
+            }
+        }
+
+        [Fact]
+        public void Axis_titles_horizontal_vertical_and_none()
+        {
+            using (var app = AppWithChart())
+            {
+                var axes = Chart(app).ChartAreas[0].Axes;
+                using (Input("Month"))
+                    app.Click(7016u);
+                using (Input("Value"))
+                    app.Click(7019u);
+                Assert.Equal(new[] { "Month", "Value" }, axes.Select(a => a.Title));
+                app.Click(7015u);
+                Assert.Equal(new[] { "", "" }, axes.Select(a => a.Title));
+            }
+        }
+
+        [Fact]
+        public void Legend_none_top_right_bottom_left()
+        {
+            using (var app = AppWithChart())
+            {
+                var legend = Chart(app).Legends[0];
+                foreach (var (id, docking) in new[] { (7022u, "Top"), (7023u, "Right"), (7024u, "Bottom"), (7025u, "Left") })
+                {
+                    app.Click(7021u);
+                    Assert.Equal("False", P(legend, "Enabled"));
+                    app.Click(id);
+                    Assert.Equal("True " + docking, P(legend, "Enabled") + " " + P(legend, "Docking"));
+                }
+            }
+        }
+
+        [Fact]
+        public void Data_labels_outside_end_and_none_switch_every_series()
+        {
+            using (var app = AppWithChart())
+            {
+                var series = Chart(app).Series.ToArray();
+                app.Click(7027u);
+                Assert.All(series, s => Assert.Equal("True", P(s, "IsValueShownAsLabel")));
+                app.Click(7026u);
+                Assert.All(series, s => Assert.Equal("False", P(s, "IsValueShownAsLabel")));
+            }
+        }
+
+        // Right-to-left axis and the three data table choices are empty handlers: they leave the chart as it is.
+        [Fact]
+        public void Axes_without_labelling_and_left_to_right_and_the_empty_choices()
+        {
+            using (var app = AppWithChart())
+            {
+                var axes = Chart(app).ChartAreas[0].Axes;
+                app.Click(7032u);
+                foreach (uint id in new[] { 7033u, 7028u, 7029u, 7030u })
+                    app.Click(id);
+                Assert.Equal(new[] { "False", "True" }, axes.Select(a => P(a, "Enabled")));
+                app.Click(7031u);
+                Assert.Equal(new[] { "True", "True" }, axes.Select(a => P(a, "Enabled")));
+            }
+        }
+
+        // The vertical gridlines are the X axis' grids (Axes[0]), the horizontal ones the Y axis'. As written,
+        // Major and Minor switch their grid on and leave the other one as it is; the other axis is not touched.
+        [Theory]
+        [InlineData(7039u, 0)]
+        [InlineData(7035u, 1)]
+        public void Gridlines_none_major_minor_and_both(uint none, int axis)
+        {
+            using (var app = AppWithChart())
+            {
+                var axes = Chart(app).ChartAreas[0].Axes;
+                foreach (var (step, grids) in new[] { (0u, "False/False"), (1u, "True/False"), (0u, "False/False"), (2u, "False/True"),
+                    (3u, "True/True"), (2u, "True/True"), (0u, "False/False"), (3u, "True/True"), (1u, "True/True") })
+                {
+                    app.Click(none + step);
+                    Assert.Equal(grids, axes[axis].MajorGrid.Enabled + "/" + axes[axis].MinorGrid.Enabled);
+                    Assert.Equal("True/False", axes[1 - axis].MajorGrid.Enabled + "/" + axes[1 - axis].MinorGrid.Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void Chart_type_and_3d_settings_apply_at_once_and_ok_adds_an_undo_step()
+        {
+            using (var app = AppWithChart())
+            {
+                var chart = Chart(app);
+                var seen = new List<string>();
+                app.Dirty = false;
+                FormatChart(app, f =>
+                {
+                    foreach (string t in new[] { "Area", "Bar", "Line", "Pie", "Column" })
+                    {
+                        ModalCloser.Named<RadioButton>(f, "radioChartType_" + t).Checked = true;
+                        seen.Add(string.Join(",", chart.Series.Select(x => x.ChartType).Distinct()));
+                    }
+                    ModalCloser.Named<CheckBox>(f, "cb3D").Checked = false;
+                    seen.Add(State(chart));
+                    ModalCloser.Named<CheckBox>(f, "cb3D").Checked = true;
+                    ModalCloser.Named<NumericUpDown>(f, "numIncl").Value = 10;
+                    ModalCloser.Named<NumericUpDown>(f, "numPersp").Value = 20;
+                    ModalCloser.Named<NumericUpDown>(f, "numRot").Value = -40;
+                    ModalCloser.Named<CheckBox>(f, "cbRightAngAxes").Checked = false;
+                    using (var layout = new ModalCloser(null, DialogResult.OK))
+                    {
+                        ModalCloser.Named<Button>(f, "btnChartLayout").PerformClick();
+                        seen.AddRange(layout.Seen);
+                    }
+                    ModalCloser.Named<Button>(f, "btnOK").PerformClick();
+                    return false;
+                });
+                Assert.Equal(new[] { "Area", "Bar", "Line", "Pie", "Column", "Column,Column,Column|False,30,0,30,True", "Chart Layout" }, seen);
+                Assert.Equal("Column,Column,Column|True,10,20,-40,False", State(chart));
+                Assert.Equal(1, typeof(ChartFrame).GetField("UndoUnits", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart.TXChartFrame));
+                Assert.True(app.Dirty);
+            }
+        }
+
+        [Fact]
+        public void Chart_type_dialog_cancel_restores_the_chart_type_and_3d_settings()
+        {
+            using (var app = AppWithChart())
+            {
+                var chart = Chart(app);
+                string before = State(chart), changed = null;
+                app.Dirty = false;
+                FormatChart(app, f =>
+                {
+                    ModalCloser.Named<RadioButton>(f, "radioChartType_Pie").Checked = true;
+                    ModalCloser.Named<NumericUpDown>(f, "numRot").Value = 90;
+                    ModalCloser.Named<CheckBox>(f, "cb3D").Checked = false;
+                    changed = State(chart);
+                    ModalCloser.Named<Button>(f, "btnCancel").PerformClick();
+                    return false;
+                });
+                Assert.Equal("Pie,Pie,Pie|False,30,0,90,True", changed);
+                Assert.Equal(before, State(chart));
+                Assert.False(app.Dirty);
+            }
+        }
+    }
+}
