@@ -13,8 +13,6 @@ namespace EvviRen
 
     public partial class FormMain : Form
     {
-        #region Mail merge
-
         // A merge block: the text between the targets BlockStart_table and BlockEnd_table, repeated
         // once per row of the table. Start and End are 0-based and follow the targets.
         private class MergeBlock
@@ -113,6 +111,7 @@ namespace EvviRen
             }, null);
         }
 
+        // Prints all records, each on a new page.
         private void MergePrint()
         {
             Merge(true, result => result.Print(_fileHandler.PrintDocumentName), null);
@@ -151,16 +150,9 @@ namespace EvviRen
 
         private static string MergeFileExtension(StreamType type)
         {
-            switch (type)
-            {
-                case StreamType.AdobePDF: return ".pdf";
-                case StreamType.MSWord: return ".doc";
-                case StreamType.WordprocessingML: return ".docx";
-                case StreamType.HTMLFormat: return ".htm";
-                case StreamType.PlainText: return ".txt";
-                case StreamType.InternalUnicodeFormat: return ".tx";
-                default: return ".rtf";
-            }
+            return type == StreamType.AdobePDF ? ".pdf" : type == StreamType.MSWord ? ".doc"
+                : type == StreamType.WordprocessingML ? ".docx" : type == StreamType.HTMLFormat ? ".htm"
+                : type == StreamType.PlainText ? ".txt" : type == StreamType.InternalUnicodeFormat ? ".tx" : ".rtf";
         }
 
         private string AskMergeFileName(StreamType type)
@@ -196,32 +188,27 @@ namespace EvviRen
             if (ready != null && !ready())
                 return;
             _strMergeExceptionMessage = string.Empty;
-            TextControl result = bOneDoc ? new TextControl() : null;
-
-            try
+            using (TextControl result = bOneDoc ? new TextControl() : null)
             {
-                MergeRecords(result, bOneDoc ? null : done);
-                if (bOneDoc)
-                    done(result);
-            }
-            catch (Exception ex)
-            {
-                _strMergeExceptionMessage += ex.Message + Environment.NewLine;
-            }
-            finally
-            {
-                if (result != null)
-                    result.Dispose();
+                try
+                {
+                    MergeRecords(result, bOneDoc ? null : done);
+                    if (bOneDoc)
+                        done(result);
+                }
+                catch (Exception ex)
+                {
+                    _strMergeExceptionMessage += ex.Message + Environment.NewLine;
+                }
             }
             if (_strMergeExceptionMessage != string.Empty)
                 MessageBox.Show(_strMergeExceptionMessage, ProductName);
         }
 
-        // Builds a copy of the document for each record of the selected table: the merge fields
-        // take the record's values, and each merge block is repeated for each row of its table. The
-        // copies are appended to 'target' (each after the first on a new page) or, without a
-        // target, each goes to a scratch TextControl handed to 'recordDone'. The fields are filled
-        // in the current document, whose parts are copied; afterwards it is shown as before.
+        // Makes a copy of the document per record: merge fields take the record's values, each merge
+        // block is repeated per row of its table. The copies go to the end of 'target' (a new page
+        // each) or, without one, each to a scratch TextControl handed to 'recordDone'. The fields
+        // are filled in the current document and its parts copied; then it is shown as before.
         private void MergeRecords(TextControl target, Action<TextControl> recordDone)
         {
             List<ApplicationField> fields = MergeFields();
@@ -254,7 +241,7 @@ namespace EvviRen
                             if (blk.Start < nPos)
                                 continue;
                             AppendRange(doc, nPos, blk.Start);
-                            DataTable blkTable = ds == null || !ds.Tables.Contains(blk.Table) ? null : ds.Tables[blk.Table];
+                            DataTable blkTable = ds == null ? null : ds.Tables[blk.Table];
 
                             if (blkTable != null)
                                 foreach (DataRow blkRow in blkTable.Rows)
@@ -289,17 +276,14 @@ namespace EvviRen
         // no block.
         private List<MergeBlock> FindMergeBlocks()
         {
-            List<DocumentTarget> targets = _textControl.DocumentTargets.Cast<DocumentTarget>()
-                .Where(t => t.TargetName != null).ToList();
+            List<DocumentTarget> targets = _textControl.DocumentTargets.Cast<DocumentTarget>().Where(t => t.TargetName != null).ToList();
 
-            return targets.Where(t => t.TargetName.StartsWith(MergeBlockStartPrefix))
-                .Select(t => new MergeBlock()
-                {
-                    StartTarget = t,
-                    Table = t.TargetName.Substring(MergeBlockStartPrefix.Length),
-                    EndTarget = targets.FirstOrDefault(e => e.TargetName == MergeBlockEndPrefix + t.TargetName.Substring(MergeBlockStartPrefix.Length))
-                })
-                .Where(b => b.EndTarget != null && b.End >= b.Start).OrderBy(b => b.Start).ToList();
+            return targets.Where(t => t.TargetName.StartsWith(MergeBlockStartPrefix)).Select(t =>
+            {
+                string table = t.TargetName.Substring(MergeBlockStartPrefix.Length);
+
+                return new MergeBlock() { StartTarget = t, Table = table, EndTarget = targets.FirstOrDefault(e => e.TargetName == MergeBlockEndPrefix + table) };
+            }).Where(b => b.EndTarget != null && b.End >= b.Start).OrderBy(b => b.Start).ToList();
         }
 
         // Gives each field the value of its column in 'row', or else in 'fallback' (empty when
@@ -328,7 +312,5 @@ namespace EvviRen
             doc.Select(doc.Text.Length, 0);
             doc.Selection.Load(data, StringStreamType.RichTextFormat);
         }
-
-        #endregion Mail merge
     }
 }
