@@ -45,6 +45,8 @@ namespace EvviRen
             _form = form;
             _textControl = textControl;
             DocumentFileName = string.Empty;
+            // Pins are changed on the list by the ribbon, so the list is written again at the end.
+            _form.FormClosed += (sender, e) => SaveRecentFiles();
         }
 
         public bool DocumentDirty
@@ -212,7 +214,11 @@ namespace EvviRen
             RecentItemsPropertySet oldest = _recentFiles.LastOrDefault(r => !r.Pinned);
             if (_recentFiles.Count > MaxRecentFiles && oldest != null)
                 _recentFiles.Remove(oldest);
+            SaveRecentFiles();
+        }
 
+        private void SaveRecentFiles()
+        {
             try
             {
                 new XElement("Settings", _recentFiles.Select(r =>

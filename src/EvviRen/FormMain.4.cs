@@ -795,7 +795,10 @@ namespace EvviRen
 
             else if (e.Key.PropertyKey == RibbonProperties.SelectedItem)
             {
-                // SelectedItem gives the zero-based index of the clicked recent file.
+                // SelectedItem gives the zero-based index of the clicked recent file. Unsaved
+                // changes are offered for saving first, as on every other way to open a file.
+                if (_fileHandler.DocumentDirty && !FileSaveQuestion())
+                    return;
                 uint newValue = (uint)e.CurrentValue.PropVariant.Value;
                 _fileHandler.OpenRecentFile((int)newValue);
             }

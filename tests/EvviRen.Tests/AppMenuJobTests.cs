@@ -351,18 +351,39 @@ namespace EvviRen.Tests
                     Drop(app, f);
                 Assert.Equal(kept, Recent(app));
                 Assert.Empty(c.Seen);
+                app.Click(5000u);
+                ((ToolStripItem)app.Widget("cmd5009_1_pin")).PerformClick();
             }
             File.Delete(files[11]);
             using (var app = new App())
             using (var c = Answer(DialogResult.OK))
             {
+                kept[1] += "*";
                 Assert.Equal(kept, Recent(app));
                 app.Click(5000u);
                 Assert.True(((ToolStripMenuItem)app.Widget("cmd5009_9")).Checked);
+                Assert.True(((ToolStripMenuItem)app.Widget("cmd5009_1")).Checked);
                 ((ToolStripItem)app.Widget("cmd5009_0")).PerformClick();
                 Assert.Equal(new[] { "Error opening document" }, c.Seen);
                 Assert.Equal("", app.Tx.Text);
                 Assert.Equal("", FileName(app));
+            }
+        }
+
+        [Fact]
+        public void Opening_a_recent_file_asks_to_save_the_edits_first_and_Cancel_keeps_them()
+        {
+            string file = Temp(".txt", "Recent");
+            using (var app = new App())
+            using (var c = Answer(DialogResult.Cancel))
+            {
+                Drop(app, file);
+                Type(app, "Edited ");
+                app.Click(5000u);
+                ((ToolStripItem)app.Widget("cmd5009_0")).PerformClick();
+                Assert.Equal(new[] { "Question" }, c.Seen);
+                Assert.Equal("Edited Recent", app.Tx.Text);
+                Assert.True(app.Dirty);
             }
         }
 
