@@ -385,7 +385,8 @@ namespace TXTextControl
         // 0-based.
         public virtual int Start { get => Tc.SelectionStart; set => Tc.Select(value, 0); }
 
-        public virtual int Length => Tc.SelectionLength;
+        // Mono's SelectionLength counts one more per line break in the selection; the selected text does not.
+        public virtual int Length => Tc.SelectedText.Length;
 
         // Setting the text replaces the selection; "\x0B", "\x0E" and "\x0C" are line, column and page breaks.
         public virtual string Text { get => Tc.SelectedText; set => Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, value ?? ""); }
