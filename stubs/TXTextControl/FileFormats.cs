@@ -106,12 +106,16 @@ namespace TXTextControl
             NotifyChanged();
         }
 
-        // Inserts RTF at the selection, replacing it (the closing paragraph mark of the RTF is left out).
+        // The extra paragraph mark that Mono's RichTextBox may write at the end of RTF: straight after the
+        // text or after the previous mark. A real line break is written as a raw newline, then \par.
+        private static readonly Regex EndMark = new Regex(@"(?<!(?<!\\par)\n)\\par\s*}\s*$");
+
+        // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out).
         internal void InsertRtf(string rtf)
         {
             int start = SelectionStart, length = SelectionLength, before = TextLength;
             _busy++;
-            SelectedRtf = Regex.Replace(rtf, @"\\par\s*}\s*$", "}");
+            SelectedRtf = EndMark.Replace(rtf, "}");
             _busy--;
             Sync(start, length, TextLength - before + length);
         }
@@ -123,7 +127,7 @@ namespace TXTextControl
             string rtf = s == 0 && e == TextLength ? Rtf : SelectedRtf;
             if (Type.GetType("Mono.Runtime") == null)
                 return rtf;
-            rtf = Regex.Replace(rtf, @"\\par\s*}\s*$", "}");
+            rtf = EndMark.Replace(rtf, "}");
             int first = ParaIndex(s);
             List<Match> marks = Regex.Matches(rtf, @"\\par(?![a-z])").Cast<Match>().ToList();
             for (int i = marks.Count - 1; i >= -1; i--)
