@@ -110,6 +110,9 @@ namespace TXTextControl
         // text or after the previous mark. A real line break is written as a raw newline, then \par.
         private static readonly Regex EndMark = new Regex(@"(?<!(?<!\\par)\n)\\par\s*}\s*$");
 
+        // A raw newline of the text (not the one written after a \par) that no \par follows.
+        private static readonly Regex BareBreak = new Regex(@"(?<!\\par)\n(?!\\par(?![a-z]))");
+
         // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out).
         internal void InsertRtf(string rtf)
         {
@@ -128,6 +131,12 @@ namespace TXTextControl
             if (Type.GetType("Mono.Runtime") == null)
                 return rtf;
             rtf = EndMark.Replace(rtf, "}");
+            // A line break before RTF that was inserted at a line start comes out as a bare raw newline;
+            // its \par is put back (the body starts after the generator group and ends at the last brace).
+            int body = rtf.IndexOf("{\\*\\generator", StringComparison.Ordinal), end = rtf.LastIndexOf('}');
+            body = body < 0 ? 0 : rtf.IndexOf('}', body) + 1;
+            if (body > 0 && end > body)
+                rtf = rtf.Substring(0, body) + BareBreak.Replace(rtf.Substring(body, end - body), "\n\\par\n") + rtf.Substring(end);
             int first = ParaIndex(s);
             List<Match> marks = Regex.Matches(rtf, @"\\par(?![a-z])").Cast<Match>().ToList();
             for (int i = marks.Count - 1; i >= -1; i--)
