@@ -97,7 +97,7 @@ namespace TXTextControl
         {
             _busy++;
             if (rtf)
-                Rtf = data;
+                Rtf = PageBreaks(data);
             else
                 Text = data.Replace("\r\n", "\n");
             ClearUndo();
@@ -113,12 +113,15 @@ namespace TXTextControl
         // A raw newline of the text (not the one written after a \par) that no \par follows.
         private static readonly Regex BareBreak = new Regex(@"(?<!\\par)\n(?!\\par(?![a-z]))");
 
+        // Mono's RichTextBox reads \page as a paragraph mark; it reads a raw 0x0C as the page break character.
+        private static string PageBreaks(string rtf) => Regex.Replace(rtf, @"(?<!\\)\\page(?![a-z])\s?", "\f");
+
         // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out).
         internal void InsertRtf(string rtf)
         {
             int start = SelectionStart, length = SelectionLength, before = TextLength;
             _busy++;
-            SelectedRtf = EndMark.Replace(rtf, "}");
+            SelectedRtf = PageBreaks(EndMark.Replace(rtf, "}"));
             _busy--;
             Sync(start, length, TextLength - before + length);
         }
@@ -132,11 +135,12 @@ namespace TXTextControl
                 return rtf;
             rtf = EndMark.Replace(rtf, "}");
             // A line break before RTF that was inserted at a line start comes out as a bare raw newline;
-            // its \par is put back (the body starts after the generator group and ends at the last brace).
+            // its \par is put back, and a page break, written as a raw 0x0C, becomes \page (the body starts
+            // after the generator group and ends at the last brace).
             int body = rtf.IndexOf("{\\*\\generator", StringComparison.Ordinal), end = rtf.LastIndexOf('}');
             body = body < 0 ? 0 : rtf.IndexOf('}', body) + 1;
             if (body > 0 && end > body)
-                rtf = rtf.Substring(0, body) + BareBreak.Replace(rtf.Substring(body, end - body), "\n\\par\n") + rtf.Substring(end);
+                rtf = rtf.Substring(0, body) + BareBreak.Replace(rtf.Substring(body, end - body), "\n\\par\n").Replace("\f", "\\page ") + rtf.Substring(end);
             int first = ParaIndex(s);
             List<Match> marks = Regex.Matches(rtf, @"\\par(?![a-z])").Cast<Match>().ToList();
             for (int i = marks.Count - 1; i >= -1; i--)
