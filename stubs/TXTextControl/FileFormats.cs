@@ -224,7 +224,7 @@ namespace TXTextControl
             return styles;
         }
 
-        private HorizontalAlignment ParaAlignment(int pos)
+        internal HorizontalAlignment ParaAlignment(int pos)
         {
             int start = SelectionStart, length = SelectionLength;
             _busy++;

@@ -233,7 +233,18 @@ namespace TXTextControl
         {
             get
             {
-                switch (_tc.SelectionAlignment)
+                System.Windows.Forms.HorizontalAlignment a;
+                try
+                {
+                    a = _tc.SelectionAlignment;
+                }
+                catch (NullReferenceException)
+                {
+                    // Mono's RichTextBox fails to find the start of the first paragraph when it wraps and the
+                    // caret is past its first line; the alignment is read at the paragraph's start.
+                    return _tc.ParaAlignment(0);
+                }
+                switch (a)
                 {
                     case System.Windows.Forms.HorizontalAlignment.Center: return HorizontalAlignment.Center;
                     case System.Windows.Forms.HorizontalAlignment.Right: return HorizontalAlignment.Right;
