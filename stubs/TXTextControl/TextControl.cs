@@ -197,6 +197,18 @@ namespace TXTextControl
             NotifyChanged();
         }
 
+        // Mono's RichTextBox ignores a selection that starts where the previous one ended and ends at a line
+        // break; starting again from an empty selection there makes it take.
+        public new void Select(int start, int length)
+        {
+            base.Select(start, length);
+            if (length > 0 && base.SelectionLength == 0 && start < TextLength)
+            {
+                base.Select(start, 0);
+                base.Select(start, length);
+            }
+        }
+
         // RTF is pasted through InsertRtf: Mono's own paste keeps the extra paragraph mark that Mono's copy
         // writes at the end of the RTF.
         public new void Paste()
