@@ -97,7 +97,7 @@ namespace TXTextControl
         {
             _busy++;
             if (rtf)
-                Rtf = data;
+                Rtf = PageBreaks(data);
             else
                 Text = data.Replace("\r\n", "\n");
             ClearUndo();
@@ -106,12 +106,22 @@ namespace TXTextControl
             NotifyChanged();
         }
 
-        // Inserts RTF at the selection, replacing it (the closing paragraph mark of the RTF is left out).
+        // The extra paragraph mark that Mono's RichTextBox may write at the end of RTF: straight after the
+        // text or after the previous mark. A real line break is written as a raw newline, then \par.
+        private static readonly Regex EndMark = new Regex(@"(?<!(?<!\\par)\n)\\par\s*}\s*$");
+
+        // A raw newline of the text (not the one written after a \par) that no \par follows.
+        private static readonly Regex BareBreak = new Regex(@"(?<!\\par)\n(?!\\par(?![a-z]))");
+
+        // Mono's RichTextBox reads \page as a paragraph mark; it reads a raw 0x0C as the page break character.
+        private static string PageBreaks(string rtf) => Regex.Replace(rtf, @"(?<!\\)\\page(?![a-z])\s?", "\f");
+
+        // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out).
         internal void InsertRtf(string rtf)
         {
             int start = SelectionStart, length = SelectionLength, before = TextLength;
             _busy++;
-            SelectedRtf = Regex.Replace(rtf, @"\\par\s*}\s*$", "}");
+            SelectedRtf = PageBreaks(EndMark.Replace(rtf, "}"));
             _busy--;
             Sync(start, length, TextLength - before + length);
         }
@@ -123,7 +133,14 @@ namespace TXTextControl
             string rtf = s == 0 && e == TextLength ? Rtf : SelectedRtf;
             if (Type.GetType("Mono.Runtime") == null)
                 return rtf;
-            rtf = Regex.Replace(rtf, @"\\par\s*}\s*$", "}");
+            rtf = EndMark.Replace(rtf, "}");
+            // A line break before RTF that was inserted at a line start comes out as a bare raw newline;
+            // its \par is put back, and a page break, written as a raw 0x0C, becomes \page (the body starts
+            // after the generator group and ends at the last brace).
+            int body = rtf.IndexOf("{\\*\\generator", StringComparison.Ordinal), end = rtf.LastIndexOf('}');
+            body = body < 0 ? 0 : rtf.IndexOf('}', body) + 1;
+            if (body > 0 && end > body)
+                rtf = rtf.Substring(0, body) + BareBreak.Replace(rtf.Substring(body, end - body), "\n\\par\n").Replace("\f", "\\page ") + rtf.Substring(end);
             int first = ParaIndex(s);
             List<Match> marks = Regex.Matches(rtf, @"\\par(?![a-z])").Cast<Match>().ToList();
             for (int i = marks.Count - 1; i >= -1; i--)
@@ -207,7 +224,7 @@ namespace TXTextControl
             return styles;
         }
 
-        private HorizontalAlignment ParaAlignment(int pos)
+        internal HorizontalAlignment ParaAlignment(int pos)
         {
             int start = SelectionStart, length = SelectionLength;
             _busy++;

@@ -233,7 +233,18 @@ namespace TXTextControl
         {
             get
             {
-                switch (_tc.SelectionAlignment)
+                System.Windows.Forms.HorizontalAlignment a;
+                try
+                {
+                    a = _tc.SelectionAlignment;
+                }
+                catch (NullReferenceException)
+                {
+                    // Mono's RichTextBox fails to find the start of the first paragraph when it wraps and the
+                    // caret is past its first line; the alignment is read at the paragraph's start.
+                    return _tc.ParaAlignment(0);
+                }
+                switch (a)
                 {
                     case System.Windows.Forms.HorizontalAlignment.Center: return HorizontalAlignment.Center;
                     case System.Windows.Forms.HorizontalAlignment.Right: return HorizontalAlignment.Right;
@@ -385,7 +396,8 @@ namespace TXTextControl
         // 0-based.
         public virtual int Start { get => Tc.SelectionStart; set => Tc.Select(value, 0); }
 
-        public virtual int Length => Tc.SelectionLength;
+        // Mono's SelectionLength counts one more per line break in the selection; the selected text does not.
+        public virtual int Length => Tc.SelectedText.Length;
 
         // Setting the text replaces the selection; "\x0B", "\x0E" and "\x0C" are line, column and page breaks.
         public virtual string Text { get => Tc.SelectedText; set => Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, value ?? ""); }
