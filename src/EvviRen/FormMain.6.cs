@@ -261,7 +261,7 @@ namespace EvviRen
                 glry.ItemsSource.GetItem(glry.SelectedItem, out obj);
                 GalleryItemPropertySet item = obj as GalleryItemPropertySet;
 
-                if (item == null)
+                if (obj == null)
                     return;
                 // The label of the chosen item names the table or view whose columns become the
                 // merge field gallery.
