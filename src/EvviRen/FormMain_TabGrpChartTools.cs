@@ -5,7 +5,6 @@ using RibbonLib.Interop;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using EvviRen.Properties;
 using TXTextControl;
 using TXTextControl.DataVisualization;
 
