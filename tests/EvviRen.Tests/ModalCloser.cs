@@ -46,7 +46,8 @@ namespace EvviRen.Tests
                 if (name == null || ok == null || Find<Label>(f).All(l => l.Text != "File name:"))
                     return true;
                 name.Text = path;
-                ok.PerformClick();
+                // Clicked after this tick, so that a message box the click opens is answered too.
+                f.BeginInvoke(new Action(ok.PerformClick));
                 return false;
             }, other);
         }
