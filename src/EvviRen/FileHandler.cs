@@ -85,6 +85,14 @@ namespace EvviRen
         }
 
         /// <summary>
+        /// The file extension of a format (a PDF is written only).
+        /// </summary>
+        public static string ExtensionOf(StreamType type)
+        {
+            return type == StreamType.AdobePDF ? ".pdf" : LoadableTypes.First(t => t.Value == type).Key;
+        }
+
+        /// <summary>
         /// Opens DocumentFileName, or asks for a file when it is empty. False when the user
         /// cancels or the file cannot be loaded.
         /// </summary>
@@ -140,8 +148,7 @@ namespace EvviRen
         /// </summary>
         public void FileSaveAs(StreamType type)
         {
-            string strExt = type == StreamType.AdobePDF ? ".pdf"
-                : LoadableTypes.First(t => t.Value == type).Key;
+            string strExt = ExtensionOf(type);
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
                 dlg.Filter = type + " (*" + strExt + ")|*" + strExt;

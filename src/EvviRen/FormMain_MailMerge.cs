@@ -134,7 +134,7 @@ namespace EvviRen
         // and with the prefix of the name chosen in the dialog.
         private void MergeToMultipleFiles(StreamType type)
         {
-            Merge(false, doc => doc.Save(Path.Combine(_strMergeDocPath, _strMergeDocPrefix + (++_nMergedDocs) + MergeFileExtension(type)), type), () =>
+            Merge(false, doc => doc.Save(Path.Combine(_strMergeDocPath, _strMergeDocPrefix + (++_nMergedDocs) + FileHandler.ExtensionOf(type)), type), () =>
             {
                 string strFile = AskMergeFileName(type);
 
@@ -148,16 +148,9 @@ namespace EvviRen
             });
         }
 
-        private static string MergeFileExtension(StreamType type)
-        {
-            return type == StreamType.AdobePDF ? ".pdf" : type == StreamType.MSWord ? ".doc"
-                : type == StreamType.WordprocessingML ? ".docx" : type == StreamType.HTMLFormat ? ".htm"
-                : type == StreamType.PlainText ? ".txt" : type == StreamType.InternalUnicodeFormat ? ".tx" : ".rtf";
-        }
-
         private string AskMergeFileName(StreamType type)
         {
-            string ext = MergeFileExtension(type);
+            string ext = FileHandler.ExtensionOf(type);
 
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
