@@ -23,6 +23,9 @@ namespace EvviRen
             public int End { get { return EndTarget.Start - 1; } }
         }
 
+        // The own text of each field that shows another text for now (its code or its result).
+        private Dictionary<ApplicationField, string> _fieldTexts = new Dictionary<ApplicationField, string>();
+
         // Fills the table gallery with the tables (category 1) and views (category 2) of the data
         // source.
         private void ListTablesAndViews()
@@ -48,9 +51,9 @@ namespace EvviRen
             return _textControl.ApplicationFields.Cast<ApplicationField>().Where(IsMergeField).ToList();
         }
 
-        // Shows every field as the display mode says: its code, its name («name») or, for a merge
-        // field in preview mode, the value of the current record (its name when there is none).
-        // Fields other than merge fields keep their text unless codes are shown.
+        // Shows every field as the display mode says: its code, its name («name») or, in preview
+        // mode, its result for the current record (for a merge field its value, its name when there
+        // is none). DATE fields, and IF and INCLUDETEXT fields outside preview, show their own text.
         private void UpdateFieldValues()
         {
             DataRow row = _dbCon == null || _dbCon.SelectedTable == null ? null : _dbCon.SelectedTable.CurrentRow;
@@ -59,7 +62,7 @@ namespace EvviRen
 
             foreach (ApplicationField fld in _textControl.ApplicationFields.Cast<ApplicationField>().ToList())
             {
-                string text = fld.Text;
+                string own = _fieldTexts.ContainsKey(fld) ? _fieldTexts[fld] : fld.Text, text = own;
 
                 if (_fldDispModeCur == FieldDisplayMode.ShowFieldCodes)
                     text = "{" + fld.TypeName + string.Concat((fld.Parameters ?? new string[0]).Select(p => " " + p)) + " }";
@@ -71,13 +74,22 @@ namespace EvviRen
                     if (_fldDispModeCur == FieldDisplayMode.PreviewFields && row != null && row.Table.Columns.Contains(name))
                         text = row[name].ToString();
                 }
+                else if (_fldDispModeCur == FieldDisplayMode.PreviewFields && fld.TypeName != "DATE")
+                    text = fld.TypeName == "IF" ? IfResult(fld, row) : IncludedText(fld);
+                if (text == own)
+                    _fieldTexts.Remove(fld);
+                else
+                    _fieldTexts[fld] = own;
                 if (fld.Text != text)
                 {
+                    // The caret moves with the end of a field before it.
+                    if (fld.Start - 1 + fld.Length <= nSelStart)
+                        nSelStart += text.Length - fld.Length;
                     fld.Text = text;
                     bChanged = true;
                 }
             }
-            // Replacing a field's text moves the caret, so it goes back where it was.
+            // Replacing a field's text moves the caret, so it goes back to its place in the text.
             if (bChanged)
                 _textControl.Select(Math.Min(nSelStart, _textControl.Text.Length), nSelLen);
         }
@@ -198,13 +210,14 @@ namespace EvviRen
                 MessageBox.Show(_strMergeExceptionMessage, ProductName);
         }
 
-        // Makes a copy of the document per record: merge fields take the record's values, each merge
-        // block is repeated per row of its table. The copies go to the end of 'target' (a new page
-        // each) or, without one, each to a scratch TextControl handed to 'recordDone'. The fields
-        // are filled in the current document and its parts copied; then it is shown as before.
+        // Makes a copy of the document per record: merge, IF and INCLUDETEXT fields take their
+        // results for the record, each merge block is repeated per row of its table. The copies go
+        // to the end of 'target' (a new page each) or, without one, each to a scratch TextControl
+        // handed to 'recordDone'. The fields are filled in the current document and its parts
+        // copied; then it is shown as before.
         private void MergeRecords(TextControl target, Action<TextControl> recordDone)
         {
-            List<ApplicationField> fields = MergeFields();
+            List<ApplicationField> fields = _textControl.ApplicationFields.Cast<ApplicationField>().Where(f => f.TypeName != "DATE").ToList();
             List<MergeBlock> blocks = FindMergeBlocks();
             Dictionary<ApplicationField, MergeBlock> fieldBlock = fields.ToDictionary(f => f,
                 f => blocks.FirstOrDefault(b => f.Start - 1 >= b.Start && f.Start - 1 + f.Length <= b.End));
@@ -212,6 +225,9 @@ namespace EvviRen
             int nSelStart = _textControl.Selection.Start, nSelLen = _textControl.Selection.Length;
             bool bDirty = _fileHandler.DocumentDirty, bFirst = true;
 
+            // The fields' own texts are kept, so that they come back afterwards.
+            foreach (ApplicationField fld in fields.Where(f => !_fieldTexts.ContainsKey(f)))
+                _fieldTexts.Add(fld, fld.Text);
             try
             {
                 foreach (DataRow row in _dbCon.SelectedTable.DataTable.Rows)
@@ -279,8 +295,8 @@ namespace EvviRen
             }).Where(b => b.EndTarget != null && b.End >= b.Start).OrderBy(b => b.Start).ToList();
         }
 
-        // Gives each field the value of its column in 'row', or else in 'fallback' (empty when
-        // neither has the column or the value is DBNull).
+        // Gives each merge field the value of its column in 'row', or else in 'fallback' (empty when
+        // neither has the column or the value is DBNull), and each IF and INCLUDETEXT field its result.
         private static void SetFieldValues(IEnumerable<ApplicationField> fields, DataRow row, DataRow fallback)
         {
             foreach (ApplicationField fld in fields.ToList())
@@ -289,8 +305,38 @@ namespace EvviRen
                 DataRow src = row.Table.Columns.Contains(name) ? row
                     : fallback != null && fallback.Table.Columns.Contains(name) ? fallback : null;
 
-                fld.Text = src == null ? string.Empty : src[name].ToString();
+                if (fld.TypeName == "IF")
+                    fld.Text = IfResult(fld, src);
+                else if (fld.TypeName == "INCLUDETEXT")
+                    fld.Text = IncludedText(fld);
+                else
+                    fld.Text = src == null ? string.Empty : src[name].ToString();
             }
+        }
+
+        /// <summary>
+        /// The result of an IF field: its first parameter (the value of that column of 'row', else
+        /// the text itself) compared with its third by its operator (numbers as numbers) gives its
+        /// fourth parameter when true, its fifth when false.
+        /// </summary>
+        private static string IfResult(ApplicationField fld, DataRow row)
+        {
+            string[] p = fld.Parameters;
+            string value = row != null && row.Table.Columns.Contains(p[0]) ? row[p[0]].ToString() : p[0];
+            double d1, d2;
+            int n = double.TryParse(value, out d1) && double.TryParse(p[2], out d2) ? d1.CompareTo(d2) : string.Compare(value, p[2]);
+
+            // "<>" holds both "<" and ">", so it is true on either side.
+            return (n < 0 && p[1].Contains("<")) || (n == 0 && p[1].Contains("=")) || (n > 0 && p[1].Contains(">")) ? p[3] : p[4];
+        }
+
+        /// <summary>
+        /// The result of an INCLUDETEXT field: the text of the file that it names (empty when there
+        /// is no such file).
+        /// </summary>
+        private static string IncludedText(ApplicationField fld)
+        {
+            return File.Exists(fld.Parameters[0]) ? File.ReadAllText(fld.Parameters[0]) : string.Empty;
         }
 
         // Copies a range of the current document to the end of 'doc'.

@@ -13,8 +13,8 @@ namespace EvviRen.Tests
     public class MailingsJobTests
     {
         private static SqliteFile Data() => new SqliteFile(
-            "create table Customers (Name text, City text)",
-            "insert into Customers values ('Ada', 'London'), ('Bob', NULL), ('Cy', 'Rome')",
+            "create table Customers (Name text, City text, Amount integer)",
+            "insert into Customers values ('Ada', 'London', 250), ('Bob', NULL, 80), ('Cy', 'Rome', 100)",
             "create table Orders (Item text, Qty integer)",
             "insert into Orders values ('Pen', 2), ('Ink', 5)",
             "create view Romans as select Name from Customers where City = 'Rome'");
@@ -140,6 +140,11 @@ namespace EvviRen.Tests
                 app.Click(8010u);
                 Assert.Equal("Dear «Name» of «City»", app.Tx.Text);
                 Assert.True(((CheckBox)app.Widget("cmd8010")).Checked);
+                app.Tx.Select(app.Tx.TextLength, 0);
+                using (Grid("Name", "Town"))
+                    app.Click(8003u);
+                app.Tx.Selection.Text = "!";
+                Assert.Equal("Dear «Name» of «City»«Town»!", app.Tx.Text);
             }
         }
 
@@ -211,23 +216,30 @@ namespace EvviRen.Tests
         }
 
         [Fact]
-        public void If_includetext_and_date_fields_come_from_their_dialogs_and_highlight_marks_all_fields()
+        public void If_includetext_and_date_fields_come_from_their_dialogs_show_results_per_record_and_highlight_marks_all_fields()
         {
+            string inc = Path.Combine(Temp(), "a.txt");
+            File.WriteAllText(inc, " hi");
             using (SqliteFile db = Data())
             using (App app = Start(db, "«Name»"))
             {
-                using (Grid("Text", " maybe"))
+                using (Grid("Parameters", new[] { "Amount", ">", "100", " VIP", " regular" }))
                     app.Click(8006u);
                 using (new ModalCloser(result: DialogResult.Cancel))
                     app.Click(8007u);
-                using (Grid("Parameters", new[] { "a.txt" }))
+                using (Grid("Parameters", new[] { inc }))
                     app.Click(8007u);
                 using (Grid("Text", " today"))
                     app.Click(8008u);
-                Assert.Equal("Ada maybe today", app.Tx.Text);
+                Assert.Equal("Ada VIP hi today", app.Tx.Text);
+                app.Click(8019u);
+                Assert.Equal("Bob regular hi today", app.Tx.Text);
+                Assert.Equal("Ada VIP hi today\fBob regular hi today\fCy regular hi today", MergeTo(app, 8040u, Temp()));
                 Assert.Equal(new[] { "MERGEFIELD", "IF", "INCLUDETEXT", "DATE" }, app.Tx.ApplicationFields.Cast<ApplicationField>().Select(f => f.TypeName));
                 app.Click(8009u);
-                Assert.Equal("{MERGEFIELD Name }{IF  =    }{INCLUDETEXT a.txt }{DATE \\@ d }", app.Tx.Text);
+                Assert.Equal("{MERGEFIELD Name }{IF Amount > 100  VIP  regular }{INCLUDETEXT " + inc + " }{DATE \\@ d }", app.Tx.Text);
+                app.Click(8010u);
+                Assert.Equal("«Name» today", app.Tx.Text);
                 app.Click(8004u);
                 Assert.All(app.Tx.ApplicationFields.Cast<ApplicationField>(), f => Assert.False(f.ShowActivated));
                 app.Click(8004u);
