@@ -18,11 +18,6 @@ namespace EvviRen
         private const int MaxRecentFiles = 10;
         private const string Untitled = "Untitled";
 
-        private static readonly string OpenFilter =
-            "All supported documents|*.rtf;*.docx;*.doc;*.htm;*.html;*.txt;*.tx|" +
-            "Rich Text Format (*.rtf)|*.rtf|Word Document (*.docx)|*.docx|Word 97 - 2003 Document (*.doc)|*.doc|" +
-            "HTML (*.htm;*.html)|*.htm;*.html|Plain Text (*.txt)|*.txt|" + Application.ProductName + " Document (*.tx)|*.tx";
-
         // The formats the TextControl can load, by file extension.
         private static readonly Dictionary<string, StreamType> LoadableTypes = new Dictionary<string, StreamType>(StringComparer.OrdinalIgnoreCase)
         {
@@ -35,6 +30,9 @@ namespace EvviRen
             { ".tx", StreamType.InternalUnicodeFormat }
         };
 
+        // The names of the formats of LoadableTypes in the Open dialog, in their order there.
+        private static readonly string[] FormatNames = { "Rich Text Format", "Word Document", "Word 97 - 2003 Document", "HTML", "Plain Text", Application.ProductName + " Document" };
+
         private readonly FormMain _form;
         private readonly TextControl _textControl;
         private bool _bDocumentDirty;
@@ -45,8 +43,7 @@ namespace EvviRen
             _form = form;
             _textControl = textControl;
             DocumentFileName = string.Empty;
-            // Pins are changed on the list by the ribbon, so the list is written again at the end.
-            _form.FormClosed += (sender, e) => SaveRecentFiles();
+            _form.FormClosed += new FormClosedEventHandler(Form_FormClosed);
         }
 
         public bool DocumentDirty
@@ -74,6 +71,18 @@ namespace EvviRen
         public List<RecentItemsPropertySet> RecentFiles
         {
             set { _recentFiles = value; }
+        }
+
+        /// <summary>
+        /// The Open dialog's filter: all loadable files, then the files of each format under its name.
+        /// </summary>
+        private static string OpenFilter
+        {
+            get
+            {
+                string[] patterns = LoadableTypes.GroupBy(t => t.Value, t => "*" + t.Key).Select(g => string.Join(";", g)).ToArray();
+                return "All supported documents|" + string.Join(";", patterns) + string.Concat(patterns.Select((p, i) => "|" + FormatNames[i] + " (" + p + ")|" + p));
+            }
         }
 
         /// <summary>
@@ -148,21 +157,33 @@ namespace EvviRen
         /// </summary>
         public void FileSaveAs(StreamType type)
         {
+            string strFile = AskSaveFileName(type, Path.GetFileNameWithoutExtension(DocumentFileName), string.Empty);
+            if (strFile == null)
+                return;
+
+            _textControl.Save(strFile, type);
+            if (type == StreamType.AdobePDF)
+                return;
+            DocumentFileName = strFile;
+            DocumentOpenedOrSaved();
+        }
+
+        /// <summary>
+        /// Asks for the name of a file of the given format, offering strFileName in strFolder (the
+        /// dialog's own folder when empty). Null when the user cancels.
+        /// </summary>
+        public string AskSaveFileName(StreamType type, string strFileName, string strFolder)
+        {
             string strExt = ExtensionOf(type);
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
                 dlg.Filter = type + " (*" + strExt + ")|*" + strExt;
                 dlg.DefaultExt = strExt;
-                dlg.FileName = Path.GetFileNameWithoutExtension(DocumentFileName);
-                if (dlg.ShowDialog(_form) != DialogResult.OK)
-                    return;
-
-                _textControl.Save(dlg.FileName, type);
-                if (type == StreamType.AdobePDF)
-                    return;
-                DocumentFileName = dlg.FileName;
+                dlg.FileName = strFileName;
+                if (strFolder != string.Empty)
+                    dlg.InitialDirectory = strFolder;
+                return dlg.ShowDialog(_form) == DialogResult.OK ? dlg.FileName : null;
             }
-            DocumentOpenedOrSaved();
         }
 
         /// <summary>
@@ -221,6 +242,15 @@ namespace EvviRen
             RecentItemsPropertySet oldest = _recentFiles.LastOrDefault(r => !r.Pinned);
             if (_recentFiles.Count > MaxRecentFiles && oldest != null)
                 _recentFiles.Remove(oldest);
+            SaveRecentFiles();
+        }
+
+        /// <summary>
+        /// Pins are changed on the list by the ribbon, so the list is written again when the
+        /// window closes.
+        /// </summary>
+        private void Form_FormClosed(object sender, FormClosedEventArgs e)
+        {
             SaveRecentFiles();
         }
 

@@ -626,7 +626,8 @@ namespace EvviRen
 
 		/// <summary>
 		/// The drop is ignored unless DragEnter accepted the files. Yes saves and then opens, No
-		/// throws away the changes, and Cancel keeps the current document.
+		/// throws away the changes, and Cancel keeps the current document. A save cancelled after
+		/// Yes keeps the current document as well.
 		/// </summary>
 		private void TextControl_DragDrop(object sender, DragEventArgs e)
 		{
@@ -810,8 +811,8 @@ namespace EvviRen
 		}
 
 		/// <summary>
-		/// A maximized or minimized window stores its restore bounds instead, so reopening brings
-		/// back the normal size and not the maximized one.
+		/// A maximized or minimized window stores its restore bounds instead, and its state, so a
+		/// window reopened maximized gets back its normal size when it is restored.
 		/// </summary>
 		private void SaveAppSettings()
 		{

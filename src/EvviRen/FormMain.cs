@@ -35,50 +35,6 @@ namespace EvviRen
 
         int _nMergedDocs = 0;
 
-        #region Variables - User interface and controls
-        #region Context menu for image objects
-        #endregion Context menu for image objects
-
-        #region Context menu normal text
-
-
-
-
-
-
-        #endregion Context menu normal text
-
-        #region Context menu image objects
-
-
-
-        #endregion Context menu image objects
-
-        #region Context menu text frames
-
-
-        #endregion Context menu text frames
-
-        #region Context menu fields
-
-
-
-        #endregion Context menu fields
-
-        #region Context menu image objects - text wrap
-
-
-
-
-
-
-
-
-
-        #endregion Context menu image objects - text wrap
-
-        #endregion Variables - User interface and controls
-
         #region Variables - ribbon controls
         //Button controls - Object properties
         RibbonDropDownButton _drpDnObjArrangeTextWrap;
@@ -115,8 +71,6 @@ namespace EvviRen
         #endregion Variables - ribbon controls
 
         #region Variables
-
-
         FrameBase _objSel;
         #endregion Variables
 
@@ -162,22 +116,13 @@ namespace EvviRen
         #endregion Text group
 
         #region Recent items group
-
         List<RecentItemsPropertySet> _recentItemsList;
         #endregion Recent items group
 
-        #region File footer group
-        #endregion File footer group
-
         #region File menu controls
-
-
         RibbonButton[] _btnsGallerySaveAs;
 
-
         RibbonButton[] _btnsGalleryPrint;
-
-
         #endregion File menu controls
 
         #region Variables - TXSpell
@@ -192,15 +137,6 @@ namespace EvviRen
         /// </summary>
         MethodInfo _miSpellChk_OptionsDialog;
         #endregion Variables - TXSpell
-
-        #region Table tools group
-
-
-
-
-
-
-        #endregion Table tools group
 
         #region Mailings group
         RibbonSplitButtonGallery _spltBtnGlryInsMergeField;
@@ -224,7 +160,6 @@ namespace EvviRen
 
         RibbonToggleButton[] _tglBtnFieldDisplayMode;
 
-
         RibbonButton _btnMergeIntoCurrent;
         RibbonDropDownButton _drpDnMergeSaveSingle;
         RibbonDropDownButton _drpDnMergeIntoIndivDocs;
@@ -247,32 +182,6 @@ namespace EvviRen
 
         RibbonSplitButtonGallery _spltBtnGlryInsMergeBlock;
         #endregion Mailings group
-
-        #region Home tab
-
-        //Clipboard group
-
-
-        //Home tab
-
-        //Paragraph formatting group
-
-
-
-
-
-
-
-
-
-
-        //Style group
-
-
-        //Font group
-
-        //Editing group
-        #endregion Home tab
 
         #region Chart Styles group
         RibbonButton _btnChartTitleNone;

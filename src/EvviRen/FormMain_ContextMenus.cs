@@ -94,21 +94,17 @@ namespace EvviRen
 
 		private void MnuItem_contextMenu_Text_MergeCells_Click(object sender, EventArgs e)
 		{
-			Table tbl = _textControl.Tables.GetItem();
-			if (tbl != null)
-				tbl.MergeCells();
+			_textControl.Tables.GetItem().MergeCells();
 		}
 
 		private void MnuItem_contextMenu_Text_SplitCells_Click(object sender, EventArgs e)
 		{
-			Table tbl = _textControl.Tables.GetItem();
-			if (tbl != null)
-				tbl.SplitCells();
+			_textControl.Tables.GetItem().SplitCells();
 		}
 
 		private void MnuItem_contextMenu_Text_TableProperties_Click(object sender, EventArgs e)
 		{
-			if (_textControl.Tables.GetItem() != null && _textControl.TableFormatDialog() == DialogResult.OK)
+			if (_textControl.TableFormatDialog() == DialogResult.OK)
 				_fileHandler.DocumentDirty = true;
 		}
 
@@ -335,7 +331,7 @@ namespace EvviRen
 
 		private void MnuItem_contextMenu_Images_FormatImage_Click(object sender, EventArgs e)
 		{
-			if (_textControl.Images.GetItem() != null && _textControl.ImageAttributesDialog() == DialogResult.OK)
+			if (_textControl.ImageAttributesDialog() == DialogResult.OK)
 				_fileHandler.DocumentDirty = true;
 		}
 
@@ -430,7 +426,7 @@ namespace EvviRen
 
 		private void ContextMenu_TextFrames_FormatTextFrame_Click(object sender, EventArgs e)
 		{
-			if (_textControl.TextFrames.GetItem() != null && _textControl.TextFrameAttributesDialog() == DialogResult.OK)
+			if (_textControl.TextFrameAttributesDialog() == DialogResult.OK)
 				_fileHandler.DocumentDirty = true;
 		}
 

@@ -13,8 +13,11 @@ namespace EvviRen
 
     public partial class FormMain : Form
     {
-        // A merge block: the text between the targets BlockStart_table and BlockEnd_table, repeated
-        // once per row of the table. Start and End are 0-based and follow the targets.
+        #region Mail merge
+        /// <summary>
+        /// A merge block: the text between the targets BlockStart_table and BlockEnd_table, repeated
+        /// once per row of the table. Start and End are 0-based and follow the targets.
+        /// </summary>
         private class MergeBlock
         {
             public DocumentTarget StartTarget, EndTarget;
@@ -23,11 +26,15 @@ namespace EvviRen
             public int End { get { return EndTarget.Start - 1; } }
         }
 
-        // The own text of each field that shows another text for now (its code or its result).
+        /// <summary>
+        /// The own text of each field that shows another text for now (its code or its result).
+        /// </summary>
         private Dictionary<ApplicationField, string> _fieldTexts = new Dictionary<ApplicationField, string>();
 
-        // Fills the table gallery with the tables (category 1) and views (category 2) of the data
-        // source.
+        /// <summary>
+        /// Fills the table gallery with the tables (category 1) and views (category 2) of the data
+        /// source.
+        /// </summary>
         private void ListTablesAndViews()
         {
             RibbonLib.Interop.IUICollection items = _drpDnGlryMailMrgSelTable.ItemsSource;
@@ -41,19 +48,27 @@ namespace EvviRen
                 items.Add(new GalleryItemPropertySet() { Label = name, CategoryID = 2, ItemImage = _ribbonMain.ConvertToUIImage((System.Drawing.Bitmap)_imgLstMailings.Images["views"]) });
         }
 
+        /// <summary>
+        /// True for a MERGEFIELD field.
+        /// </summary>
         private static bool IsMergeField(ApplicationField fld)
         {
             return fld.TypeName == "MERGEFIELD";
         }
 
+        /// <summary>
+        /// The merge fields of the document.
+        /// </summary>
         private List<ApplicationField> MergeFields()
         {
             return _textControl.ApplicationFields.Cast<ApplicationField>().Where(IsMergeField).ToList();
         }
 
-        // Shows every field as the display mode says: its code, its name («name») or, in preview
-        // mode, its result for the current record (for a merge field its value, its name when there
-        // is none). DATE fields, and IF and INCLUDETEXT fields outside preview, show their own text.
+        /// <summary>
+        /// Shows every field as the display mode says: its code, its name («name») or, in preview
+        /// mode, its result for the current record (for a merge field its value, its name when there
+        /// is none). DATE fields, and IF and INCLUDETEXT fields outside preview, show their own text.
+        /// </summary>
         private void UpdateFieldValues()
         {
             DataRow row = _dbCon == null || _dbCon.SelectedTable == null ? null : _dbCon.SelectedTable.CurrentRow;
@@ -64,16 +79,16 @@ namespace EvviRen
             {
                 string own = _fieldTexts.ContainsKey(fld) ? _fieldTexts[fld] : fld.Text, text = own;
 
-                if (_fldDispModeCur == FieldDisplayMode.ShowFieldCodes)
-                    text = "{" + fld.TypeName + string.Concat((fld.Parameters ?? new string[0]).Select(p => " " + p)) + " }";
-                else if (IsMergeField(fld))
+                if (IsMergeField(fld))
                 {
                     string name = new MergeField(fld).Name;
 
-                    text = "«" + name + "»";
+                    text = CreateMergeField(name).Text;
                     if (_fldDispModeCur == FieldDisplayMode.PreviewFields && row != null && row.Table.Columns.Contains(name))
                         text = row[name].ToString();
                 }
+                else if (_fldDispModeCur == FieldDisplayMode.ShowFieldCodes)
+                    text = "{" + fld.TypeName + string.Concat((fld.Parameters ?? new string[0]).Select(p => " " + p)) + " }";
                 else if (_fldDispModeCur == FieldDisplayMode.PreviewFields && fld.TypeName != "DATE")
                     text = fld.TypeName == "IF" ? IfResult(fld, row) : IncludedText(fld);
                 if (text == own)
@@ -94,14 +109,41 @@ namespace EvviRen
                 _textControl.Select(Math.Min(nSelStart, _textControl.Text.Length), nSelLen);
         }
 
-        private void GoToFirstRecord() { MoveToRecord(t => t.GoToFirstRecord()); }
+        /// <summary>
+        /// Shows the first record of the selected table.
+        /// </summary>
+        private void GoToFirstRecord()
+        {
+            MoveToRecord(t => t.GoToFirstRecord());
+        }
 
-        private void GoToPreviousRecord() { MoveToRecord(t => t.GoToPreviousRecord()); }
+        /// <summary>
+        /// Shows the previous record of the selected table.
+        /// </summary>
+        private void GoToPreviousRecord()
+        {
+            MoveToRecord(t => t.GoToPreviousRecord());
+        }
 
-        private void GoToNextRecord() { MoveToRecord(t => t.GoToNextRecord()); }
+        /// <summary>
+        /// Shows the next record of the selected table.
+        /// </summary>
+        private void GoToNextRecord()
+        {
+            MoveToRecord(t => t.GoToNextRecord());
+        }
 
-        private void GoToLastRecord() { MoveToRecord(t => t.GoToLastRecord()); }
+        /// <summary>
+        /// Shows the last record of the selected table.
+        /// </summary>
+        private void GoToLastRecord()
+        {
+            MoveToRecord(t => t.GoToLastRecord());
+        }
 
+        /// <summary>
+        /// Moves the selected table to another record and shows its values.
+        /// </summary>
         private void MoveToRecord(Action<DataTableAdapter> move)
         {
             if (_dbCon == null || _dbCon.SelectedTable == null)
@@ -110,7 +152,9 @@ namespace EvviRen
             UpdateFieldValues();
         }
 
-        // Merges all records into the current document, each record on a new page.
+        /// <summary>
+        /// Merges all records into the current document, each record on a new page.
+        /// </summary>
         private void MergeIntoCurrentDoc()
         {
             Merge(true, result =>
@@ -123,32 +167,38 @@ namespace EvviRen
             }, null);
         }
 
-        // Prints all records, each on a new page.
+        /// <summary>
+        /// Prints all records, each on a new page.
+        /// </summary>
         private void MergePrint()
         {
             Merge(true, result => result.Print(_fileHandler.PrintDocumentName), null);
         }
 
-        // Merges all records into one file of the given type.
+        /// <summary>
+        /// Merges all records into one file of the given type.
+        /// </summary>
         private void MergeSaveSingleDoc(StreamType type)
         {
             string strFile = null;
 
             Merge(true, result => result.Save(strFile, type), () =>
             {
-                strFile = AskMergeFileName(type);
+                strFile = _fileHandler.AskSaveFileName(type, _strMergeDocPrefix, _strMergeDocPath);
                 _mergeStreamType = type;
                 return strFile != null;
             });
         }
 
-        // Merges each record into a file of its own: prefix + counter + extension, in the folder
-        // and with the prefix of the name chosen in the dialog.
+        /// <summary>
+        /// Merges each record into a file of its own: prefix + counter + extension, in the folder
+        /// and with the prefix of the name chosen in the dialog.
+        /// </summary>
         private void MergeToMultipleFiles(StreamType type)
         {
             Merge(false, doc => doc.Save(Path.Combine(_strMergeDocPath, _strMergeDocPrefix + (++_nMergedDocs) + FileHandler.ExtensionOf(type)), type), () =>
             {
-                string strFile = AskMergeFileName(type);
+                string strFile = _fileHandler.AskSaveFileName(type, _strMergeDocPrefix, _strMergeDocPath);
 
                 if (strFile == null)
                     return false;
@@ -160,24 +210,11 @@ namespace EvviRen
             });
         }
 
-        private string AskMergeFileName(StreamType type)
-        {
-            string ext = FileHandler.ExtensionOf(type);
-
-            using (SaveFileDialog dlg = new SaveFileDialog())
-            {
-                dlg.Filter = type + " (*" + ext + ")|*" + ext;
-                dlg.DefaultExt = ext;
-                dlg.FileName = _strMergeDocPrefix;
-                if (_strMergeDocPath != string.Empty)
-                    dlg.InitialDirectory = _strMergeDocPath;
-                return dlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK ? dlg.FileName : null;
-            }
-        }
-
-        // Runs a merge: checks the document and the data source, asks what 'ready' asks, merges
-        // every record, then hands the result (one document, or each record's document) to 'done'.
-        // Errors are collected and shown once at the end.
+        /// <summary>
+        /// Runs a merge: checks the document and the data source, asks what 'ready' asks, merges
+        /// every record, then hands the result (one document, or each record's document) to 'done'.
+        /// Errors are collected and shown once at the end.
+        /// </summary>
         private void Merge(bool bOneDoc, Action<TextControl> done, Func<bool> ready)
         {
             if (MergeFields().Count == 0)
@@ -210,11 +247,13 @@ namespace EvviRen
                 MessageBox.Show(_strMergeExceptionMessage, ProductName);
         }
 
-        // Makes a copy of the document per record: merge, IF and INCLUDETEXT fields take their
-        // results for the record, each merge block is repeated per row of its table. The copies go
-        // to the end of 'target' (a new page each) or, without one, each to a scratch TextControl
-        // handed to 'recordDone'. The fields are filled in the current document and its parts
-        // copied; then it is shown as before.
+        /// <summary>
+        /// Makes a copy of the document per record: merge, IF and INCLUDETEXT fields take their
+        /// results for the record, each merge block is repeated per row of its table. The copies go
+        /// to the end of 'target' (a new page each) or, without one, each to a scratch TextControl
+        /// handed to 'recordDone'. The fields are filled in the current document and its parts
+        /// copied; then it is shown as before.
+        /// </summary>
         private void MergeRecords(TextControl target, Action<TextControl> recordDone)
         {
             List<ApplicationField> fields = _textControl.ApplicationFields.Cast<ApplicationField>().Where(f => f.TypeName != "DATE").ToList();
@@ -281,8 +320,10 @@ namespace EvviRen
             }
         }
 
-        // The merge blocks of the document in text order; a start target without its end target is
-        // no block.
+        /// <summary>
+        /// The merge blocks of the document in text order; a start target without its end target is
+        /// no block.
+        /// </summary>
         private List<MergeBlock> FindMergeBlocks()
         {
             List<DocumentTarget> targets = _textControl.DocumentTargets.Cast<DocumentTarget>().Where(t => t.TargetName != null).ToList();
@@ -295,8 +336,10 @@ namespace EvviRen
             }).Where(b => b.EndTarget != null && b.End >= b.Start).OrderBy(b => b.Start).ToList();
         }
 
-        // Gives each merge field the value of its column in 'row', or else in 'fallback' (empty when
-        // neither has the column or the value is DBNull), and each IF and INCLUDETEXT field its result.
+        /// <summary>
+        /// Gives each merge field the value of its column in 'row', or else in 'fallback' (empty when
+        /// neither has the column or the value is DBNull), and each IF and INCLUDETEXT field its result.
+        /// </summary>
         private static void SetFieldValues(IEnumerable<ApplicationField> fields, DataRow row, DataRow fallback)
         {
             foreach (ApplicationField fld in fields.ToList())
@@ -339,7 +382,9 @@ namespace EvviRen
             return File.Exists(fld.Parameters[0]) ? File.ReadAllText(fld.Parameters[0]) : string.Empty;
         }
 
-        // Copies a range of the current document to the end of 'doc'.
+        /// <summary>
+        /// Copies a range of the current document to the end of 'doc'.
+        /// </summary>
         private void AppendRange(TextControl doc, int nStart, int nEnd)
         {
             string data;
@@ -351,5 +396,6 @@ namespace EvviRen
             doc.Select(doc.Text.Length, 0);
             doc.Selection.Load(data, StringStreamType.RichTextFormat);
         }
+        #endregion Mail merge
     }
 }
