@@ -1,9 +1,10 @@
 // Stand-in for the TXTextControl engine: loading and saving. RTF and plain text go through the RichTextBox;
 // HTML is written from the paragraphs (text with bold, italic, underline and alignment) and read back as its
 // text paragraphs; DOCX is written and read with DocumentFormat.OpenXml (paragraph text, bold, italic and
-// underline runs, alignment); PDF is written with PDFsharp (the text lines of each page, in one font) and
-// cannot be loaded. Unlike a real engine, MSWord (.doc) and InternalUnicodeFormat files hold RTF. Loading a
-// document drops the anchored objects (tables, frames, fields, links, targets, sections).
+// underline runs, alignment); PDF is written with PDFsharp (the text lines of each page, in one font, with
+// the header and footer as in printing) and cannot be loaded. Unlike a real engine, MSWord
+// (.doc) and InternalUnicodeFormat files hold RTF. Loading a document drops the anchored objects (tables,
+// frames, fields, links, targets, sections).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -355,12 +356,9 @@ namespace TXTextControl
                     pdfPage.Height = XUnit.FromPoint(page.Format.PageSize.Height * 0.75);
                     using (XGraphics g = XGraphics.FromPdfPage(pdfPage))
                     {
-                        double x = page.Format.PageMargins.Left * 0.75, y = page.Format.PageMargins.Top * 0.75;
-                        foreach (string line in page.Lines)
-                        {
-                            g.DrawString(line, font, XBrushes.Black, new XRect(x, y, pdfPage.Width.Point - x, lineHeight), XStringFormats.TopLeft);
-                            y += lineHeight;
-                        }
+                        double x = page.Format.PageMargins.Left * 0.75;
+                        foreach (var (line, y) in page.Place(lineHeight * 96 / 72))
+                            g.DrawString(line, font, XBrushes.Black, new XRect(x, y * 0.75, pdfPage.Width.Point - x, lineHeight), XStringFormats.TopLeft);
                     }
                 }
                 pdf.Save(fileName);

@@ -1,6 +1,7 @@
 // Stand-in for the TXTextControl engine: printing. The document's text is broken into lines and pages
 // (page breaks, sections that begin at a new page, the section's page size and margins) and drawn line by
-// line in the control's font through a PrintDocument; character formatting and objects are not drawn.
+// line in the control's font through a PrintDocument, with the section's header in the top margin and its
+// footer in the bottom margin; character formatting and objects are not drawn.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,8 +14,22 @@ namespace TXTextControl
 {
     internal class OutputPage
     {
-        public SectionFormat Format;
+        public Section Section;
         public List<string> Lines = new List<string>();
+
+        public SectionFormat Format => Section.Format;
+
+        // Each line of the page with its top, in 1/96 inch: the header from halfway into the top margin, the
+        // text, and the footer ending halfway into the bottom margin.
+        public IEnumerable<(string Line, double Y)> Place(double lineHeight)
+        {
+            string[] header = Part(HeaderFooterType.Header), footer = Part(HeaderFooterType.Footer);
+            double top = Format.PageMargins.Top, bottom = Format.PageSize.Height - Format.PageMargins.Bottom / 2 - footer.Length * lineHeight;
+            return header.Select((l, i) => (l, top / 2 + i * lineHeight)).Concat(Lines.Select((l, i) => (l, top + i * lineHeight)))
+                .Concat(footer.Select((l, i) => (l, bottom + i * lineHeight)));
+        }
+
+        private string[] Part(HeaderFooterType type) => Section.HeadersAndFooters.GetItem(type)?.Text.Split('\n') ?? new string[0];
     }
 
     public partial class TextControl
@@ -62,12 +77,8 @@ namespace TXTextControl
                     index = settings.PrintRange == PrintRange.SomePages ? Math.Max(0, settings.FromPage - 1) : 0;
                 }
                 OutputPage page = pages[Math.Min(index, pages.Count - 1)];
-                float x = page.Format.PageMargins.Left / 0.96f, y = page.Format.PageMargins.Top / 0.96f;
-                foreach (string line in page.Lines)
-                {
-                    g.DrawString(line, Font, Brushes.Black, x, y);
-                    y += lineHeight;
-                }
+                foreach (var (line, y) in page.Place(lineHeight * 0.96))
+                    g.DrawString(line, Font, Brushes.Black, page.Format.PageMargins.Left / 0.96f, (float)(y / 0.96));
                 index++;
                 int last = document.PrinterSettings.PrintRange == PrintRange.SomePages ? document.PrinterSettings.ToPage : pages.Count;
                 e.HasMorePages = index < Math.Min(last, pages.Count);
@@ -80,19 +91,19 @@ namespace TXTextControl
             List<OutputPage> pages = new List<OutputPage>();
             OutputPage page = null;
             double y = 0;
-            Action<SectionFormat> newPage = format =>
+            Action<Section> newPage = section =>
             {
-                page = new OutputPage { Format = format };
+                page = new OutputPage { Section = section };
                 pages.Add(page);
                 y = 0;
             };
-            newPage(SectionAt(0).Format);
+            newPage(SectionAt(0));
             int pos = 0;
             foreach (string para in _text.Split('\n'))
             {
                 Section section = SectionAt(pos);
                 if (section.Pos == pos && pos > 0 && section.NewPage)
-                    newPage(section.Format);
+                    newPage(section);
                 SectionFormat f = section.Format;
                 double width = f.PageSize.Width - f.PageMargins.Left - f.PageMargins.Right;
                 double height = f.PageSize.Height - f.PageMargins.Top - f.PageMargins.Bottom;
@@ -100,11 +111,11 @@ namespace TXTextControl
                 for (int i = 0; i < parts.Length; i++)
                 {
                     if (i > 0)
-                        newPage(f);
+                        newPage(section);
                     foreach (string line in Wrap(parts[i], measure, width))
                     {
                         if (y + lineHeight > height && page.Lines.Count > 0)
-                            newPage(f);
+                            newPage(section);
                         page.Lines.Add(line);
                         y += lineHeight;
                     }

@@ -3,7 +3,8 @@
 // while positions and bounds (Location, Bounds, TextBounds, ScrollLocation) are in twips. Pages come from
 // the RichTextBox's line layout: a page ends at a page break ("\x0C"), before a section that begins at a
 // new page, or when its lines fill the section's page height. A header or footer keeps its own text, which
-// is not shown.
+// typing edits while it is active; the caret's section's header and footer are shown in strips above and
+// below the control (added to its parent).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -73,6 +74,7 @@ namespace TXTextControl
     public class HeaderFooter : IFormattedText
     {
         private readonly Section _section;
+        private string _text = "";
 
         internal HeaderFooter(Section section, HeaderFooterType type)
         {
@@ -82,7 +84,15 @@ namespace TXTextControl
 
         public HeaderFooterType Type { get; }
 
-        public string Text { get; set; } = "";
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                _text = value;
+                _section.Owner?.NotifyChanged();
+            }
+        }
 
         public Selection Selection => new PartSelection(_section.Owner, this);
 
@@ -302,6 +312,8 @@ namespace TXTextControl
 
     public partial class TextControl
     {
+        private readonly Label[] _strips = { Strip(DockStyle.Top), Strip(DockStyle.Bottom) };
+
         internal bool IsBusy => _busy > 0;
 
         public PageCollection GetPages() => new PageCollection(this);
@@ -405,6 +417,32 @@ namespace TXTextControl
             int pos = SelectionStart, line = GetLineFromCharIndex(pos);
             int column = pos - (IsHandleCreated ? GetFirstCharIndexFromLine(line) : ParaStart(ParaIndex(pos))) + 1;
             _statusBar.Display(PageOf(pos), line + 1, column, Of<Section>().Count(s => s.Pos <= pos), ZoomFactor);
+        }
+
+        private static Label Strip(DockStyle dock) => new Label { Dock = dock, Visible = false, UseMnemonic = false,
+            Padding = new Padding(4), BackColor = SystemColors.Window, ForeColor = SystemColors.GrayText };
+
+        // The header and footer of the caret's section are shown in strips above and below the control, in its
+        // parent (_strips is indexed by HeaderFooterType).
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent == null)
+                return;
+            Parent.Controls.AddRange(_strips);
+            Changed += ShowParts;
+            InputPositionChanged += ShowParts;
+        }
+
+        private void ShowParts(object sender, EventArgs e)
+        {
+            for (int i = 0; i < _strips.Length; i++)
+            {
+                HeaderFooter part = Sections.GetItem().HeadersAndFooters.GetItem((HeaderFooterType)i);
+                _strips[i].Visible = part != null;
+                _strips[i].Text = part?.Text;
+                _strips[i].Height = _strips[i].GetPreferredSize(Size.Empty).Height;
+            }
         }
     }
 }

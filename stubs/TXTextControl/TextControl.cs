@@ -449,8 +449,24 @@ namespace TXTextControl
                 DocumentLinkClicked?.Invoke(this, new DocumentLinkEventArgs(docLink));
         }
 
+        // While a header or footer is active, typed characters, Enter and Backspace edit its text (Delete, at the
+        // end of its text, does nothing) instead of the main text.
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (ActiveHeaderFooter != null && e.KeyCode == Keys.Delete)
+                e.Handled = true;
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
+            if (ActiveHeaderFooter != null && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r' || e.KeyChar == '\b'))
+            {
+                string text = ActiveHeaderFooter.Text;
+                ActiveHeaderFooter.Text = e.KeyChar == '\b' ? text.Substring(0, Math.Max(0, text.Length - 1)) : text + (e.KeyChar == '\r' ? '\n' : e.KeyChar);
+                e.Handled = true;
+                return;
+            }
             if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;

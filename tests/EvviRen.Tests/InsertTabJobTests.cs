@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TXTextControl;
@@ -85,6 +88,32 @@ namespace EvviRen.Tests
         {
             app.Tx.Select(pos, 0);
             Raise(app.Tx, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        }
+
+        /// <summary>Types into the text control as the keyboard does: a key down, then its character
+        /// ('\x7F' stands for the Delete key, which has none).</summary>
+        private static void Type(App app, string keys)
+        {
+            MethodInfo wndProc = typeof(RichTextBox).GetMethod("WndProc", Hidden);
+            foreach (char c in keys)
+            {
+                wndProc.Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, 0x100, (IntPtr)(c == '\x7F' ? 0x2E : char.ToUpper(c)), IntPtr.Zero) });
+                if (c != '\x7F')
+                    wndProc.Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+            }
+            App.Pump();
+        }
+
+        /// <summary>Saves the document through Save As PDF and returns what its pages draw.</summary>
+        private static string Pdf(App app)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N") + ".pdf");
+            using (ModalCloser.FileName(path))
+                app.Click(10043u);
+            byte[] pdf = File.ReadAllBytes(path);
+            File.Delete(path);
+            return string.Concat(Regex.Matches(Encoding.ASCII.GetString(pdf), @"<</Length (\d+)/Filter/FlateDecode>>\s*stream\r?\n").Cast<Match>().Select(m =>
+                new StreamReader(new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 2, int.Parse(m.Groups[1].Value) - 2), CompressionMode.Decompress)).ReadToEnd()));
         }
 
         private static bool Enabled(App app, uint id) => ((ToolStripItem)app.Widget("cmd" + id)).Enabled;
@@ -284,8 +313,20 @@ namespace EvviRen.Tests
 
                 app.Click(2032u);
                 Assert.Same(parts.GetItem(HeaderFooterType.Header), app.Tx.TextParts.GetItem());
+                Type(app, "Hi\rxy\b\x7F");
                 app.Click(2035u);
                 Assert.Same(parts.GetItem(HeaderFooterType.Footer), app.Tx.TextParts.GetItem());
+                Type(app, "Foot");
+                // Typing went into them; a click in the text ends their editing.
+                ClickInText(app, 4);
+                Type(app, " ok");
+                Assert.Equal("Body ok", app.Tx.Text);
+                Assert.Equal("Hi\nx", parts.GetItem(HeaderFooterType.Header).Text);
+                Assert.Equal("Foot", parts.GetItem(HeaderFooterType.Footer).Text);
+                // They are shown, and drawn on the page.
+                Assert.Equal(2, app.Widgets().OfType<Label>().Count(l => l.Visible && (l.Text == "Hi\nx" || l.Text == "Foot")));
+                string pdf = Pdf(app);
+                Assert.All(new[] { "(Hi) Tj", "(x) Tj", "(Foot) Tj" }, t => Assert.Contains(t, pdf));
                 Assert.True(Enabled(app, 2033u));
                 Assert.True(Enabled(app, 2036u));
 
