@@ -113,8 +113,10 @@ namespace TXTextControl
             return result;
         }
 
-        // The page number of a real engine's dialog is not used: all settings are on one grid.
-        public DialogResult SectionFormatDialog(int page) => EditDialog(this, "Section Format", Sections.GetItem().Format);
+        // Page 3 of a real engine's dialog is the page frame, shown on its own grid; on the other pages all the
+        // section's settings are on one grid.
+        public DialogResult SectionFormatDialog(int page) =>
+            page == 3 ? EditDialog(this, "Page Frame", Sections.GetItem().Format.PageFrame) : EditDialog(this, "Section Format", Sections.GetItem().Format);
 
         public DialogResult TableFormatDialog()
         {

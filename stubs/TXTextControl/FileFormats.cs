@@ -2,7 +2,7 @@
 // HTML is written from the paragraphs (text with bold, italic, underline and alignment) and read back as its
 // text paragraphs; DOCX is written and read with DocumentFormat.OpenXml (paragraph text, bold, italic and
 // underline runs, alignment); PDF is written with PDFsharp (the text lines of each page, in one font, with
-// the header and footer as in printing) and cannot be loaded. Unlike a real engine, MSWord
+// the header, footer and page frame as in printing) and cannot be loaded. Unlike a real engine, MSWord
 // (.doc) and InternalUnicodeFormat files hold RTF. Loading a document drops the anchored objects (tables,
 // frames, fields, links, targets, sections).
 using System;
@@ -359,6 +359,9 @@ namespace TXTextControl
                         double x = page.Format.PageMargins.Left * 0.75;
                         foreach (var (line, y) in page.Place(lineHeight * 96 / 72))
                             g.DrawString(line, font, XBrushes.Black, new XRect(x, y * 0.75, pdfPage.Width.Point - x, lineHeight), XStringFormats.TopLeft);
+                        XPen pen = new XPen(XColor.FromArgb(page.Format.PageFrame.Color.ToArgb()), page.Format.PageFrame.LineWidth * 0.75);
+                        foreach (float[] l in page.FrameLines())
+                            g.DrawLine(pen, l[0] * 0.75, l[1] * 0.75, l[2] * 0.75, l[3] * 0.75);
                     }
                 }
                 pdf.Save(fileName);

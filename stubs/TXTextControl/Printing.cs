@@ -1,7 +1,7 @@
 // Stand-in for the TXTextControl engine: printing. The document's text is broken into lines and pages
 // (page breaks, sections that begin at a new page, the section's page size and margins) and drawn line by
-// line in the control's font through a PrintDocument, with the section's header in the top margin and its
-// footer in the bottom margin; character formatting and objects are not drawn.
+// line in the control's font through a PrintDocument, with the section's header in the top margin, its
+// footer in the bottom margin and its page frame; character formatting and objects are not drawn.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,6 +27,16 @@ namespace TXTextControl
             double top = Format.PageMargins.Top, bottom = Format.PageSize.Height - Format.PageMargins.Bottom / 2 - footer.Length * lineHeight;
             return header.Select((l, i) => (l, top / 2 + i * lineHeight)).Concat(Lines.Select((l, i) => (l, top + i * lineHeight)))
                 .Concat(footer.Select((l, i) => (l, bottom + i * lineHeight)));
+        }
+
+        // The page frame's lines (x1, y1, x2, y2), in 1/96 inch.
+        public IEnumerable<float[]> FrameLines()
+        {
+            PageFrame f = Format.PageFrame;
+            float l = Format.PageMargins.Left / 4, t = Format.PageMargins.Top / 4;
+            float r = Format.PageSize.Width - Format.PageMargins.Right / 4, b = Format.PageSize.Height - Format.PageMargins.Bottom / 4;
+            bool[] sides = { f.Top, f.Bottom, f.Left, f.Right };
+            return new[] { new[] { l, t, r, t }, new[] { l, b, r, b }, new[] { l, t, l, b }, new[] { r, t, r, b } }.Where((line, i) => sides[i]);
         }
 
         private string[] Part(HeaderFooterType type) => Section.HeadersAndFooters.GetItem(type)?.Text.Split('\n') ?? new string[0];
@@ -79,6 +89,9 @@ namespace TXTextControl
                 OutputPage page = pages[Math.Min(index, pages.Count - 1)];
                 foreach (var (line, y) in page.Place(lineHeight * 0.96))
                     g.DrawString(line, Font, Brushes.Black, page.Format.PageMargins.Left / 0.96f, (float)(y / 0.96));
+                using (Pen pen = new Pen(page.Format.PageFrame.Color, page.Format.PageFrame.LineWidth / 0.96f))
+                    foreach (float[] l in page.FrameLines())
+                        g.DrawLine(pen, l[0] / 0.96f, l[1] / 0.96f, l[2] / 0.96f, l[3] / 0.96f);
                 index++;
                 int last = document.PrinterSettings.PrintRange == PrintRange.SomePages ? document.PrinterSettings.ToPage : pages.Count;
                 e.HasMorePages = index < Math.Min(last, pages.Count);

@@ -4,7 +4,8 @@
 // the RichTextBox's line layout: a page ends at a page break ("\x0C"), before a section that begins at a
 // new page, or when its lines fill the section's page height. A header or footer keeps its own text, which
 // typing edits while it is active; the caret's section's header and footer are shown in strips above and
-// below the control (added to its parent).
+// below the control (added to its parent). A section's page frame is drawn only on printed and exported
+// pages (see Printing.cs).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,6 +26,27 @@ namespace TXTextControl
         public float Right { get; set; } = 96;
 
         public override string ToString() => Top + "; " + Bottom + "; " + Left + "; " + Right;
+    }
+
+    // The lines drawn around each page of a section, a quarter of the margins in from the page's edges.
+    public class PageFrame
+    {
+        public bool Top { get; set; }
+
+        public bool Bottom { get; set; }
+
+        public bool Left { get; set; }
+
+        public bool Right { get; set; }
+
+        [Description("In 1/96 inch.")]
+        public float LineWidth { get; set; } = 1;
+
+        public Color Color { get; set; } = Color.Black;
+
+        public override string ToString() => Top + "; " + Bottom + "; " + Left + "; " + Right;
+
+        internal PageFrame Clone() => (PageFrame)MemberwiseClone();
     }
 
     public class SectionFormat
@@ -50,10 +72,14 @@ namespace TXTextControl
 
         public bool EqualColumnWidth { get; set; } = true;
 
+        [TypeConverter(typeof(ExpandableObjectConverter))]
+        public PageFrame PageFrame { get; set; } = new PageFrame();
+
         internal SectionFormat Clone()
         {
             SectionFormat copy = (SectionFormat)MemberwiseClone();
             copy.PageMargins = new PageMargins { Top = PageMargins.Top, Bottom = PageMargins.Bottom, Left = PageMargins.Left, Right = PageMargins.Right };
+            copy.PageFrame = PageFrame.Clone();
             return copy;
         }
     }

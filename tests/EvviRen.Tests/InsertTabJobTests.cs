@@ -376,14 +376,17 @@ namespace EvviRen.Tests
             using (App app = Start("Text", 0, 3000))
             {
                 SectionFormat format = app.Tx.Sections.GetItem().Format;
-                foreach (var (id, property, value) in new[] { (3020u, "Landscape", (object)true), (3028u, "Columns", 2), (3035u, "EqualColumnWidth", false) })
+                foreach (var (id, property, value) in new[] { (3020u, "Landscape", (object)true), (3028u, "Columns", 2), (3035u, "Left", true) })
                 {
                     app.Dirty = false;
                     using (Grid(property, value, DialogResult.OK))
                         app.Click(id);
-                    Assert.Equal(value, TypeDescriptor.GetProperties(format)[property].GetValue(format));
+                    object target = id == 3035u ? (object)format.PageFrame : format;
+                    Assert.Equal(value, TypeDescriptor.GetProperties(target)[property].GetValue(target));
                     Assert.True(app.Dirty);
                 }
+                // The page border is drawn: one line down the page's left side.
+                Assert.Matches(@"\n(\S+) \S+ m\n\1 \S+ l\nS", Pdf(app));
             }
         }
 
