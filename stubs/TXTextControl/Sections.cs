@@ -3,7 +3,9 @@
 // while positions and bounds (Location, Bounds, TextBounds, ScrollLocation) are in twips. Pages come from
 // the RichTextBox's line layout: a page ends at a page break ("\x0C"), before a section that begins at a
 // new page, or when its lines fill the section's page height. A header or footer keeps its own text, which
-// is not shown.
+// typing edits while it is active; the caret's section's header and footer are shown in strips above and
+// below the control (added to its parent). A section's page frame is drawn only on printed and exported
+// pages (see Printing.cs).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,6 +26,27 @@ namespace TXTextControl
         public float Right { get; set; } = 96;
 
         public override string ToString() => Top + "; " + Bottom + "; " + Left + "; " + Right;
+    }
+
+    // The lines drawn around each page of a section, a quarter of the margins in from the page's edges.
+    public class PageFrame
+    {
+        public bool Top { get; set; }
+
+        public bool Bottom { get; set; }
+
+        public bool Left { get; set; }
+
+        public bool Right { get; set; }
+
+        [Description("In 1/96 inch.")]
+        public float LineWidth { get; set; } = 1;
+
+        public Color Color { get; set; } = Color.Black;
+
+        public override string ToString() => Top + "; " + Bottom + "; " + Left + "; " + Right;
+
+        internal PageFrame Clone() => (PageFrame)MemberwiseClone();
     }
 
     public class SectionFormat
@@ -49,10 +72,14 @@ namespace TXTextControl
 
         public bool EqualColumnWidth { get; set; } = true;
 
+        [TypeConverter(typeof(ExpandableObjectConverter))]
+        public PageFrame PageFrame { get; set; } = new PageFrame();
+
         internal SectionFormat Clone()
         {
             SectionFormat copy = (SectionFormat)MemberwiseClone();
             copy.PageMargins = new PageMargins { Top = PageMargins.Top, Bottom = PageMargins.Bottom, Left = PageMargins.Left, Right = PageMargins.Right };
+            copy.PageFrame = PageFrame.Clone();
             return copy;
         }
     }
@@ -73,6 +100,7 @@ namespace TXTextControl
     public class HeaderFooter : IFormattedText
     {
         private readonly Section _section;
+        private string _text = "";
 
         internal HeaderFooter(Section section, HeaderFooterType type)
         {
@@ -82,7 +110,15 @@ namespace TXTextControl
 
         public HeaderFooterType Type { get; }
 
-        public string Text { get; set; } = "";
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                _text = value;
+                _section.Owner?.NotifyChanged();
+            }
+        }
 
         public Selection Selection => new PartSelection(_section.Owner, this);
 
@@ -302,6 +338,8 @@ namespace TXTextControl
 
     public partial class TextControl
     {
+        private readonly Label[] _strips = { Strip(DockStyle.Top), Strip(DockStyle.Bottom) };
+
         internal bool IsBusy => _busy > 0;
 
         public PageCollection GetPages() => new PageCollection(this);
@@ -405,6 +443,32 @@ namespace TXTextControl
             int pos = SelectionStart, line = GetLineFromCharIndex(pos);
             int column = pos - (IsHandleCreated ? GetFirstCharIndexFromLine(line) : ParaStart(ParaIndex(pos))) + 1;
             _statusBar.Display(PageOf(pos), line + 1, column, Of<Section>().Count(s => s.Pos <= pos), ZoomFactor);
+        }
+
+        private static Label Strip(DockStyle dock) => new Label { Dock = dock, Visible = false, UseMnemonic = false,
+            Padding = new Padding(4), BackColor = SystemColors.Window, ForeColor = SystemColors.GrayText };
+
+        // The header and footer of the caret's section are shown in strips above and below the control, in its
+        // parent (_strips is indexed by HeaderFooterType).
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent == null)
+                return;
+            Parent.Controls.AddRange(_strips);
+            Changed += ShowParts;
+            InputPositionChanged += ShowParts;
+        }
+
+        private void ShowParts(object sender, EventArgs e)
+        {
+            for (int i = 0; i < _strips.Length; i++)
+            {
+                HeaderFooter part = Sections.GetItem().HeadersAndFooters.GetItem((HeaderFooterType)i);
+                _strips[i].Visible = part != null;
+                _strips[i].Text = part?.Text;
+                _strips[i].Height = _strips[i].GetPreferredSize(Size.Empty).Height;
+            }
         }
     }
 }
