@@ -512,8 +512,8 @@ namespace EvviRen
                 return;
             // X and Y properties are reversed
             ChartAxisProxy axis = this._chartCur.ChartAreas[0].Axes[0];
-            // This turns on only the minor grid. The major grid stays as it was, so it is not
-            // switched off.
+            // This turns on only the minor grid and switches the major grid off.
+            axis.MajorGrid.Enabled = false;
             axis.MinorGrid.Enabled = true;
 
             this._chartCur.TXChartFrame.Refresh();
@@ -526,6 +526,7 @@ namespace EvviRen
             // X and Y properties are reversed
             ChartAxisProxy axis = this._chartCur.ChartAreas[0].Axes[0];
             axis.MajorGrid.Enabled = true;
+            axis.MinorGrid.Enabled = false;
 
             this._chartCur.TXChartFrame.Refresh();
         }
@@ -559,6 +560,7 @@ namespace EvviRen
                 return;
             // X and Y properties are reversed
             ChartAxisProxy axis = this._chartCur.ChartAreas[0].Axes[1];
+            axis.MajorGrid.Enabled = false;
             axis.MinorGrid.Enabled = true;
 
             this._chartCur.TXChartFrame.Refresh();
@@ -571,6 +573,7 @@ namespace EvviRen
             // X and Y properties are reversed
             ChartAxisProxy axis = this._chartCur.ChartAreas[0].Axes[1];
             axis.MajorGrid.Enabled = true;
+            axis.MinorGrid.Enabled = false;
 
             this._chartCur.TXChartFrame.Refresh();
         }

@@ -167,8 +167,8 @@ namespace EvviRen.Tests
             }
         }
 
-        // The vertical gridlines are the X axis' grids (Axes[0]), the horizontal ones the Y axis'. As written,
-        // Major and Minor switch their grid on and leave the other one as it is; the other axis is not touched.
+        // The vertical gridlines are the X axis' grids (Axes[0]), the horizontal ones the Y axis'. Major and
+        // Minor switch their grid on and the other one off; the other axis is not touched.
         [Theory]
         [InlineData(7039u, 0)]
         [InlineData(7035u, 1)]
@@ -178,7 +178,7 @@ namespace EvviRen.Tests
             {
                 var axes = Chart(app).ChartAreas[0].Axes;
                 foreach (var (step, grids) in new[] { (0u, "False/False"), (1u, "True/False"), (0u, "False/False"), (2u, "False/True"),
-                    (3u, "True/True"), (2u, "True/True"), (0u, "False/False"), (3u, "True/True"), (1u, "True/True") })
+                    (3u, "True/True"), (2u, "False/True"), (3u, "True/True"), (1u, "True/False") })
                 {
                     app.Click(none + step);
                     Assert.Equal(grids, axes[axis].MajorGrid.Enabled + "/" + axes[axis].MinorGrid.Enabled);
