@@ -114,9 +114,26 @@ namespace TXTextControl
 
     public class DocumentLink : TextAnchor
     {
-        internal DocumentLink(DocumentTarget target) => DocumentTarget = target;
+        private string _text;
 
-        public DocumentTarget DocumentTarget { get; }
+        public DocumentLink(string text, DocumentTarget target)
+        {
+            _text = text ?? "";
+            DocumentTarget = target;
+        }
+
+        public DocumentTarget DocumentTarget { get; set; }
+
+        public string Text
+        {
+            get { return Owner == null ? _text : Owner.DocText.Substring(Pos, Len); }
+            set
+            {
+                _text = value ?? "";
+                if (Owner != null)
+                    Owner.ReplaceRange(Pos, Len, _text, this);
+            }
+        }
     }
 
     public class ApplicationField : TextAnchor
@@ -327,6 +344,18 @@ namespace TXTextControl
         internal DocumentLinkCollection(TextControl tc) : base(tc) { }
 
         public DocumentLink GetItem() => AtCaret();
+
+        // The link's text goes in at the caret, shown blue and underlined.
+        public bool Add(DocumentLink link)
+        {
+            int pos = Tc.SelectionStart;
+            Tc.InsertAnchored(link, pos, link.Text);
+            Tc.Select(pos, link.Len);
+            Tc.SelectionColor = Color.Blue;
+            Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, Tc.SelectionFontOrDefault.Style | FontStyle.Underline);
+            Tc.Select(pos + link.Len, 0);
+            return true;
+        }
     }
 
     public class ApplicationFieldCollection : AnchorCollection<ApplicationField>

@@ -443,19 +443,30 @@ namespace EvviRen.Tests
         }
 
         [Fact]
-        public void Click_on_a_document_link_moves_to_its_bookmark()
+        public void Insert_hyperlink_links_to_a_bookmark_and_a_click_on_the_link_moves_there()
         {
-            using (App app = Start("go to the goal", 10))
+            using (App app = Start("go to one and two", 6))
             {
-                DocumentTarget target = new DocumentTarget("goal");
-                app.Tx.DocumentTargets.Add(target);
-                // A document link, as a loaded document brings it, over "go".
-                DocumentLink link = (DocumentLink)Activator.CreateInstance(typeof(DocumentLink), Hidden, null, new object[] { target }, null);
-                typeof(TextAnchor).GetField("Len", Hidden).SetValue(link, 2);
-                typeof(TextControl).GetMethod("AddAnchor", Hidden).Invoke(app.Tx, new object[] { link });
-
+                using (Fill("_txtValue", "one"))
+                    app.Click(2028u);
+                app.Tx.Select(14, 0);
+                using (Fill("_txtValue", "two"))
+                    app.Click(2028u);
+                app.Tx.Select(0, 2);
+                using (Fill("_cmbBookmark", "two"))
+                    app.Click(2025u);
+                Assert.Equal("go", app.Tx.DocumentLinks.Single().Text);
                 ClickInText(app, 1);
-                Assert.Equal(10, app.Tx.SelectionStart);
+                Assert.Equal(14, app.Tx.SelectionStart);
+
+                // Edit Hyperlink on the link changes its text and bookmark.
+                app.Tx.Select(1, 0);
+                App.Pump();
+                using (Fill("_txtText", "back", "_cmbBookmark", "one"))
+                    app.Click(2026u);
+                Assert.Equal("back to one and two", app.Tx.Text);
+                ClickInText(app, 1);
+                Assert.Equal(8, app.Tx.SelectionStart);
             }
         }
     }

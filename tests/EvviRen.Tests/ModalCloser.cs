@@ -26,7 +26,11 @@ namespace EvviRen.Tests
                 _timer.Stop();
                 Seen.Add(dlg.Text);
                 LastText = dlg.Text + "|" + string.Join("|", Texts(dlg));
-                if (act == null || act(dlg))
+                bool close;
+                try { close = act == null || act(dlg); }
+                // An action that fails (a field the window lacks) closes it too: the test then fails instead of hanging.
+                catch (Exception x) { Seen.Add(x.Message); close = true; }
+                if (close)
                 {
                     dlg.DialogResult = result;
                     dlg.Close();
