@@ -1,7 +1,8 @@
 // Stand-in for the ribbon font control: family and size boxes, bold, italic, underline,
 // strikethrough, subscript and superscript toggles and two colour buttons with a small palette.
-// There is no live preview: PreviewEvent and CancelPreviewEvent are never raised; a change
-// raises ExecuteEvent at once.
+// While the family or size list is open, the highlighted item (not the one under the pointer)
+// raises PreviewEvent, and the list closing without a choice raises CancelPreviewEvent; a choice
+// or any other change raises ExecuteEvent at once.
 using System;
 using System.Drawing;
 using System.Globalization;
@@ -21,7 +22,7 @@ namespace RibbonLib.Controls
         private FontUnderline _underline;
         private FontVerticalPosition _vertical;
         private Color _fore = SystemColors.WindowText, _back = SystemColors.Window;
-        private bool _updating;
+        private bool _updating, _previewing;
 
         public RibbonFontControl(Ribbon ribbon, uint commandId) : base(ribbon, commandId)
         {
@@ -37,8 +38,8 @@ namespace RibbonLib.Controls
         public Color ForegroundColor { get { return _fore; } set { _fore = value; RefreshWidgets(); } }
         public Color BackgroundColor { get { return _back; } set { _back = value; RefreshWidgets(); } }
 
-        public event EventHandler<ExecuteEventArgs> PreviewEvent { add { } remove { } }
-        public event EventHandler<ExecuteEventArgs> CancelPreviewEvent { add { } remove { } }
+        public event EventHandler<ExecuteEventArgs> PreviewEvent;
+        public event EventHandler<ExecuteEventArgs> CancelPreviewEvent;
 
         internal override void Refresh(object widget)
         {
@@ -60,34 +61,62 @@ namespace RibbonLib.Controls
         }
 
         // Sets the new value on the control, then raises ExecuteEvent with the changed
-        // properties (ChangedProperties) and the whole font store (CurrentValue).
-        private void Change(Action set, PropertyKey key, object value)
+        // properties (ChangedProperties) and the whole font store (CurrentValue). A preview
+        // raises PreviewEvent with the same shape and leaves the control's value as it is.
+        private void Change(Action set, PropertyKey key, object value, bool preview = false)
         {
             if (_updating)
                 return;
+            _previewing = preview;
+            if (preview)
+            {
+                PreviewEvent?.Invoke(this, new ExecuteEventArgs(null, Current(), Properties(key, value)));
+                return;
+            }
             set();
+            Execute(null, Current(), Properties(key, value));
+        }
+
+        private static PropertySet Properties(PropertyKey key, object value)
+        {
             PropertySet changed = new PropertySet();
             if (key != null)
                 changed.Values[key] = value;
             PropertySet properties = new PropertySet();
             properties.Values[RibbonProperties.FontProperties_ChangedProperties] = changed;
+            return properties;
+        }
+
+        private PropertySet Current()
+        {
             PropertySet current = new PropertySet();
             current.Values[RibbonProperties.FontProperties_Family] = _family;
             current.Values[RibbonProperties.FontProperties_Size] = _size;
-            Execute(null, current, properties);
+            return current;
         }
 
-        private void SetFamily(string family)
+        // The list closed without a choice: CancelPreviewEvent carries the values from before the
+        // preview (CurrentValue), and the boxes show them again.
+        private void EndPreview()
         {
-            if (family != _family)
-                Change(() => Family = family, RibbonProperties.FontProperties_Family, family);
+            if (!_previewing)
+                return;
+            _previewing = false;
+            CancelPreviewEvent?.Invoke(this, new ExecuteEventArgs(null, Current(), Properties(null, null)));
+            RefreshWidgets();
         }
 
-        private void SetSize(string text)
+        private void SetFamily(string family, bool preview)
+        {
+            if (family != _family || preview)
+                Change(() => Family = family, RibbonProperties.FontProperties_Family, family, preview);
+        }
+
+        private void SetSize(string text, bool preview)
         {
             decimal size;
-            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out size) && size > 0 && size != _size)
-                Change(() => Size = size, RibbonProperties.FontProperties_Size, size);
+            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out size) && size > 0 && (size != _size || preview))
+                Change(() => Size = size, RibbonProperties.FontProperties_Size, size, preview);
         }
 
         private static FontProperties Flip(FontProperties p)
@@ -107,8 +136,9 @@ namespace RibbonLib.Controls
                 family.Items.Add(f.Name);
             ComboBox size = new ComboBox { Name = n + "size", Width = 50, Margin = new Padding(1) };
             size.Items.AddRange(Sizes);
-            Wire(family, text => font()?.SetFamily(text));
-            Wire(size, text => font()?.SetSize(text));
+            Action endPreview = () => font()?.EndPreview();
+            Wire(family, (text, preview) => font()?.SetFamily(text, preview), endPreview);
+            Wire(size, (text, preview) => font()?.SetSize(text, preview), endPreview);
             panel.Controls.Add(family);
             panel.Controls.Add(size);
             panel.SetFlowBreak(size, true);
@@ -123,15 +153,20 @@ namespace RibbonLib.Controls
             return panel;
         }
 
-        private static void Wire(ComboBox box, Action<string> commit)
+        // In the open list the highlighted item is previewed and a click on an item (or Enter) is
+        // the choice. The list closes before Enter reaches the box, so the end of a preview waits
+        // until a choice had its turn.
+        private static void Wire(ComboBox box, Action<string, bool> commit, Action endPreview)
         {
-            box.SelectedIndexChanged += (s, e) => commit(box.SelectedItem as string ?? box.Text);
+            box.SelectedIndexChanged += (s, e) => commit(box.SelectedItem as string ?? box.Text, box.DroppedDown);
+            box.SelectionChangeCommitted += (s, e) => commit(box.SelectedItem as string ?? box.Text, false);
+            box.DropDownClosed += (s, e) => box.BeginInvoke(endPreview);
             box.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter)
-                    commit(box.Text);
+                    commit(box.Text, false);
             };
-            box.Leave += (s, e) => commit(box.Text);
+            box.Leave += (s, e) => commit(box.Text, false);
         }
 
         private static void Toggle(Control panel, string name, string text, Func<RibbonFontControl> font, Action<RibbonFontControl> flip)

@@ -95,7 +95,17 @@ namespace EvviRen.Tests
             {
                 app.Tx.Text = "one two three";
                 app.Tx.Select(4, 3);
-                ((ComboBox)app.Widget("cmd1052_family")).SelectedItem = "DejaVu Serif";
+                var family = (ComboBox)app.Widget("cmd1052_family");
+                string before = family.Text;
+                // A family highlighted in the open list is previewed, and put back when the list closes without a choice.
+                family.DroppedDown = true;
+                family.SelectedItem = "DejaVu Serif";
+                Assert.Equal("DejaVu Serif", app.Tx.SelectionFont.FontFamily.Name);
+                family.DroppedDown = false;
+                App.Pump();
+                Assert.Equal(before, app.Tx.SelectionFont.FontFamily.Name);
+                Assert.Equal(before, family.Text);
+                family.SelectedItem = "DejaVu Serif";
                 ((ComboBox)app.Widget("cmd1052_size")).SelectedItem = "20";
                 foreach (string toggle in new[] { "bold", "italic", "underline", "strikethrough", "superscript" })
                     app.Click("cmd1052_" + toggle);
