@@ -165,7 +165,7 @@ namespace TXTextControl
                 pos++;
             }
             Section current = GetItem();
-            if (current.Pos == pos && pos > 0)
+            if (current.Pos == pos)
                 current.NewPage = kind == SectionBreakKind.BeginAtNewPage;
             else
                 Tc.AddAnchor(new Section { Pos = pos, Format = current.Format.Clone(), NewPage = kind == SectionBreakKind.BeginAtNewPage });

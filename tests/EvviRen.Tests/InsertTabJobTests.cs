@@ -154,6 +154,9 @@ namespace EvviRen.Tests
                 app.Click("cmd10034");              // Continuous: a section on the same page
                 Assert.Equal(3, app.Tx.Sections.Count);
                 Assert.Equal(4, app.Tx.Pages);
+                app.Tx.Select(0, 0);
+                app.Click("cmd10034");              // Continuous at the start: that is where the first section begins
+                Assert.Equal(3, app.Tx.Sections.Count);
                 Assert.True(app.Dirty);
             }
         }
