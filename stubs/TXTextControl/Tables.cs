@@ -53,7 +53,8 @@ namespace TXTextControl
 
         public void Select() => Owner?.Select(Pos, Len);
 
-        // Splits before or after the caret's row; the parts are kept apart by an empty paragraph.
+        // Splits before or after the caret's row; the parts are kept apart by an empty paragraph. Before the
+        // first row or after the last one, that paragraph is added outside the table (whose range took it in).
         public void Split(TableAddPosition position)
         {
             if (Owner == null)
@@ -66,6 +67,7 @@ namespace TXTextControl
             {
                 int pos = at <= 0 ? Pos : Pos + Len;
                 tc.ReplaceRange(pos, 0, "\n");
+                Len--;
                 if (at <= 0)
                     Pos++;
                 tc.Select(at <= 0 ? pos : pos + 1, 0);
@@ -380,7 +382,8 @@ namespace TXTextControl
             _table.Rewrite(g, row, position == TableAddPosition.Before ? cell + 1 : cell);
         }
 
-        // Removes the caret's column: a merged cell over it loses one column of span.
+        // Removes the caret's column: a merged cell over it loses one column of span; a row too short to
+        // reach it keeps its cells.
         public void Remove()
         {
             List<List<string>> g = _table.Grid();
@@ -389,6 +392,8 @@ namespace TXTextControl
             for (int r = g.Count - 1; r >= 0; r--)
             {
                 int c = _table.CellAtColumn(r, column);
+                if (_table.ColumnOf(r, c + 1) <= column)
+                    continue;
                 if (_table.Info[r][c].Span > 1)
                 {
                     _table.Info[r][c].Span--;

@@ -251,6 +251,9 @@ namespace EvviRen.Tests
                 Assert.Equal("Intro|a,c|d,e,f|", Doc(app));
                 app.Click(6015u);
                 Assert.Equal("Intro|a|d,e,f|", Doc(app));
+                ClickAt(app, 10);
+                app.Click(6019u);           // Delete Columns: the short first row has no cell in "e"'s column
+                Assert.Equal("Intro|a|d,f|", Doc(app));
             }
         }
 
@@ -345,6 +348,13 @@ namespace EvviRen.Tests
                 ClickAt(app, 8);
                 app.Click(6030u);
                 Assert.Equal("Intro|a,b,c|||d,e,f|", Doc(app));
+                ClickAt(app, 14);
+                app.Click(6029u);
+                Assert.Equal("Intro|a,b,c||||d,e,f|", Doc(app));
+                Assert.Equal(new[] { 1, 1 }, app.Tx.Tables.Select(t => t.Rows.Count));
+                ClickAt(app, 8);
+                app.Click(6021u);
+                Assert.Equal("Intro||||d,e,f|", Doc(app));
             }
         }
 
