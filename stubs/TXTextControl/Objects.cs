@@ -107,8 +107,20 @@ namespace TXTextControl
             {
                 _text = value ?? "";
                 if (Owner != null)
+                {
                     Owner.ReplaceRange(Pos, Len, _text, this);
+                    Show();
+                }
             }
+        }
+
+        // Shows the link's text blue and underlined; the caret goes after it.
+        internal void Show()
+        {
+            Owner.Select(Pos, Len);
+            Owner.SelectionColor = Color.Blue;
+            Owner.SelectionFont = new Font(Owner.SelectionFontOrDefault, Owner.SelectionFontOrDefault.Style | FontStyle.Underline);
+            Owner.Select(Pos + Len, 0);
         }
     }
 
@@ -312,12 +324,8 @@ namespace TXTextControl
         // The link's text goes in at the caret, shown blue and underlined.
         public bool Add(HypertextLink link)
         {
-            int pos = Tc.SelectionStart;
-            Tc.InsertAnchored(link, pos, link.Text);
-            Tc.Select(pos, link.Len);
-            Tc.SelectionColor = Color.Blue;
-            Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, Tc.SelectionFontOrDefault.Style | FontStyle.Underline);
-            Tc.Select(pos + link.Len, 0);
+            Tc.InsertAnchored(link, Tc.SelectionStart, link.Text);
+            link.Show();
             return true;
         }
     }

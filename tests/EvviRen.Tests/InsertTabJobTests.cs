@@ -229,6 +229,8 @@ namespace EvviRen.Tests
                     app.Click(2026u);
                 Assert.Equal("evviren.example", link.Target);
                 Assert.Equal("see the site here", app.Tx.Text);
+                app.Tx.Select(4, 8);
+                Assert.Equal(System.Drawing.Color.Blue.ToArgb() + " True", app.Tx.SelectionColor.ToArgb() + " " + app.Tx.SelectionFont.Underline);
                 Assert.True(app.Dirty);
             }
         }
