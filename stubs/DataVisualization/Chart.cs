@@ -1,15 +1,18 @@
 // Stand-in for the Chart control of System.Windows.Forms.DataVisualization.Charting. It draws a plain,
 // flat picture: all series in the first chart area (a pie shows only the first series), the titles,
 // the first legend, the two axes with their gridlines and titles, and value labels. The 3D settings
-// are kept but not drawn.
+// are kept but not drawn. Clone gives a chart of the same size with copies of all its elements (the
+// text engine's copy of a chart).
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Reflection;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public class Chart : Control
+    public class Chart : Control, ICloneable
     {
         private static readonly Color[] Palette = { Color.SteelBlue, Color.DarkOrange, Color.ForestGreen,
             Color.Firebrick, Color.MediumPurple, Color.Goldenrod, Color.Teal, Color.SlateGray };
@@ -24,6 +27,36 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ChartAreaCollection ChartAreas { get; } = new ChartAreaCollection();
         public LegendCollection Legends { get; } = new LegendCollection();
         public TitleCollection Titles { get; } = new TitleCollection();
+
+        public object Clone()
+        {
+            Chart copy = (Chart)Copy(this);
+            copy.Size = Size;
+            return copy;
+        }
+
+        // A copy of a chart element: the elements, collections and arrays it holds are copied too.
+        private static object Copy(object o)
+        {
+            if (o is Array a)
+            {
+                Array copy = (Array)a.Clone();
+                for (int i = 0; i < a.Length; i++)
+                    copy.SetValue(Copy(a.GetValue(i)), i);
+                return copy;
+            }
+            Type t = o?.GetType();
+            if (t == null || t.IsEnum || t.Namespace != typeof(Chart).Namespace)
+                return o;
+            object c = Activator.CreateInstance(t);
+            if (o is IList list)
+                foreach (object item in list)
+                    ((IList)c).Add(Copy(item));
+            else
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(c, Copy(f.GetValue(o)));
+            return c;
+        }
 
         protected override void OnPaint(PaintEventArgs e)
         {

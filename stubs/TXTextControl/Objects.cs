@@ -3,7 +3,7 @@
 // image, text frame or chart is shown as one marker character (U+25A3) in the text; a field's or link's
 // text is an ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy
 // remember the objects in the selection; Paste puts copies of them in while the clipboard still holds that
-// text (a copied chart shares its chart object with the original).
+// text (a copied chart gets a copy of the chart object of its own).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +22,9 @@ namespace TXTextControl
 
         // An inclusive range takes in text typed at either of its ends (tables, sub/superscript runs).
         internal virtual bool Inclusive => false;
+
+        // For a pasted object.
+        internal virtual TextAnchor Clone() => (TextAnchor)MemberwiseClone();
     }
 
     public abstract class FrameBase : TextAnchor
@@ -35,8 +38,6 @@ namespace TXTextControl
 
         // In twips.
         public Size Size { get; set; } = new Size(2880, 2880);
-
-        internal FrameBase Clone() => (FrameBase)MemberwiseClone();
 
         public void ChangeZOrder(ZOrder zOrder)
         {
@@ -191,7 +192,7 @@ namespace TXTextControl
         {
             int start = SelectionStart, end = start + SelectionLength;
             _clipText = DocText.Substring(start, end - start);
-            _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => f.Clone()).ToList();
+            _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => (FrameBase)f.Clone()).ToList();
             _clipFrames.ForEach(f => f.Pos -= start);
         }
 
@@ -205,7 +206,7 @@ namespace TXTextControl
             ReplaceRange(at, SelectionLength, _clipText);
             foreach (FrameBase f in _clipFrames)
             {
-                FrameBase copy = f.Clone();
+                TextAnchor copy = f.Clone();
                 copy.Pos += at;
                 AddAnchor(copy);
             }
@@ -371,6 +372,7 @@ namespace TXTextControl.DataVisualization
     }
 
     // A chart in the text: the chart control that the program hands over, shown as one marker character.
+    // A pasted copy has a copy of the chart.
     public class ChartFrame : FrameBase
     {
         internal int UndoUnits;
@@ -382,11 +384,18 @@ namespace TXTextControl.DataVisualization
         }
 
         [Browsable(false)]
-        public object Chart { get; }
+        public object Chart { get; private set; }
 
         public void Refresh() => Owner?.Invalidate();
 
         public void AddUndoUnit() => UndoUnits++;
+
+        internal override TextAnchor Clone()
+        {
+            ChartFrame copy = (ChartFrame)base.Clone();
+            copy.Chart = ((ICloneable)Chart).Clone();
+            return copy;
+        }
     }
 
     public class ChartCollection : AnchorCollection<ChartFrame>

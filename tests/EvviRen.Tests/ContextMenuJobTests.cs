@@ -204,6 +204,8 @@ namespace EvviRen.Tests
                 Assert.True(Item(menu, clip + "Paste").Enabled);
                 Click(menu, clip + "Paste");
                 Assert.NotSame(obj, Frame(app, kind));
+                if (obj is TXTextControl.DataVisualization.ChartFrame chart)   // the copy has a chart of its own
+                    Assert.NotSame(chart.Chart, app.Tx.Charts.Single().Chart);
                 Assert.Equal(3, app.Tx.Frames.Count);
                 Click(RightClick(app, kind), clip + "Cut");
                 Assert.Equal(2, app.Tx.Frames.Count);
