@@ -457,6 +457,14 @@ namespace TXTextControl
             base.OnKeyPress(e);
         }
 
+        // On Ctrl+A the selection that the KeyDown handlers made stands (Mono's text box selects all once
+        // more, and that collapses a selection of the whole text when it ends at a line break).
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            e.Handled |= e.KeyData == (Keys.Control | Keys.A);
+        }
+
         // Brings the anchors and paragraph settings in line with the text. A known edit (p, rem, ins) is
         // used as it is; otherwise (p < 0) the edit is found from the common prefix and suffix, the suffix
         // ending at the caret, which stands after the inserted text.

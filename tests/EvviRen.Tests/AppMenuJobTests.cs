@@ -77,6 +77,22 @@ namespace EvviRen.Tests
 
         private static void Key(App app, Keys keys) => On(app, "OnKeyDown", new KeyEventArgs(keys));
 
+        /// <summary>Keys as the window system hands them to Mono's text box: a message each, WM_CHAR for a
+        /// character, WM_KEYDOWN for a key pressed with Ctrl held down.</summary>
+        private static void Keyboard(App app, string keys, bool ctrl = false)
+        {
+            object kb = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            byte[] held = (byte[])kb.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb);
+            held[0x11] = (byte)(ctrl ? 0x80 : 0);
+            foreach (char ch in keys)
+            {
+                object[] m = { Message.Create(app.Tx.Handle, ctrl ? 0x100 : 0x102, (IntPtr)ch, IntPtr.Zero) };
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Tx, m);
+                App.Pump();
+            }
+            held[0x11] = 0;
+        }
+
         /// <summary>Drags files onto the document and drops them; returns the effect offered.</summary>
         private static DragDropEffects Drop(App app, params string[] files)
         {
@@ -310,8 +326,9 @@ namespace EvviRen.Tests
                 Assert.Equal(InsertionMode.Overwrite, app.Tx.InsertionMode);
                 Key(app, Keys.Insert);
                 Assert.Equal(InsertionMode.InsertText, app.Tx.InsertionMode);
-                Key(app, Keys.A | Keys.Control);
-                Assert.Equal("Keys", app.Tx.SelectedText);
+                app.Tx.Tables.Add(1, 2);
+                Keyboard(app, "A", true);
+                Assert.Equal("Keys\n\t\n", app.Tx.SelectedText);
                 using (Answer(path))
                     Key(app, Keys.S | Keys.Control);
                 Assert.Contains("Keys", File.ReadAllText(path));
