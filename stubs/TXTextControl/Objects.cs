@@ -23,7 +23,7 @@ namespace TXTextControl
         // An inclusive range takes in text typed at either of its ends (tables, sub/superscript runs).
         internal virtual bool Inclusive => false;
 
-        // For a pasted object.
+        // For a pasted object and for the undo history.
         internal virtual TextAnchor Clone() => (TextAnchor)MemberwiseClone();
     }
 
@@ -372,11 +372,9 @@ namespace TXTextControl.DataVisualization
     }
 
     // A chart in the text: the chart control that the program hands over, shown as one marker character.
-    // A pasted copy has a copy of the chart.
+    // A copy (pasted, or kept in the undo history) has a copy of the chart.
     public class ChartFrame : FrameBase
     {
-        internal int UndoUnits;
-
         public ChartFrame(object chart)
         {
             Chart = chart;
@@ -388,7 +386,8 @@ namespace TXTextControl.DataVisualization
 
         public void Refresh() => Owner?.Invalidate();
 
-        public void AddUndoUnit() => UndoUnits++;
+        // The chart as it was before is kept in the undo history, as for an edit of the text.
+        public void AddUndoUnit() => Owner?.NotifyChanged();
 
         internal override TextAnchor Clone()
         {

@@ -25,6 +25,13 @@ namespace TXTextControl
 
         internal override bool Inclusive => true;
 
+        internal override TextAnchor Clone()
+        {
+            Table copy = (Table)base.Clone();
+            copy.Info = Info.Select(r => r.Select(c => new CellInfo { Span = c.Span, Format = c.Format }).ToList()).ToList();
+            return copy;
+        }
+
         public TableCellCollection Cells => new TableCellCollection(this);
 
         public TableRowCollection Rows => new TableRowCollection(this);

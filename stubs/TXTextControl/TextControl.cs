@@ -1,14 +1,16 @@
-// Stand-in for the TXTextControl engine: the TextControl. It is a RichTextBox, so typing, selection, undo,
+// Stand-in for the TXTextControl engine: the TextControl. It is a RichTextBox, so typing, selection,
 // clipboard, find, zoom and character and paragraph formatting are the RichTextBox's own (RTF is pasted
 // through InsertRtf). Objects anchored at character positions (see Objects.cs) and per-paragraph settings
 // that a RichTextBox under Mono does not keep (line spacing, frame lines, lists, styles, indents, tab
 // positions) are held here and moved along on every edit: the old and new text are compared (common prefix
-// and suffix) and anchors after the edit point are shifted or dropped.
+// and suffix) and anchors after the edit point are shifted or dropped. Undo is kept here too (Mono's own
+// undo corrupts the text): the document as it was before each edit group, see Record.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TXTextControl.DataVisualization;
 
@@ -37,6 +39,16 @@ namespace TXTextControl
         internal override bool Inclusive => true;
     }
 
+    // The document at one point of the undo history: its RTF, selection, paragraph settings and copies of
+    // its anchored objects.
+    internal class UndoState
+    {
+        public string Rtf;
+        public int Start, Length;
+        public List<ParaInfo> Paras;
+        public List<TextAnchor> Anchors;
+    }
+
     public partial class TextControl : RichTextBox, IFormattedText
     {
         internal const char Marker = '\u25A3';
@@ -49,6 +61,11 @@ namespace TXTextControl
         private FrameBase _lastFrame;
         private StatusBar _statusBar;
         internal HeaderFooter ActiveHeaderFooter;
+        private readonly Stack<UndoState> _undo = new Stack<UndoState>(), _redo = new Stack<UndoState>();
+        private UndoState _state;
+        private bool _open = true, _ending;
+        private char _typed;
+        private int _wordAt = -1;
 
         public TextControl()
         {
@@ -169,6 +186,21 @@ namespace TXTextControl
                     return false;
                 }
             }
+        }
+
+        public new bool CanUndo => _undo.Count > 0;
+
+        public new bool CanRedo => _redo.Count > 0;
+
+        public new void Undo() => Restore(_undo, _redo);
+
+        public new void Redo() => Restore(_redo, _undo);
+
+        public new void ClearUndo()
+        {
+            _undo.Clear();
+            _redo.Clear();
+            Keep();
         }
 
         public ApplicationFieldCollection ApplicationFields { get; }
@@ -323,6 +355,7 @@ namespace TXTextControl
         {
             if (_busy > 0)
                 return;
+            Record();
             InputFormat.Refresh();
             Changed?.Invoke(this, EventArgs.Empty);
         }
@@ -451,18 +484,107 @@ namespace TXTextControl
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
+            if (_ending)
+                End();
+            _open = _wordAt == SelectionStart && SelectionLength == 0;
+            _typed = e.KeyChar;
             if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
             base.OnKeyPress(e);
         }
 
-        // On Ctrl+A the selection that the KeyDown handlers made stands (Mono's text box selects all once
-        // more, and that collapses a selection of the whole text when it ends at a line break).
+        // Ctrl+Z undoes through the history kept here, not Mono's; on Ctrl+A the selection that the KeyDown
+        // handlers made stands (Mono's text box selects all once more, and that collapses a selection of the
+        // whole text when it ends at a line break).
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            e.Handled |= e.KeyData == (Keys.Control | Keys.A);
+            if (e.KeyData == (Keys.Control | Keys.Z))
+                Undo();
+            e.Handled |= e.KeyData == (Keys.Control | Keys.Z) || e.KeyData == (Keys.Control | Keys.A);
+        }
+
+        // Called after each change. The first change of an edit group puts the document as it was before it
+        // (the state taken when the last group ended) on the undo history. A group is what one command, one
+        // message, changes; characters typed one after the other at the caret stay one group up to a space
+        // or a line break.
+        private void Record()
+        {
+            if (!_open)
+            {
+                _undo.Push(_state);
+                _redo.Clear();
+            }
+            _wordAt = _typed > ' ' || _typed == '\b' ? SelectionStart : -1;
+            _typed = '\0';
+            Keep();
+        }
+
+        // Keeps the group open until the current message has been handled; then its state is taken.
+        private void Keep()
+        {
+            _open = true;
+            if (_ending)
+                return;
+            _ending = true;
+            if (IsHandleCreated)
+                BeginInvoke(new Action(End));
+            else
+                End();
+        }
+
+        // RtfOf moves the selection, and so the view, to read the alignments, and Mono's SelectionLength can
+        // count more than is selected: the line at the top of the view (scrolled to from below) and the
+        // selection (from its text) are put back.
+        private void End()
+        {
+            _ending = false;
+            _open = false;
+            int start = SelectionStart, length = SelectedText.Length, top = GetCharIndexFromPosition(Point.Empty);
+            _busy++;
+            _state = new UndoState
+            {
+                Rtf = Unicode(RtfOf(0, TextLength), Text), Start = start, Length = length,
+                Paras = Paras.Select(p => p.Clone()).ToList(), Anchors = _anchors.Select(a => a.Clone()).ToList()
+            };
+            Select(TextLength, 0);
+            Select(top, 0);
+            Select(start, length);
+            _busy--;
+        }
+
+        // Mono's RTF writer puts a non-ASCII character as \' and all the digits of its hex code, which its reader
+        // takes as one byte and then text: those escapes are written again as \u, in the order of the text.
+        private static string Unicode(string rtf, string text)
+        {
+            Queue<char> chars = new Queue<char>(text.Where(c => c > 0x7F));
+            return Regex.Replace(rtf, @"(?<!\\)\\'[0-9A-F]+", m =>
+            {
+                string hex = chars.Count > 0 ? ((int)chars.Peek()).ToString("X") : "-";
+                return m.Value.StartsWith("\\'" + hex) ? "\\u" + (int)chars.Dequeue() + "?" + m.Value.Substring(2 + hex.Length) : m.Value;
+            });
+        }
+
+        private void Restore(Stack<UndoState> from, Stack<UndoState> to)
+        {
+            if (from.Count == 0)
+                return;
+            if (_ending)
+                End();
+            to.Push(_state);
+            UndoState s = from.Pop();
+            _busy++;
+            Rtf = PageBreaks(s.Rtf);
+            _text = Text;
+            Paras = s.Paras;
+            _anchors.Clear();
+            _anchors.AddRange(s.Anchors);
+            Select(s.Start, s.Length);
+            _busy--;
+            Keep();
+            NotifyChanged();
+            CaretMoved();
         }
 
         // Brings the anchors and paragraph settings in line with the text. A known edit (p, rem, ins) is

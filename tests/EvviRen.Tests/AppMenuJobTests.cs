@@ -303,11 +303,15 @@ namespace EvviRen.Tests
             using (var app = new App())
             using (var c = Answer(DialogResult.OK))
             {
-                Type(app, "One");
+                Keyboard(app, "abc\rdef");
+                Assert.Equal("abc\ndef", app.Tx.Text);
+                Keyboard(app, "Z", true);
+                Assert.Equal("abc\n", app.Tx.Text);
                 app.Click(5010u);
                 Assert.Equal("", app.Tx.Text);
                 app.Click(5011u);
-                Assert.Equal("One", app.Tx.Text);
+                app.Click(5011u);
+                Assert.Equal("abc\ndef", app.Tx.Text);
                 app.Click(1999u);
                 Assert.Equal(new[] { "About EvviRen" }, c.Seen);
             }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TXTextControl;
-using TXTextControl.DataVisualization;
 using Xunit;
 
 namespace EvviRen.Tests
@@ -194,6 +193,7 @@ namespace EvviRen.Tests
             {
                 var chart = Chart(app);
                 var seen = new List<string>();
+                string before = State(chart), text = app.Tx.Text;
                 app.Dirty = false;
                 FormatChart(app, f =>
                 {
@@ -209,7 +209,7 @@ namespace EvviRen.Tests
                     ModalCloser.Named<NumericUpDown>(f, "numPersp").Value = 20;
                     ModalCloser.Named<NumericUpDown>(f, "numRot").Value = -40;
                     ModalCloser.Named<CheckBox>(f, "cbRightAngAxes").Checked = false;
-                    using (var layout = new ModalCloser(null, DialogResult.OK))
+                    using (var layout = new ModalCloser())
                     {
                         ModalCloser.Named<Button>(f, "btnChartLayout").PerformClick();
                         seen.AddRange(layout.Seen);
@@ -219,8 +219,11 @@ namespace EvviRen.Tests
                 });
                 Assert.Equal(new[] { "Area", "Bar", "Line", "Pie", "Column", "Column,Column,Column|False,30,0,30,True", "Chart Layout" }, seen);
                 Assert.Equal("Column,Column,Column|True,10,20,-40,False", State(chart));
-                Assert.Equal(1, typeof(ChartFrame).GetField("UndoUnits", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart.TXChartFrame));
                 Assert.True(app.Dirty);
+                app.Click(5010u);
+                Assert.Equal(text, app.Tx.Text);
+                Mouse(app, MouseButtons.Left);
+                Assert.Equal(before, State(Chart(app)));
             }
         }
 
