@@ -3,7 +3,7 @@
 // image, text frame or chart is shown as one marker character (U+25A3) in the text; a field's or link's
 // text is an ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy
 // remember the objects in the selection; Paste puts copies of them in while the clipboard still holds that
-// text (a copied chart shares its chart object with the original).
+// text (a copied chart gets a copy of the chart object of its own).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +22,9 @@ namespace TXTextControl
 
         // An inclusive range takes in text typed at either of its ends (tables, sub/superscript runs).
         internal virtual bool Inclusive => false;
+
+        // For a pasted object and for the undo history.
+        internal virtual TextAnchor Clone() => (TextAnchor)MemberwiseClone();
     }
 
     public abstract class FrameBase : TextAnchor
@@ -35,8 +38,6 @@ namespace TXTextControl
 
         // In twips.
         public Size Size { get; set; } = new Size(2880, 2880);
-
-        internal FrameBase Clone() => (FrameBase)MemberwiseClone();
 
         public void ChangeZOrder(ZOrder zOrder)
         {
@@ -107,8 +108,20 @@ namespace TXTextControl
             {
                 _text = value ?? "";
                 if (Owner != null)
+                {
                     Owner.ReplaceRange(Pos, Len, _text, this);
+                    Show();
+                }
             }
+        }
+
+        // Shows the link's text blue and underlined; the caret goes after it.
+        internal void Show()
+        {
+            Owner.Select(Pos, Len);
+            Owner.SelectionColor = Color.Blue;
+            Owner.SelectionFont = new Font(Owner.SelectionFontOrDefault, Owner.SelectionFontOrDefault.Style | FontStyle.Underline);
+            Owner.Select(Pos + Len, 0);
         }
     }
 
@@ -196,7 +209,7 @@ namespace TXTextControl
         {
             int start = SelectionStart, end = start + SelectionLength;
             _clipText = DocText.Substring(start, end - start);
-            _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => f.Clone()).ToList();
+            _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => (FrameBase)f.Clone()).ToList();
             _clipFrames.ForEach(f => f.Pos -= start);
         }
 
@@ -210,7 +223,7 @@ namespace TXTextControl
             ReplaceRange(at, SelectionLength, _clipText);
             foreach (FrameBase f in _clipFrames)
             {
-                FrameBase copy = f.Clone();
+                TextAnchor copy = f.Clone();
                 copy.Pos += at;
                 AddAnchor(copy);
             }
@@ -329,12 +342,8 @@ namespace TXTextControl
         // The link's text goes in at the caret, shown blue and underlined.
         public bool Add(HypertextLink link)
         {
-            int pos = Tc.SelectionStart;
-            Tc.InsertAnchored(link, pos, link.Text);
-            Tc.Select(pos, link.Len);
-            Tc.SelectionColor = Color.Blue;
-            Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, Tc.SelectionFontOrDefault.Style | FontStyle.Underline);
-            Tc.Select(pos + link.Len, 0);
+            Tc.InsertAnchored(link, Tc.SelectionStart, link.Text);
+            link.Show();
             return true;
         }
     }
@@ -392,10 +401,9 @@ namespace TXTextControl.DataVisualization
     }
 
     // A chart in the text: the chart control that the program hands over, shown as one marker character.
+    // A copy (pasted, or kept in the undo history) has a copy of the chart.
     public class ChartFrame : FrameBase
     {
-        internal int UndoUnits;
-
         public ChartFrame(object chart)
         {
             Chart = chart;
@@ -403,11 +411,19 @@ namespace TXTextControl.DataVisualization
         }
 
         [Browsable(false)]
-        public object Chart { get; }
+        public object Chart { get; private set; }
 
         public void Refresh() => Owner?.Invalidate();
 
-        public void AddUndoUnit() => UndoUnits++;
+        // The chart as it was before is kept in the undo history, as for an edit of the text.
+        public void AddUndoUnit() => Owner?.NotifyChanged();
+
+        internal override TextAnchor Clone()
+        {
+            ChartFrame copy = (ChartFrame)base.Clone();
+            copy.Chart = ((ICloneable)Chart).Clone();
+            return copy;
+        }
     }
 
     public class ChartCollection : AnchorCollection<ChartFrame>

@@ -183,6 +183,9 @@ namespace EvviRen.Tests
                 app.Click("cmd10034");              // Continuous: a section on the same page
                 Assert.Equal(3, app.Tx.Sections.Count);
                 Assert.Equal(4, app.Tx.Pages);
+                app.Tx.Select(0, 0);
+                app.Click("cmd10034");              // Continuous at the start: that is where the first section begins
+                Assert.Equal(3, app.Tx.Sections.Count);
                 Assert.True(app.Dirty);
             }
         }
@@ -255,6 +258,8 @@ namespace EvviRen.Tests
                     app.Click(2026u);
                 Assert.Equal("evviren.example", link.Target);
                 Assert.Equal("see the site here", app.Tx.Text);
+                app.Tx.Select(4, 8);
+                Assert.Equal(System.Drawing.Color.Blue.ToArgb() + " True", app.Tx.SelectionColor.ToArgb() + " " + app.Tx.SelectionFont.Underline);
                 Assert.True(app.Dirty);
             }
         }
