@@ -189,9 +189,14 @@ namespace TXTextControl
             return _isWordKnown == null || (bool)_isWordKnown.Invoke(_spellChecker, new object[] { word });
         }
 
+        // Over an object, the text's context menu does not open: the right click opens the object's.
         protected override void WndProc(ref Message m)
         {
+            if (m.Msg == 0x007B && FrameAt(PointToClient(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) != null)
+                return;
             base.WndProc(ref m);
+            if (m.Msg == 0x000F)
+                DrawMarksAndObjects();
             if (m.Msg == 0x000F && _spellCheck && _isWordKnown != null && TextLength > 0)
                 DrawSpellingMarks();
         }

@@ -1,7 +1,8 @@
 // Stand-in for the TXTextControl engine: objects anchored at character positions of the document (frames,
 // charts, document targets, links, application fields) and their collections. Unlike a real engine, an
-// image, text frame or chart is shown as one marker character (U+25A3) in the text; a field's or link's
-// text is an ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy
+// image, text frame or chart is one marker character (U+25A3) in the text, over which its picture, box or
+// chart is drawn (Drawing.cs) without moving the text aside; a field's or link's text is an ordinary range
+// of the document. Anchors move with the text as the user edits. Cut and Copy
 // remember the objects in the selection; Paste puts copies of them in while the clipboard still holds that
 // text (a copied chart shares its chart object with the original).
 using System;
@@ -9,7 +10,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 
 namespace TXTextControl
 {
@@ -50,6 +53,7 @@ namespace TXTextControl
                 case ZOrder.BringForward: ZIndex++; break;
                 case ZOrder.SendBackward: ZIndex--; break;
             }
+            Owner?.Invalidate();
         }
 
         internal void Place(TextControl tc, int textPosition, FrameInsertionMode mode)
@@ -64,6 +68,7 @@ namespace TXTextControl
 
     public class Image : FrameBase
     {
+        internal System.Drawing.Image Picture;
     }
 
     public class TextFrame : FrameBase
@@ -122,6 +127,7 @@ namespace TXTextControl
     public class ApplicationField : TextAnchor
     {
         private string _text;
+        private bool _shown;
 
         internal ApplicationField(string typeName, string[] parameters, string text)
         {
@@ -138,7 +144,7 @@ namespace TXTextControl
 
         public bool DoubledInputPosition { get; set; }
 
-        public bool ShowActivated { get; set; }
+        public bool ShowActivated { get => _shown; set { _shown = value; Owner?.Invalidate(); } }
 
         public int Start => Owner == null ? 0 : Pos + 1;
 
@@ -240,6 +246,8 @@ namespace TXTextControl
 
         public bool Add(Image image, Point location, int textPosition, ImageInsertionMode insertionMode)
         {
+            if (!Load(image))
+                return false;
             image.Location = location;
             image.Place(Tc, textPosition, (FrameInsertionMode)insertionMode);
             return true;
@@ -247,8 +255,33 @@ namespace TXTextControl
 
         public bool Add(Image image, HorizontalAlignment alignment, int textPosition, ImageInsertionMode insertionMode)
         {
+            if (!Load(image))
+                return false;
             image.Alignment = alignment;
             image.Place(Tc, textPosition, (FrameInsertionMode)insertionMode);
+            return true;
+        }
+
+        // An image without a picture asks for its file: Cancel adds nothing, a file that cannot be read as a
+        // picture is refused with an error. The image takes the picture's size.
+        private bool Load(Image image)
+        {
+            if (image.Picture == null)
+                using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Images|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff|All files|*.*" })
+                {
+                    if (dialog.ShowDialog(Tc.FindForm()) != DialogResult.OK)
+                        return false;
+                    try
+                    {
+                        image.Picture = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(dialog.FileName)));
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show(Tc.FindForm(), e.Message, "Error loading image", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
+                    }
+                }
+            image.Size = new Size(image.Picture.Width * TextControl.Twips, image.Picture.Height * TextControl.Twips);
             return true;
         }
     }
@@ -362,7 +395,7 @@ namespace TXTextControl.DataVisualization
     {
     }
 
-    // A chart in the text: the chart control that the program hands over, shown as one marker character.
+    // A chart in the text: the chart control that the program hands over, drawn at its marker character.
     public class ChartFrame : FrameBase
     {
         internal int UndoUnits;

@@ -408,9 +408,11 @@ namespace TXTextControl
 
     public class TableCollection : AnchorCollection<Table>
     {
+        private bool _gridLines = true;
+
         internal TableCollection(TextControl tc) : base(tc) { }
 
-        public bool GridLines { get; set; } = true;
+        public bool GridLines { get => _gridLines; set => Tc.SetShown(ref _gridLines, value); }
 
         public Table GetItem() => AtCaret();
 

@@ -91,11 +91,11 @@ namespace TXTextControl
 
         public DisplayColors DisplayColors { get; } = new DisplayColors();
 
-        public bool DocumentTargetMarkers { get; set; }
+        public bool DocumentTargetMarkers { get => _targetMarkers; set => SetShown(ref _targetMarkers, value); }
 
-        public bool TextFrameMarkerLines { get; set; } = true;
+        public bool TextFrameMarkerLines { get => _frameLines; set => SetShown(ref _frameLines, value); }
 
-        public bool ControlChars { get; set; }
+        public bool ControlChars { get => _controlChars; set => SetShown(ref _controlChars, value); }
 
         public ViewMode ViewMode { get; set; }
 
@@ -237,7 +237,7 @@ namespace TXTextControl
                     break;
                 case ClipboardFormat.Image:
                     if (Clipboard.ContainsImage())
-                        Images.Add(new Image { Size = Clipboard.GetImage().Size }, HorizontalAlignment.Left, -1, ImageInsertionMode.DisplaceText);
+                        Images.Add(new Image { Picture = Clipboard.GetImage() }, HorizontalAlignment.Left, -1, ImageInsertionMode.DisplaceText);
                     break;
             }
         }
@@ -266,6 +266,7 @@ namespace TXTextControl
         {
             anchor.Owner = this;
             _anchors.Add(anchor);
+            Invalidate();
             NotifyChanged();
         }
 
@@ -410,9 +411,10 @@ namespace TXTextControl
             InputPositionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        // A click on or next to an object's marker raises its Clicked (or RightClicked) event, a click in a
-        // link's range raises the link's event, and a click in the main text ends header/footer editing.
-        // A right click on an object selects it (its marker), so that it can be cut or copied.
+        // A click on or next to an object's marker raises its Clicked event, a right click on an object (where
+        // it is drawn) its RightClicked event, a click in a link's range raises the link's event, and a click
+        // in the main text ends header/footer editing. A right click on an object selects it (its marker), so
+        // that it can be cut or copied.
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
@@ -422,13 +424,9 @@ namespace TXTextControl
                 HeaderFooterDeactivated?.Invoke(this, new HeaderFooterEventArgs());
             }
             bool right = e.Button == MouseButtons.Right;
-            if (right && IsHandleCreated)
-            {
-                int at = GetCharIndexFromPosition(e.Location);
-                if (Of<FrameBase>().Any(f => f.Pos == at))
-                    Select(at, 1);
-            }
-            FrameBase frame = FrameNear<FrameBase>();
+            FrameBase frame = right ? FrameAt(e.Location) : FrameNear<FrameBase>();
+            if (right && frame != null)
+                Select(frame.Pos, 1);
             if (_lastFrame is TextFrame && frame != _lastFrame)
                 TextFrameDeactivated?.Invoke(this, new TextFrameEventArgs());
             _lastFrame = frame;

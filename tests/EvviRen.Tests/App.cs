@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -97,6 +99,35 @@ namespace EvviRen.Tests
             else
                 ((IButtonControl)w).PerformClick();
             Pump();
+        }
+
+        /// <summary>What the user sees of an area of the text control: the pixels of the screen there (ARGB), once
+        /// painted. The focus leaves the text first, as on a click on the ribbon, so that no caret blinks there.</summary>
+        public int[] Seen(Rectangle r)
+        {
+            Form.SelectNextControl(Tx, true, true, true, true);
+            Pump();
+            using (var b = new Bitmap(r.Width, r.Height))
+            {
+                using (Graphics g = Graphics.FromImage(b))
+                    g.CopyFromScreen(Tx.PointToScreen(r.Location), Point.Empty, r.Size);
+                return Enumerable.Range(0, r.Width * r.Height).Select(i => b.GetPixel(i % r.Width, i / r.Width).ToArgb()).ToArray();
+            }
+        }
+
+        /// <summary>A picture file for Insert > Image: 40 x 30 pixels of red (or, bad, a file that is no picture).</summary>
+        public static string Png(bool bad = false)
+        {
+            string path = Path.Combine(Path.GetTempPath(), bad ? "evviren_bad.png" : "evviren_red.png");
+            File.WriteAllText(path, "no picture");
+            if (!bad)
+                using (var b = new Bitmap(40, 30))
+                {
+                    using (Graphics g = Graphics.FromImage(b))
+                        g.Clear(Color.Red);
+                    b.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                }
+            return path;
         }
 
         public void Dispose()

@@ -128,13 +128,18 @@ namespace EvviRen.Tests
             using (var app = AppWithChart())
             {
                 var legend = Chart(app).Legends[0];
+                var chart = new System.Drawing.Rectangle(app.Tx.GetPositionFromCharIndex(app.Tx.Text.IndexOf('\u25A3')), new System.Drawing.Size(500, 400));
+                var seen = new List<string>();
                 foreach (var (id, docking) in new[] { (7022u, "Top"), (7023u, "Right"), (7024u, "Bottom"), (7025u, "Left") })
                 {
                     app.Click(7021u);
                     Assert.Equal("False", P(legend, "Enabled"));
                     app.Click(id);
                     Assert.Equal("True " + docking, P(legend, "Enabled") + " " + P(legend, "Docking"));
+                    seen.Add(string.Join(",", app.Seen(chart)));
                 }
+                // The user sees the chart with its legend moved each time.
+                Assert.Equal(4, seen.Distinct().Count());
             }
         }
 

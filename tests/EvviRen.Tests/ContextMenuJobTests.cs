@@ -48,35 +48,43 @@ namespace EvviRen.Tests
             return true;
         }, DialogResult.OK);
 
-        // "a", an image, "b", a text frame, "c" and a chart, each inserted through the Insert tab.
+        // "a", an image, b's, a text frame, c's and a chart, each inserted through the Insert tab; each object
+        // is drawn from its marker on, clear of the next one.
         static App ObjectsApp()
         {
             var app = new App();
-            app.Tx.Text = "abc";
-            foreach (var (at, id) in new[] { (1, 2023u), (3, 2038u), (5, 2042u) })
+            app.Tx.Text = "a" + new string('b', 12) + new string('c', 40);
+            foreach (var (at, id) in new[] { (1, 2023u), (14, 2038u), (55, 2042u) })
             {
                 app.Tx.Select(at, 0);
-                using (new ModalCloser())
+                using (ModalCloser.FileName(App.Png(), DialogResult.Cancel))
                     app.Click(id);
             }
-            Assert.Equal("a\u25A3b\u25A3c\u25A3", app.Tx.Text);
+            Assert.Equal(3, app.Tx.Text.Count(c => c == '\u25A3'));
             return app;
         }
 
         static FrameBase Frame(App app, string kind) =>
             kind == "Images" ? app.Tx.Images.Single() : kind == "TextFrames" ? (FrameBase)app.Tx.TextFrames.Single() : app.Tx.Charts.Single();
 
-        // A right click on the object, through the stand-in's mouse handling; returns the menu the program shows.
+        static ContextMenuStrip Menu(App app, string kind) => app.Field<ContextMenuStrip>("_contextMenu_" + (kind == "Charts" ? "Chart" : kind));
+
+        // A right click (button down and up, as the window gets them) at a position of the text.
+        static void RightButton(App app, int at)
+        {
+            Point p = app.Tx.GetPositionFromCharIndex(at);
+            foreach (int msg in new[] { 0x204, 0x205 })
+                typeof(Control).GetMethod("WndProc", Hidden).Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, msg, (IntPtr)(0x205 - msg << 1), (IntPtr)(p.X + 2 | p.Y + 2 << 16)) });
+            App.Pump();
+        }
+
+        // A right click on the object; returns the menu the program shows, the only one open.
         static ContextMenuStrip RightClick(App app, string kind)
         {
-            int at = app.Tx.Text.IndexOf('\u25A3', kind == "Images" ? 0 : kind == "TextFrames" ? 2 : 4);
-            Point p = app.Tx.GetPositionFromCharIndex(at);
-            app.Tx.Select(at + 1, 0);
-            typeof(TextControl).GetMethod("OnMouseUp", Hidden).Invoke(app.Tx, new object[] { new MouseEventArgs(MouseButtons.Right, 1, p.X + 2, p.Y + 2, 0) });
-            App.Pump();
-            ContextMenuStrip menu = app.Field<ContextMenuStrip>("_contextMenu_" + (kind == "Charts" ? "Chart" : kind));
-            Assert.True(menu.Visible);
-            return menu;
+            RightButton(app, app.Tx.Text.IndexOf('\u25A3', kind == "Images" ? 0 : kind == "TextFrames" ? 2 : 15));
+            Assert.False(app.Tx.ContextMenuStrip.Visible);
+            Assert.True(Menu(app, kind).Visible);
+            return Menu(app, kind);
         }
 
         static int Z(FrameBase f) => (int)typeof(FrameBase).GetField("ZIndex", Hidden).GetValue(f);
@@ -208,6 +216,11 @@ namespace EvviRen.Tests
                 Click(RightClick(app, kind), clip + "Cut");
                 Assert.Equal(2, app.Tx.Frames.Count);
                 Assert.Equal(2, app.Tx.Text.Count(c => c == '\u25A3'));
+                // On the text, with the caret after an object, only the text menu opens.
+                app.Tx.Select(app.Tx.Text.IndexOf('\u25A3') + 1, 0);
+                RightButton(app, 0);
+                Assert.True(app.Tx.ContextMenuStrip.Visible);
+                Assert.DoesNotContain(new[] { "Charts", "Images", "TextFrames" }, k => Menu(app, k).Visible);
             }
         }
 

@@ -231,10 +231,15 @@ namespace EvviRen.Tests
         {
             using (var app = new App())
             {
+                app.Tx.Text = "a\tb\nc";
+                var view = new Rectangle(0, 0, 120, 30);
+                int[] plain = app.Seen(view);
                 app.Click(1023u);
                 Assert.True(app.Tx.ControlChars);
+                Assert.NotEqual(plain, app.Seen(view));
                 app.Click(1023u);
                 Assert.False(app.Tx.ControlChars);
+                Assert.Equal(plain, app.Seen(view));
             }
         }
 

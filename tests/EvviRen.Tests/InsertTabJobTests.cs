@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -158,18 +159,31 @@ namespace EvviRen.Tests
             }
         }
 
+        // The picture is asked for: Cancel adds nothing, a file that is no picture is refused with an error box.
         [Fact]
-        public void Insert_image_places_it_at_the_caret_also_at_the_end_of_the_text()
+        public void Insert_image_places_the_chosen_picture_at_the_caret_also_at_the_end_of_the_text()
         {
             using (App app = Start("Hello", 2))
-            using (ModalCloser closer = new ModalCloser())
             {
-                app.Click(2023u);
-                app.Tx.Select(app.Tx.TextLength, 0);
-                app.Click(2023u);
-                Assert.Equal(2, app.Tx.Images.Count);
+                using (new ModalCloser())
+                    app.Click(2023u);
+                using (ModalCloser closer = ModalCloser.FileName(App.Png(true)))
+                {
+                    app.Click(2023u);
+                    Assert.Equal("Error loading image", closer.Seen.Last());
+                }
+                Assert.Equal(0, app.Tx.Images.Count);
+                using (ModalCloser closer = ModalCloser.FileName(App.Png()))
+                {
+                    app.Click(2023u);
+                    app.Tx.Select(app.Tx.TextLength, 0);
+                    app.Click(2023u);
+                    Assert.Equal(2, closer.Seen.Count);
+                }
                 Assert.Equal("He\u25A3llo\u25A3", app.Tx.Text);
-                Assert.Empty(closer.Seen);
+                Assert.All(app.Tx.Images, i => Assert.Equal(new Size(600, 450), i.Size));
+                Point p = app.Tx.GetPositionFromCharIndex(2);
+                Assert.All(app.Seen(new Rectangle(p.X + 10, p.Y + 10, 20, 10)), c => Assert.Equal(Color.Red.ToArgb(), c));
             }
         }
 
@@ -191,17 +205,28 @@ namespace EvviRen.Tests
         [Fact]
         public void Marker_toggles_show_or_hide_bookmark_markers_and_text_frame_lines()
         {
-            using (App app = Start("x", 0))
+            using (App app = Start("x", 1))
             {
+                using (new ModalCloser())
+                    app.Click(2038u);
+                app.Tx.Select(0, 0);
+                using (Fill("_txtValue", "Intro"))
+                    app.Click(2028u);
+                Rectangle view = new Rectangle(0, 0, 200, 200);
+                int[] both = app.Seen(view);
                 // Both are shown at the start.
                 app.Click(2030u);
                 Assert.False(app.Tx.DocumentTargetMarkers);
+                int[] lines = app.Seen(view);
                 app.Click(2039u);
                 Assert.False(app.Tx.TextFrameMarkerLines);
+                Assert.NotEqual(lines, app.Seen(view));
+                Assert.NotEqual(both, lines);
                 app.Click(2030u);
                 app.Click(2039u);
                 Assert.True(app.Tx.DocumentTargetMarkers);
                 Assert.True(app.Tx.TextFrameMarkerLines);
+                Assert.Equal(both, app.Seen(view));
             }
         }
 

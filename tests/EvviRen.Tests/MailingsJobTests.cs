@@ -228,10 +228,14 @@ namespace EvviRen.Tests
                 Assert.Equal(new[] { "MERGEFIELD", "IF", "INCLUDETEXT", "DATE" }, app.Tx.ApplicationFields.Cast<ApplicationField>().Select(f => f.TypeName));
                 app.Click(8009u);
                 Assert.Equal("{MERGEFIELD Name }{IF  =    }{INCLUDETEXT a.txt }{DATE \\@ d }", app.Tx.Text);
+                var view = new System.Drawing.Rectangle(0, 0, 200, 15);
+                int[] shaded = app.Seen(view);
                 app.Click(8004u);
                 Assert.All(app.Tx.ApplicationFields.Cast<ApplicationField>(), f => Assert.False(f.ShowActivated));
+                Assert.NotEqual(shaded, app.Seen(view));
                 app.Click(8004u);
                 Assert.All(app.Tx.ApplicationFields.Cast<ApplicationField>(), f => Assert.True(f.ShowActivated));
+                Assert.Equal(shaded, app.Seen(view));
             }
         }
 

@@ -69,7 +69,8 @@ namespace EvviRen.Tests
             var app = new App();
             app.Tx.Text = "Some text";
             app.Tx.Select(4, 0);
-            app.Click(2023u);
+            using (ModalCloser.FileName(App.Png()))
+                app.Click(2023u);
             image = app.Tx.Images.Single();
             ClickAt(app, 5);
             return app;
@@ -213,11 +214,15 @@ namespace EvviRen.Tests
         {
             using (var app = TableApp())
             {
+                var view = new System.Drawing.Rectangle(0, 0, 200, 60);
+                int[] lines = app.Seen(view);
                 Assert.True(Checked(app, 6011u));
                 app.Click(6011u);
                 Assert.False(app.Tx.Tables.GridLines);
+                Assert.NotEqual(lines, app.Seen(view));
                 app.Click(6011u);
                 Assert.True(app.Tx.Tables.GridLines);
+                Assert.Equal(lines, app.Seen(view));
             }
         }
 
@@ -424,10 +429,15 @@ namespace EvviRen.Tests
                 FrameBase frame = app.Tx.TextFrames.Single();
                 ClickAt(app, app.Tx.Text.LastIndexOf('\u25A3') + 1);
                 Func<FrameBase, int> z = f => (int)typeof(FrameBase).GetField("ZIndex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                // The text frame's box, drawn from its marker at 0, covers the image at 5 unless the image is in front.
+                var p = app.Tx.GetPositionFromCharIndex(5);
+                var spot = new System.Drawing.Rectangle(p.X + 10, p.Y + 10, 1, 1);
                 app.Click(9006u);
                 Assert.True(z(image) > z(frame));
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), app.Seen(spot)[0]);
                 app.Click(9003u);
                 Assert.True(z(image) < z(frame));
+                Assert.Equal(app.Tx.BackColor.ToArgb(), app.Seen(spot)[0]);
                 int back = z(image);
                 app.Click(9005u);
                 Assert.Equal(back + 1, z(image));
