@@ -240,10 +240,14 @@ namespace EvviRen.Tests
                 Assert.Equal("{MERGEFIELD Name }{IF Amount > 100  VIP  regular }{INCLUDETEXT " + inc + " }{DATE \\@ d }", app.Tx.Text);
                 app.Click(8010u);
                 Assert.Equal("«Name» today", app.Tx.Text);
+                var view = new System.Drawing.Rectangle(0, 0, 200, 15);
+                int[] shaded = app.Seen(view);
                 app.Click(8004u);
                 Assert.All(app.Tx.ApplicationFields.Cast<ApplicationField>(), f => Assert.False(f.ShowActivated));
+                Assert.NotEqual(shaded, app.Seen(view));
                 app.Click(8004u);
                 Assert.All(app.Tx.ApplicationFields.Cast<ApplicationField>(), f => Assert.True(f.ShowActivated));
+                Assert.Equal(shaded, app.Seen(view));
             }
         }
 
