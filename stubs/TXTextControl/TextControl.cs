@@ -365,11 +365,11 @@ namespace TXTextControl
                 end = _text.Length;
         }
 
-        // The paragraph indexes the selection touches.
+        // The paragraph indexes the selection touches (Mono's SelectionLength counts one more per line break).
         internal IEnumerable<int> SelectedParas()
         {
             int first = ParaIndex(SelectionStart);
-            int last = ParaIndex(SelectionStart + SelectionLength);
+            int last = ParaIndex(SelectionStart + SelectedText.Length);
             return Enumerable.Range(first, last - first + 1);
         }
 

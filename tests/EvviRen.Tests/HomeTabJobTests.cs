@@ -140,8 +140,8 @@ namespace EvviRen.Tests
         {
             using (var app = new App())
             {
-                app.Tx.Text = "one\ntwo";
-                app.Tx.Select(0, 5);
+                app.Tx.Text = "one\ntwo\nthree";
+                app.Tx.Select(0, 7);
                 app.Click(1009u);
                 Assert.True(app.Tx.InputFormat.BulletedList);
                 Assert.True(On(app, 1009u));
@@ -159,6 +159,8 @@ namespace EvviRen.Tests
                 app.Click("cmd1011_2");
                 Assert.Equal(NumberFormat.LOWERLETTER, app.Tx.InputFormat.StructuredListFormat);
                 Assert.True(On(app, "cmd1011_2"));
+                app.Tx.Select(8, 0);
+                Assert.False(app.Tx.InputFormat.StructuredList);
             }
         }
 
