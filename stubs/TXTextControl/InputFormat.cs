@@ -102,7 +102,7 @@ namespace TXTextControl
         [Category("Font")]
         public Color? TextColor
         {
-            get { return _tc.SelectionColor.IsEmpty ? _tc.ForeColor : _tc.SelectionColor; }
+            get { return ColorOr(() => _tc.SelectionColor, _tc.ForeColor); }
             set
             {
                 if (value == null)
@@ -115,7 +115,7 @@ namespace TXTextControl
         [Category("Font")]
         public Color? TextBackColor
         {
-            get { return _tc.SelectionBackColor.IsEmpty ? _tc.BackColor : _tc.SelectionBackColor; }
+            get { return ColorOr(() => _tc.SelectionBackColor, _tc.BackColor); }
             set
             {
                 if (value == null)
@@ -277,6 +277,20 @@ namespace TXTextControl
             for (int i = 0; i < now.Length; i++)
                 if (!Equals(last[i], now[i]))
                     (Handlers[i].GetValue(this) as EventHandler)?.Invoke(this, EventArgs.Empty);
+        }
+
+        // Mono's RichTextBox fails to give the selection's colours on an empty last paragraph.
+        private static Color ColorOr(Func<Color> selection, Color other)
+        {
+            try
+            {
+                Color c = selection();
+                return c.IsEmpty ? other : c;
+            }
+            catch (NullReferenceException)
+            {
+                return other;
+            }
         }
 
         private void Changed()

@@ -411,7 +411,7 @@ namespace EvviRen.Tests
         {
             using (var app = new App())
             {
-                app.Tx.Text = "plain\nfancy";
+                app.Tx.Text = "plain\nfancy\n";
                 app.Tx.Select(6, 5);
                 app.Tx.SelectionFont = new Font("DejaVu Serif", 14, FontStyle.Bold | FontStyle.Italic);
                 app.Tx.InputFormat.Centered = true;
@@ -431,6 +431,8 @@ namespace EvviRen.Tests
                 Assert.NotEqual("DejaVu Serif", ((Control)app.Widget("cmd1052_family")).Text);
                 app.Tx.Select(2, 7);
                 Assert.False(new uint[] { 1036, 1037, 1038, 1039, 1040, 1041 }.Any(i => On(app, i)));
+                app.Tx.Select(12, 0);
+                Assert.True(On(app, 1031u));
             }
         }
     }
