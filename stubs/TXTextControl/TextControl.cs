@@ -244,11 +244,22 @@ namespace TXTextControl
 
         internal string DocText => _text;
 
-        // Mono's RichTextBox can fail to give the selection's font right after an edit.
+        // Mono's RichTextBox can fail to give the selection's font right after an edit, and gives the previous
+        // paragraph's font at a paragraph's first position: there the font of the character after it is read.
         internal Font SelectionFontOrDefault
         {
             get
             {
+                int c = SelectionStart;
+                if (SelectionLength == 0 && c > 0 && c < _text.Length && _text[c - 1] == '\n')
+                {
+                    _busy++;
+                    Select(c, 1);
+                    Font f = SelectionFontOrDefault;
+                    Select(c, 0);
+                    _busy--;
+                    return f;
+                }
                 try
                 {
                     return SelectionFont ?? Font;

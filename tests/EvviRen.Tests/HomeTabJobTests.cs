@@ -425,6 +425,8 @@ namespace EvviRen.Tests
                 Assert.True(On(app, "cmd1052_bold") && On(app, "cmd1052_italic"));
                 Assert.True(On(app, 1032u) && On(app, 1038u) && On(app, 1046u) && On(app, 1010u) && On(app, "cmd1010_1"));
                 Assert.False(On(app, 1031u) || On(app, 1036u));
+                app.Tx.Select(6, 0);
+                Assert.Equal("14", ((Control)app.Widget("cmd1052_size")).Text);
                 app.Tx.Select(2, 0);
                 Assert.False(On(app, "cmd1052_bold") || On(app, 1032u) || On(app, 1038u) || On(app, 1046u) || On(app, 1010u) || On(app, "cmd1010_1"));
                 Assert.True(On(app, 1031u) && On(app, 1036u));
