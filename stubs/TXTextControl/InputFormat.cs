@@ -225,7 +225,7 @@ namespace TXTextControl
             }
         }
 
-        internal Font CurrentFont => _tc.SelectionFontOrDefault;
+        internal Font CurrentFont => _tc.PendingFont ?? _tc.SelectionFontOrDefault;
 
         internal ParaInfo Para => _tc.Paras[Math.Min(_tc.ParaIndex(_tc.SelectionStart), _tc.Paras.Count - 1)];
 
@@ -306,7 +306,7 @@ namespace TXTextControl
         {
             if (_tc.SelectionLength == 0)
             {
-                _tc.SelectionFont = change(CurrentFont);
+                _tc.PendingFont = change(CurrentFont);
                 Refresh();
                 return;
             }

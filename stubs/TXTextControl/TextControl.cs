@@ -47,6 +47,8 @@ namespace TXTextControl
         private string _text = "";
         private int _busy;
         private FrameBase _lastFrame;
+        private Font _pendingFont;
+        private int _pendingAt;
         private StatusBar _statusBar;
         internal HeaderFooter ActiveHeaderFooter;
 
@@ -271,6 +273,18 @@ namespace TXTextControl
             }
         }
 
+        // A font chosen with no selection, which Mono's RichTextBox forgets once the caret is placed again: it
+        // is set again just before the next character typed at that caret; moving the caret drops it.
+        internal Font PendingFont
+        {
+            get { return SelectionStart == _pendingAt && SelectionLength == 0 ? _pendingFont : null; }
+            set
+            {
+                _pendingFont = value;
+                _pendingAt = SelectionStart;
+            }
+        }
+
         internal List<T> Of<T>() => _anchors.OfType<T>().OrderBy(a => (a as TextAnchor).Pos).ToList();
 
         internal void AddAnchor(TextAnchor anchor)
@@ -416,6 +430,8 @@ namespace TXTextControl
         {
             int c = SelectionStart;
             _anchors.RemoveAll(a => a is ScriptRun && a.Len == 0 && a.Pos != c);
+            if (c != _pendingAt)
+                _pendingFont = null;
             InputFormat.Refresh();
             UpdateStatusBar();
             InputPositionChanged?.Invoke(this, EventArgs.Empty);
@@ -466,6 +482,8 @@ namespace TXTextControl
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
             base.OnKeyPress(e);
+            if (PendingFont != null && !e.Handled && !char.IsControl(e.KeyChar))
+                SelectionFont = PendingFont;
         }
 
         // Brings the anchors and paragraph settings in line with the text. A known edit (p, rem, ins) is

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TXTextControl;
 using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
@@ -30,6 +31,15 @@ namespace EvviRen.Tests
         private static void Pick(App app, string button, string color)
         {
             ((ToolStripMenuItem)((Control)app.Widget("cmd1052_" + button)).ContextMenuStrip.Items[color]).PerformClick();
+            App.Pump();
+        }
+
+        // Types as the keyboard does: a WM_CHAR message per character.
+        private static void Type(App app, string text)
+        {
+            foreach (char c in text)
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
             App.Pump();
         }
 
@@ -114,6 +124,15 @@ namespace EvviRen.Tests
                 app.Tx.Select(0, 3);
                 Assert.False(app.Tx.SelectionFont.Bold);
                 Assert.False(app.Tx.InputFormat.Subscript);
+                app.Tx.Select(2, 0);
+                app.Click("cmd1052_bold");
+                app.Tx.Select(2, 0); // back into the text at the same place
+                Type(app, "XY");
+                Assert.StartsWith("onXYe ", app.Tx.Text);
+                app.Tx.Select(2, 2);
+                Assert.True(app.Tx.SelectionFont.Bold);
+                app.Tx.Select(4, 1);
+                Assert.False(app.Tx.SelectionFont.Bold);
             }
         }
 
