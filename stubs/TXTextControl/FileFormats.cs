@@ -126,8 +126,9 @@ namespace TXTextControl
             Sync(start, length, TextLength - before + length);
         }
 
-        // The RTF of a range. Mono's RichTextBox writes no paragraph alignment and closes with an extra
-        // paragraph mark, so there the alignments are added and the last mark is dropped.
+        // The RTF of a range. Mono's RichTextBox writes no paragraph alignment, writes a character above U+00FF
+        // as \' with its whole code and closes with an extra paragraph mark, so there the alignments are added
+        // wherever they change, such characters are written as \uN? and the last mark is dropped.
         internal string RtfOf(int s, int e)
         {
             string rtf = s == 0 && e == TextLength ? Rtf : SelectedRtf;
@@ -141,17 +142,20 @@ namespace TXTextControl
             body = body < 0 ? 0 : rtf.IndexOf('}', body) + 1;
             if (body > 0 && end > body)
                 rtf = rtf.Substring(0, body) + BareBreak.Replace(rtf.Substring(body, end - body), "\n\\par\n").Replace("\f", "\\page ") + rtf.Substring(end);
+            foreach (char c in _text.Where(c => c > '\u00FF').Distinct().OrderByDescending(c => c))
+                rtf = rtf.Replace("\\'" + ((int)c).ToString("X"), "\\u" + (short)c + "?");
             int first = ParaIndex(s);
             List<Match> marks = Regex.Matches(rtf, @"\\par(?![a-z])").Cast<Match>().ToList();
+            HorizontalAlignment[] aligns = Enumerable.Range(first, marks.Count + 1)
+                .Select(k => k < Paras.Count ? ParaAlignment(ParaStart(k)) : HorizontalAlignment.Left).ToArray();
             for (int i = marks.Count - 1; i >= -1; i--)
             {
-                int k = first + i + 1;
-                HorizontalAlignment a = k < Paras.Count ? ParaAlignment(ParaStart(k)) : HorizontalAlignment.Left;
-                if (a == HorizontalAlignment.Center || a == HorizontalAlignment.Right)
+                HorizontalAlignment a = aligns[i + 1];
+                if (a != (i >= 0 ? aligns[i] : HorizontalAlignment.Left))
                 {
                     int at = i >= 0 ? marks[i].Index + 4 : rtf.IndexOf("\\pard", StringComparison.Ordinal) + 5;
                     if (at >= 5)
-                        rtf = rtf.Insert(at, (i >= 0 ? "\\pard" : "") + (a == HorizontalAlignment.Center ? "\\qc " : "\\qr "));
+                        rtf = rtf.Insert(at, (i >= 0 ? "\\pard" : "") + new[] { "\\ql ", "\\qc ", "\\qr ", "\\qj " }[(int)a]);
                 }
             }
             return rtf;

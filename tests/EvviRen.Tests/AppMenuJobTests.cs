@@ -139,7 +139,9 @@ namespace EvviRen.Tests
             string path = Temp(ext);
             using (var app = new App())
             {
-                Type(app, "Round trip");
+                Type(app, "Round trip \u20AC\u03C0\nleft");
+                app.Tx.Select(0, 0);
+                app.Click(1033u);
                 using (Answer(path))
                     app.Click(button);
                 Assert.False(app.Dirty);
@@ -148,8 +150,10 @@ namespace EvviRen.Tests
                 Assert.Equal("", app.Tx.Text);
                 using (Answer(path))
                     app.Click(5002u);
-                Assert.Equal("Round trip", app.Tx.Text.TrimEnd());
+                Assert.Equal("Round trip \u20AC\u03C0\nleft", app.Tx.Text.TrimEnd());
                 Assert.Equal(path, FileName(app));
+                app.Tx.Select(app.Tx.Text.IndexOf("left"), 0);
+                Assert.False(app.Tx.InputFormat.RightAligned);
                 app.Tx.Select(0, 0);
                 Type(app, "Saved: ");
                 using (var c = Answer())
@@ -161,7 +165,7 @@ namespace EvviRen.Tests
                 app.Click(5001u);
                 using (Answer(path))
                     app.Click(5002u);
-                Assert.Equal("Saved: Round trip", app.Tx.Text.TrimEnd());
+                Assert.Equal("Saved: Round trip \u20AC\u03C0\nleft", app.Tx.Text.TrimEnd());
             }
         }
 
@@ -200,9 +204,11 @@ namespace EvviRen.Tests
             using (var app = new App())
             {
                 Type(app, "Main part");
+                app.Click(1034u);
                 using (Answer(path))
                     app.Click(5004u);
                 Assert.StartsWith("{\\rtf", File.ReadAllText(path));
+                Assert.Contains("\\qj", File.ReadAllText(path));
             }
         }
 
