@@ -213,7 +213,7 @@ namespace TXTextControl
         }
 
         // The bold, italic and underline flags of each character of a range.
-        private FontStyle[] CharStyles(int s, int e)
+        internal FontStyle[] CharStyles(int s, int e)
         {
             FontStyle[] styles = new FontStyle[e - s];
             int start = SelectionStart, length = SelectionLength;

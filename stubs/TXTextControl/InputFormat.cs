@@ -424,12 +424,26 @@ namespace TXTextControl
 
         public void DecreaseIndent() => Tc.ChangeIndent(-360);
 
-        // Inserts a file at the selection.
+        // Inserts a file at the selection: its text, then its bold, italic and underline runs (Mono's RichTextBox
+        // scrambles the RTF of several paragraphs inserted inside a paragraph).
         public void Load(string fileName, StreamType type)
         {
             TextControl scratch = new TextControl();
             scratch.Load(fileName, type);
-            Tc.InsertRtf(scratch.Rtf);
+            FontStyle[] styles = scratch.CharStyles(0, scratch.TextLength);
+            int at = Tc.SelectionStart;
+            Text = scratch.Text;
+            Tc.Batch(() =>
+            {
+                for (int i = 0, j; i < styles.Length; i = j)
+                {
+                    for (j = i + 1; j < styles.Length && styles[j] == styles[i]; j++)
+                    {
+                    }
+                    Tc.Select(at + i, j - i);
+                    Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, styles[i]);
+                }
+            });
         }
 
         // Replaces the selection with the data.

@@ -302,14 +302,18 @@ namespace EvviRen.Tests
         [Fact]
         public void Insert_file_puts_the_chosen_file_in_at_the_caret()
         {
-            string path = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(path, "inserted ");
-            using (App app = Start("one two", 4))
+            string path = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N") + ".rtf");
+            File.WriteAllText(path, "{\\rtf1 A1\\par \\b B2\\b0}");
+            using (App app = Start("One.\nTwo.", 2))
             using (ModalCloser.FileName(path))
             {
                 app.Click(2040u);
-                Assert.Equal("one inserted two", app.Tx.Text);
+                Assert.Equal("OnA1\nB2e.\nTwo.", app.Tx.Text);
                 Assert.True(app.Dirty);
+                app.Tx.Select(5, 2);
+                Assert.True(app.Tx.SelectionFont.Bold);
+                app.Tx.Select(7, 1);
+                Assert.False(app.Tx.SelectionFont.Bold);
             }
             File.Delete(path);
         }
