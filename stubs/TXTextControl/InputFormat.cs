@@ -102,7 +102,7 @@ namespace TXTextControl
         [Category("Font")]
         public Color? TextColor
         {
-            get { return _tc.SelectionColor.IsEmpty ? _tc.ForeColor : _tc.SelectionColor; }
+            get { return ColorOr(() => _tc.SelectionColor, _tc.ForeColor); }
             set
             {
                 if (value == null)
@@ -115,7 +115,7 @@ namespace TXTextControl
         [Category("Font")]
         public Color? TextBackColor
         {
-            get { return _tc.SelectionBackColor.IsEmpty ? _tc.BackColor : _tc.SelectionBackColor; }
+            get { return ColorOr(() => _tc.SelectionBackColor, _tc.BackColor); }
             set
             {
                 if (value == null)
@@ -225,7 +225,7 @@ namespace TXTextControl
             }
         }
 
-        internal Font CurrentFont => _tc.SelectionFontOrDefault;
+        internal Font CurrentFont => _tc.PendingFont ?? _tc.SelectionFontOrDefault;
 
         internal ParaInfo Para => _tc.Paras[Math.Min(_tc.ParaIndex(_tc.SelectionStart), _tc.Paras.Count - 1)];
 
@@ -279,6 +279,20 @@ namespace TXTextControl
                     (Handlers[i].GetValue(this) as EventHandler)?.Invoke(this, EventArgs.Empty);
         }
 
+        // Mono's RichTextBox fails to give the selection's colours on an empty last paragraph.
+        private static Color ColorOr(Func<Color> selection, Color other)
+        {
+            try
+            {
+                Color c = selection();
+                return c.IsEmpty ? other : c;
+            }
+            catch (NullReferenceException)
+            {
+                return other;
+            }
+        }
+
         private void Changed()
         {
             if (_tc.SelectionLength > 0)
@@ -292,7 +306,7 @@ namespace TXTextControl
         {
             if (_tc.SelectionLength == 0)
             {
-                _tc.SelectionFont = change(CurrentFont);
+                _tc.PendingFont = change(CurrentFont);
                 Refresh();
                 return;
             }
@@ -410,12 +424,26 @@ namespace TXTextControl
 
         public void DecreaseIndent() => Tc.ChangeIndent(-360);
 
-        // Inserts a file at the selection.
+        // Inserts a file at the selection: its text, then its bold, italic and underline runs (Mono's RichTextBox
+        // scrambles the RTF of several paragraphs inserted inside a paragraph).
         public void Load(string fileName, StreamType type)
         {
             TextControl scratch = new TextControl();
             scratch.Load(fileName, type);
-            Tc.InsertRtf(scratch.Rtf);
+            FontStyle[] styles = scratch.CharStyles(0, scratch.TextLength);
+            int at = Tc.SelectionStart;
+            Text = scratch.Text;
+            Tc.Batch(() =>
+            {
+                for (int i = 0, j; i < styles.Length; i = j)
+                {
+                    for (j = i + 1; j < styles.Length && styles[j] == styles[i]; j++)
+                    {
+                    }
+                    Tc.Select(at + i, j - i);
+                    Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, styles[i]);
+                }
+            });
         }
 
         // Replaces the selection with the data.

@@ -59,6 +59,8 @@ namespace TXTextControl
         private string _text = "";
         private int _busy;
         private FrameBase _lastFrame;
+        private Font _pendingFont;
+        private int _pendingAt;
         private StatusBar _statusBar;
         internal HeaderFooter ActiveHeaderFooter;
         private readonly Stack<UndoState> _undo = new Stack<UndoState>(), _redo = new Stack<UndoState>();
@@ -276,11 +278,22 @@ namespace TXTextControl
 
         internal string DocText => _text;
 
-        // Mono's RichTextBox can fail to give the selection's font right after an edit.
+        // Mono's RichTextBox can fail to give the selection's font right after an edit, and gives the previous
+        // paragraph's font at a paragraph's first position: there the font of the character after it is read.
         internal Font SelectionFontOrDefault
         {
             get
             {
+                int c = SelectionStart;
+                if (SelectionLength == 0 && c > 0 && c < _text.Length && _text[c - 1] == '\n')
+                {
+                    _busy++;
+                    Select(c, 1);
+                    Font f = SelectionFontOrDefault;
+                    Select(c, 0);
+                    _busy--;
+                    return f;
+                }
                 try
                 {
                     return SelectionFont ?? Font;
@@ -289,6 +302,18 @@ namespace TXTextControl
                 {
                     return Font;
                 }
+            }
+        }
+
+        // A font chosen with no selection, which Mono's RichTextBox forgets once the caret is placed again: it
+        // is set again just before the next character typed at that caret; moving the caret drops it.
+        internal Font PendingFont
+        {
+            get { return SelectionStart == _pendingAt && SelectionLength == 0 ? _pendingFont : null; }
+            set
+            {
+                _pendingFont = value;
+                _pendingAt = SelectionStart;
             }
         }
 
@@ -399,11 +424,11 @@ namespace TXTextControl
                 end = _text.Length;
         }
 
-        // The paragraph indexes the selection touches.
+        // The paragraph indexes the selection touches (Mono's SelectionLength counts one more per line break).
         internal IEnumerable<int> SelectedParas()
         {
             int first = ParaIndex(SelectionStart);
-            int last = ParaIndex(SelectionStart + SelectionLength);
+            int last = ParaIndex(SelectionStart + SelectedText.Length);
             return Enumerable.Range(first, last - first + 1);
         }
 
@@ -439,6 +464,8 @@ namespace TXTextControl
         {
             int c = SelectionStart;
             _anchors.RemoveAll(a => a is ScriptRun && a.Len == 0 && a.Pos != c);
+            if (c != _pendingAt)
+                _pendingFont = null;
             InputFormat.Refresh();
             UpdateStatusBar();
             InputPositionChanged?.Invoke(this, EventArgs.Empty);
@@ -499,6 +526,8 @@ namespace TXTextControl
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
             base.OnKeyPress(e);
+            if (PendingFont != null && !e.Handled && !char.IsControl(e.KeyChar))
+                SelectionFont = PendingFont;
         }
 
         // Ctrl+Z undoes through the history kept here, not Mono's; on Ctrl+A the selection that the KeyDown

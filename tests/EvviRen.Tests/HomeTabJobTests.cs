@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TXTextControl;
 using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
@@ -30,6 +31,15 @@ namespace EvviRen.Tests
         private static void Pick(App app, string button, string color)
         {
             ((ToolStripMenuItem)((Control)app.Widget("cmd1052_" + button)).ContextMenuStrip.Items[color]).PerformClick();
+            App.Pump();
+        }
+
+        // Types as the keyboard does: a WM_CHAR message per character.
+        private static void Type(App app, string text)
+        {
+            foreach (char c in text)
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
             App.Pump();
         }
 
@@ -124,6 +134,15 @@ namespace EvviRen.Tests
                 app.Tx.Select(0, 3);
                 Assert.False(app.Tx.SelectionFont.Bold);
                 Assert.False(app.Tx.InputFormat.Subscript);
+                app.Tx.Select(2, 0);
+                app.Click("cmd1052_bold");
+                app.Tx.Select(2, 0); // back into the text at the same place
+                Type(app, "XY");
+                Assert.StartsWith("onXYe ", app.Tx.Text);
+                app.Tx.Select(2, 2);
+                Assert.True(app.Tx.SelectionFont.Bold);
+                app.Tx.Select(4, 1);
+                Assert.False(app.Tx.SelectionFont.Bold);
             }
         }
 
@@ -150,8 +169,8 @@ namespace EvviRen.Tests
         {
             using (var app = new App())
             {
-                app.Tx.Text = "one\ntwo";
-                app.Tx.Select(0, 5);
+                app.Tx.Text = "one\ntwo\nthree";
+                app.Tx.Select(0, 7);
                 app.Click(1009u);
                 Assert.True(app.Tx.InputFormat.BulletedList);
                 Assert.True(On(app, 1009u));
@@ -169,6 +188,8 @@ namespace EvviRen.Tests
                 app.Click("cmd1011_2");
                 Assert.Equal(NumberFormat.LOWERLETTER, app.Tx.InputFormat.StructuredListFormat);
                 Assert.True(On(app, "cmd1011_2"));
+                app.Tx.Select(8, 0);
+                Assert.False(app.Tx.InputFormat.StructuredList);
             }
         }
 
@@ -424,7 +445,7 @@ namespace EvviRen.Tests
         {
             using (var app = new App())
             {
-                app.Tx.Text = "plain\nfancy";
+                app.Tx.Text = "plain\nfancy\n";
                 app.Tx.Select(6, 5);
                 app.Tx.SelectionFont = new Font("DejaVu Serif", 14, FontStyle.Bold | FontStyle.Italic);
                 app.Tx.InputFormat.Centered = true;
@@ -438,12 +459,16 @@ namespace EvviRen.Tests
                 Assert.True(On(app, "cmd1052_bold") && On(app, "cmd1052_italic"));
                 Assert.True(On(app, 1032u) && On(app, 1038u) && On(app, 1046u) && On(app, 1010u) && On(app, "cmd1010_1"));
                 Assert.False(On(app, 1031u) || On(app, 1036u));
+                app.Tx.Select(6, 0);
+                Assert.Equal("14", ((Control)app.Widget("cmd1052_size")).Text);
                 app.Tx.Select(2, 0);
                 Assert.False(On(app, "cmd1052_bold") || On(app, 1032u) || On(app, 1038u) || On(app, 1046u) || On(app, 1010u) || On(app, "cmd1010_1"));
                 Assert.True(On(app, 1031u) && On(app, 1036u));
                 Assert.NotEqual("DejaVu Serif", ((Control)app.Widget("cmd1052_family")).Text);
                 app.Tx.Select(2, 7);
                 Assert.False(new uint[] { 1036, 1037, 1038, 1039, 1040, 1041 }.Any(i => On(app, i)));
+                app.Tx.Select(12, 0);
+                Assert.True(On(app, 1031u));
             }
         }
     }
