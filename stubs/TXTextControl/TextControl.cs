@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TXTextControl.DataVisualization;
 
@@ -583,25 +582,13 @@ namespace TXTextControl
             _busy++;
             _state = new UndoState
             {
-                Rtf = Unicode(RtfOf(0, TextLength), Text), Start = start, Length = length,
+                Rtf = RtfOf(0, TextLength), Start = start, Length = length,
                 Paras = Paras.Select(p => p.Clone()).ToList(), Anchors = _anchors.Select(a => a.Clone()).ToList()
             };
             Select(TextLength, 0);
             Select(top, 0);
             Select(start, length);
             _busy--;
-        }
-
-        // Mono's RTF writer puts a non-ASCII character as \' and all the digits of its hex code, which its reader
-        // takes as one byte and then text: those escapes are written again as \u, in the order of the text.
-        private static string Unicode(string rtf, string text)
-        {
-            Queue<char> chars = new Queue<char>(text.Where(c => c > 0x7F));
-            return Regex.Replace(rtf, @"(?<!\\)\\'[0-9A-F]+", m =>
-            {
-                string hex = chars.Count > 0 ? ((int)chars.Peek()).ToString("X") : "-";
-                return m.Value.StartsWith("\\'" + hex) ? "\\u" + (int)chars.Dequeue() + "?" + m.Value.Substring(2 + hex.Length) : m.Value;
-            });
         }
 
         private void Restore(Stack<UndoState> from, Stack<UndoState> to)
