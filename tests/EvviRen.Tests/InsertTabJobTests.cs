@@ -341,7 +341,10 @@ namespace EvviRen.Tests
                 Assert.False(Enabled(app, 2033u));
                 Assert.False(Enabled(app, 2036u));
 
+                // The user clicks the ribbon's Header button, then Edit Header: the keyboard goes to the header.
+                ((Control)app.Widget("cmd2031")).Focus();
                 app.Click(2032u);
+                Assert.True(app.Tx.Focused);
                 Assert.Same(parts.GetItem(HeaderFooterType.Header), app.Tx.TextParts.GetItem());
                 Type(app, "Hi\rxy\b\x7F");
                 app.Click(2035u);
