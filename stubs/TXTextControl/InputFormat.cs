@@ -102,12 +102,14 @@ namespace TXTextControl
         [Category("Font")]
         public Color? TextColor
         {
-            get { return ColorOr(() => _tc.SelectionColor, _tc.ForeColor); }
+            get { return _tc.PendingColor ?? ColorOr(() => _tc.SelectionColor, _tc.ForeColor); }
             set
             {
                 if (value == null)
                     return;
                 _tc.SelectionColor = value.Value;
+                if (_tc.SelectionLength == 0)
+                    _tc.PendingColor = value.Value;
                 Changed();
             }
         }

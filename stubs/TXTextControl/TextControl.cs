@@ -59,6 +59,7 @@ namespace TXTextControl
         private int _busy;
         private FrameBase _lastFrame;
         private Font _pendingFont;
+        private Color? _pendingColor;
         private int _pendingAt;
         private StatusBar _statusBar;
         internal HeaderFooter ActiveHeaderFooter;
@@ -304,14 +305,24 @@ namespace TXTextControl
             }
         }
 
-        // A font chosen with no selection, which Mono's RichTextBox forgets once the caret is placed again: it
-        // is set again just before the next character typed at that caret; moving the caret drops it.
+        // A font or text colour chosen with no selection, which Mono's RichTextBox forgets once the caret is placed
+        // again: it is set again just before the next character typed at that caret; moving the caret drops it.
         internal Font PendingFont
         {
             get { return SelectionStart == _pendingAt && SelectionLength == 0 ? _pendingFont : null; }
             set
             {
                 _pendingFont = value;
+                _pendingAt = SelectionStart;
+            }
+        }
+
+        internal Color? PendingColor
+        {
+            get { return SelectionStart == _pendingAt && SelectionLength == 0 ? _pendingColor : null; }
+            set
+            {
+                _pendingColor = value;
                 _pendingAt = SelectionStart;
             }
         }
@@ -466,7 +477,10 @@ namespace TXTextControl
             int c = SelectionStart;
             _anchors.RemoveAll(a => a is ScriptRun && a.Len == 0 && a.Pos != c);
             if (c != _pendingAt)
+            {
                 _pendingFont = null;
+                _pendingColor = null;
+            }
             InputFormat.Refresh();
             UpdateStatusBar();
             InputPositionChanged?.Invoke(this, EventArgs.Empty);
@@ -527,6 +541,8 @@ namespace TXTextControl
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
             base.OnKeyPress(e);
+            if (PendingColor != null && !e.Handled && !char.IsControl(e.KeyChar))
+                SelectionColor = PendingColor.Value;
             if (PendingFont != null && !e.Handled && !char.IsControl(e.KeyChar))
                 SelectionFont = PendingFont;
         }

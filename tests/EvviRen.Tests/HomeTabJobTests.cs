@@ -138,11 +138,17 @@ namespace EvviRen.Tests
                 app.Click("cmd1052_bold");
                 app.Tx.Select(2, 0); // back into the text at the same place
                 Type(app, "XY");
-                Assert.StartsWith("onXYe ", app.Tx.Text);
-                app.Tx.Select(2, 2);
+                app.Tx.Select(1, 0);
+                Pick(app, "forecolor", "Red");
+                app.Tx.Select(1, 0);
+                Type(app, "Z");
+                Assert.StartsWith("oZnXYe ", app.Tx.Text);
+                app.Tx.Select(3, 2);
                 Assert.True(app.Tx.SelectionFont.Bold);
-                app.Tx.Select(4, 1);
+                app.Tx.Select(5, 1);
                 Assert.False(app.Tx.SelectionFont.Bold);
+                app.Tx.Select(1, 1);
+                Assert.Equal(Color.Red.ToArgb(), app.Tx.SelectionColor.ToArgb());
             }
         }
 
