@@ -111,9 +111,6 @@ namespace EvviRen
 		private void MnuItem_contextMenu_Text_delete_field_Click(object sender, EventArgs e)
 		{
 			ApplicationField field = _textControl.ApplicationFields.GetItem();
-			if (field == null)
-				return;
-
 			_textControl.ApplicationFields.Remove(field);
 			_fileHandler.DocumentDirty = true;
 		}
@@ -125,8 +122,6 @@ namespace EvviRen
 		private void MnuItem_contextMenu_Text_field_properties_Click(object sender, EventArgs e)
 		{
 			ApplicationField field = _textControl.ApplicationFields.GetItem();
-			if (field == null)
-				return;
 
 			Fields.DialogResult result;
 			switch (field.TypeName)
