@@ -94,17 +94,12 @@ namespace TXTextControl
         }
     }
 
-    public class HypertextLink : TextAnchor
+    // A link: its text is a range of the document, shown blue and underlined.
+    public abstract class LinkBase : TextAnchor
     {
         private string _text;
 
-        public HypertextLink(string text, string target)
-        {
-            _text = text ?? "";
-            Target = target;
-        }
-
-        public string Target { get; set; }
+        internal LinkBase(string text) => _text = text ?? "";
 
         public string Text
         {
@@ -130,28 +125,18 @@ namespace TXTextControl
         }
     }
 
-    public class DocumentLink : TextAnchor
+    public class HypertextLink : LinkBase
     {
-        private string _text;
+        public HypertextLink(string text, string target) : base(text) => Target = target;
 
-        public DocumentLink(string text, DocumentTarget target)
-        {
-            _text = text ?? "";
-            DocumentTarget = target;
-        }
+        public string Target { get; set; }
+    }
+
+    public class DocumentLink : LinkBase
+    {
+        public DocumentLink(string text, DocumentTarget target) : base(text) => DocumentTarget = target;
 
         public DocumentTarget DocumentTarget { get; set; }
-
-        public string Text
-        {
-            get { return Owner == null ? _text : Owner.DocText.Substring(Pos, Len); }
-            set
-            {
-                _text = value ?? "";
-                if (Owner != null)
-                    Owner.ReplaceRange(Pos, Len, _text, this);
-            }
-        }
     }
 
     public class ApplicationField : TextAnchor
@@ -390,12 +375,8 @@ namespace TXTextControl
         // The link's text goes in at the caret, shown blue and underlined.
         public bool Add(DocumentLink link)
         {
-            int pos = Tc.SelectionStart;
-            Tc.InsertAnchored(link, pos, link.Text);
-            Tc.Select(pos, link.Len);
-            Tc.SelectionColor = Color.Blue;
-            Tc.SelectionFont = new Font(Tc.SelectionFontOrDefault, Tc.SelectionFontOrDefault.Style | FontStyle.Underline);
-            Tc.Select(pos + link.Len, 0);
+            Tc.InsertAnchored(link, Tc.SelectionStart, link.Text);
+            link.Show();
             return true;
         }
     }
