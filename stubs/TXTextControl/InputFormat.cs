@@ -107,9 +107,10 @@ namespace TXTextControl
             {
                 if (value == null)
                     return;
-                _tc.SelectionColor = value.Value;
                 if (_tc.SelectionLength == 0)
                     _tc.PendingColor = value.Value;
+                else
+                    _tc.SelectionColor = value.Value;
                 Changed();
             }
         }

@@ -279,13 +279,14 @@ namespace TXTextControl
         internal string DocText => _text;
 
         // Mono's RichTextBox can fail to give the selection's font right after an edit, and gives the previous
-        // paragraph's font at a paragraph's first position: there the font of the character after it is read.
+        // paragraph's (or the default) font at a paragraph's first position: there the font of the character after
+        // it is read.
         internal Font SelectionFontOrDefault
         {
             get
             {
                 int c = SelectionStart;
-                if (SelectionLength == 0 && c > 0 && c < _text.Length && _text[c - 1] == '\n')
+                if (SelectionLength == 0 && c < _text.Length && (c == 0 || _text[c - 1] == '\n'))
                 {
                     _busy++;
                     Select(c, 1);
@@ -306,7 +307,8 @@ namespace TXTextControl
         }
 
         // A font or text colour chosen with no selection, which Mono's RichTextBox forgets once the caret is placed
-        // again: it is set again just before the next character typed at that caret; moving the caret drops it.
+        // again: it is given to the characters typed at that caret, once they have gone in (see OnKeyPress);
+        // moving the caret drops it.
         internal Font PendingFont
         {
             get { return SelectionStart == _pendingAt && SelectionLength == 0 ? _pendingFont : null; }
@@ -523,7 +525,8 @@ namespace TXTextControl
         }
 
         // While a header or footer is active, typed characters, Enter and Backspace edit its text instead of the
-        // main text.
+        // main text. A pending font or colour is given to the typed characters once the keys have been handled
+        // (Mono formats a character typed at the end of a paragraph wrongly while its key is being handled).
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (ActiveHeaderFooter != null && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r' || e.KeyChar == '\b'))
@@ -540,11 +543,27 @@ namespace TXTextControl
             if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
+            Font font = PendingFont;
+            Color? color = PendingColor;
             base.OnKeyPress(e);
-            if (PendingColor != null && !e.Handled && !char.IsControl(e.KeyChar))
-                SelectionColor = PendingColor.Value;
-            if (PendingFont != null && !e.Handled && !char.IsControl(e.KeyChar))
-                SelectionFont = PendingFont;
+            if (e.Handled || char.IsControl(e.KeyChar) || font == null && color == null)
+                return;
+            int at = SelectionStart;
+            BeginInvoke(new Action(() =>
+            {
+                int end = SelectionStart;
+                if (end <= at)
+                    return;
+                _busy++;
+                Select(at, end - at);
+                if (font != null)
+                    SelectionFont = font;
+                if (color != null)
+                    SelectionColor = color.Value;
+                Select(end, 0);
+                _busy--;
+                InputFormat.Refresh();
+            }));
         }
 
         // Ctrl+Z undoes through the history kept here, not Mono's; on Ctrl+A the selection that the KeyDown

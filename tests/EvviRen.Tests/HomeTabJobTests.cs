@@ -149,6 +149,26 @@ namespace EvviRen.Tests
                 Assert.False(app.Tx.SelectionFont.Bold);
                 app.Tx.Select(1, 1);
                 Assert.Equal(Color.Red.ToArgb(), app.Tx.SelectionColor.ToArgb());
+                // In the empty paragraph a cut leaves, and at the end of the text, the whole typed run takes the format.
+                app.Tx.Text = "abc\ndef";
+                app.Tx.Select(0, 3);
+                app.Click("cmd1052_bold");
+                app.Click(1004u); // cut
+                app.Tx.Select(0, 0);
+                app.Click("cmd1052_bold");
+                app.Click("cmd1052_bold");
+                bool bold = On(app, "cmd1052_bold");
+                Type(app, "KL");
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click("cmd1052_bold");
+                Pick(app, "forecolor", "Red");
+                Type(app, "CD");
+                app.Tx.Select(0, 2);
+                Assert.Equal(bold, app.Tx.SelectionFont.Bold);
+                app.Tx.Select(6, 2);
+                Assert.True(app.Tx.SelectionFont.Bold);
+                Assert.Equal(Color.Red.ToArgb(), app.Tx.SelectionColor.ToArgb());
+                Assert.Equal("KL\ndefCD", app.Tx.Text);
             }
         }
 
@@ -475,6 +495,11 @@ namespace EvviRen.Tests
                 Assert.False(new uint[] { 1036, 1037, 1038, 1039, 1040, 1041 }.Any(i => On(app, i)));
                 app.Tx.Select(12, 0);
                 Assert.True(On(app, 1031u));
+                app.Tx.Select(0, 5);
+                app.Tx.SelectionFont = new Font("DejaVu Serif", 16);
+                app.Tx.Select(3, 0);
+                app.Tx.Select(0, 0);
+                Assert.Equal("16", ((Control)app.Widget("cmd1052_size")).Text);
             }
         }
     }
