@@ -87,8 +87,12 @@ namespace TXTextControl
                     index = settings.PrintRange == PrintRange.SomePages ? Math.Max(0, settings.FromPage - 1) : 0;
                 }
                 OutputPage page = pages[Math.Min(index, pages.Count - 1)];
+                // Mono places and sizes a printer's strings in 1/72 inch (its lines in 1/100 inch), so they are scaled.
+                if (!document.PrintController.IsPreview)
+                    g.ScaleTransform(0.72f, 0.72f);
                 foreach (var (line, y) in page.Place(lineHeight * 0.96))
                     g.DrawString(line, Font, Brushes.Black, page.Format.PageMargins.Left / 0.96f, (float)(y / 0.96));
+                g.ResetTransform();
                 using (Pen pen = new Pen(page.Format.PageFrame.Color, page.Format.PageFrame.LineWidth / 0.96f))
                     foreach (float[] l in page.FrameLines())
                         g.DrawLine(pen, l[0] / 0.96f, l[1] / 0.96f, l[2] / 0.96f, l[3] / 0.96f);

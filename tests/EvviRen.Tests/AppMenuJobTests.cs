@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using EvviRen.Properties;
 using RibbonLib;
@@ -249,8 +252,9 @@ namespace EvviRen.Tests
             return Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
         }
 
-        /// <summary>Runs a print job and waits for the PDF printer to write a new, whole PDF.</summary>
-        private static void Prints(Action job)
+        /// <summary>Runs a print job, waits for the PDF printer to write a new, whole PDF and returns the
+        /// strings its pages draw, without their kerning.</summary>
+        private static string Prints(Action job)
         {
             string[] before = Pdfs();
             job();
@@ -258,7 +262,9 @@ namespace EvviRen.Tests
             for (int i = 0; i < 300 && !pdf().TrimEnd().EndsWith("%%EOF"); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.StartsWith("%PDF", pdf());
-            Assert.Single(Pdfs().Except(before));
+            byte[] bytes = File.ReadAllBytes(Assert.Single(Pdfs().Except(before)));
+            return Regex.Replace(string.Concat(Regex.Matches(Encoding.ASCII.GetString(bytes), "stream\r?\nx").Cast<Match>().Select(m => new StreamReader(new DeflateStream(
+                new MemoryStream(bytes, m.Index + m.Length + 1, bytes.Length - m.Index - m.Length - 1), CompressionMode.Decompress)).ReadToEnd())), @"\)-?[\d.]+\(", "");
         }
 
         [Fact]
@@ -266,16 +272,22 @@ namespace EvviRen.Tests
         {
             using (var app = new App())
             {
-                Type(app, "Printed page");
+                Type(app, string.Join("\n", Enumerable.Range(1, 70).Select(i => "Line " + i)));
+                app.Click(2035u);
+                Keyboard(app, "Foot");
+                // Every line and the footer are printed.
+                string[] drawn = Enumerable.Range(1, 70).Select(i => "(Line " + i + ")").Concat(new[] { "(Foot)" }).ToArray();
                 foreach (uint print in new[] { 5008u, 10050u })
                     using (var c = Answer(DialogResult.OK))
                     {
-                        Prints(() => app.Click(print));
+                        string text = Prints(() => app.Click(print));
+                        Assert.All(drawn, t => Assert.Contains(t, text));
                         Assert.Equal(new[] { "Print" }, c.Seen);
                     }
                 using (var c = Answer())
                 {
-                    Prints(() => app.Click(10051u));
+                    string text = Prints(() => app.Click(10051u));
+                    Assert.All(drawn, t => Assert.Contains(t, text));
                     Assert.Empty(c.Seen);
                     app.Click(10052u);
                     Assert.Equal(1, c.Closed);
