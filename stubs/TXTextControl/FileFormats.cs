@@ -96,14 +96,17 @@ namespace TXTextControl
 
         private void LoadText(string data, bool rtf)
         {
+            List<int> justified = new List<int>();
             _busy++;
             if (rtf)
-                Rtf = PageBreaks(data);
+                Rtf = PageBreaks(Unjustify(data, justified));
             else
                 Text = data.Replace("\r\n", "\n");
             ClearUndo();
             _busy--;
             ResetDocument();
+            foreach (int k in justified.Where(k => k < Paras.Count))
+                Paras[k].Justify = true;
             NotifyChanged();
         }
 
@@ -117,14 +120,46 @@ namespace TXTextControl
         // Mono's RichTextBox reads \page as a paragraph mark; it reads a raw 0x0C as the page break character.
         private static string PageBreaks(string rtf) => Regex.Replace(rtf, @"(?<!\\)\\page(?![a-z])\s?", "\f");
 
+        // Mono's RichTextBox reads \qj as centred: it gets \ql, and the indexes of the paragraphs that the RTF
+        // justifies (counted from its first) are added to "justified".
+        private static string Unjustify(string rtf, List<int> justified)
+        {
+            int para = 0, depth = 0, skip = int.MaxValue;
+            bool justify = false;
+            foreach (Match m in Regex.Matches(rtf, @"\\[a-z]+|\\.|[{}]"))
+            {
+                if (m.Value == "{")
+                    depth++;
+                else if (m.Value == "}" && --depth < skip)
+                    skip = int.MaxValue;
+                else if (depth >= skip)
+                    continue;
+                else if (Regex.IsMatch(m.Value, @"^\\(\*|fonttbl|colortbl|stylesheet|info)$"))
+                    skip = depth;
+                else if (Regex.IsMatch(m.Value, @"^\\(pard|q[lcrj])$"))
+                    justify = m.Value == "\\qj";
+                else if (m.Value == "\\par" && justify)
+                    justified.Add(para++);
+                else if (m.Value == "\\par")
+                    para++;
+            }
+            if (justify)
+                justified.Add(para);
+            return Regex.Replace(rtf, @"(?<!\\)\\qj(?![a-z])", "\\ql");
+        }
+
         // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out).
         internal void InsertRtf(string rtf)
         {
-            int start = SelectionStart, length = SelectionLength, before = TextLength;
+            int start = SelectionStart, length = SelectionLength, before = TextLength, k = ParaIndex(start);
+            List<int> justified = new List<int>();
             _busy++;
-            SelectedRtf = PageBreaks(EndMark.Replace(rtf, "}"));
+            SelectedRtf = PageBreaks(Unjustify(EndMark.Replace(rtf, "}"), justified));
             _busy--;
             Sync(start, length, TextLength - before + length);
+            foreach (int i in justified.Where(i => k + i < Paras.Count))
+                Paras[k + i].Justify = true;
+            InputFormat.Refresh();
         }
 
         // The RTF of a range. Mono's RichTextBox writes no paragraph alignment, writes a character above U+00FF

@@ -637,7 +637,7 @@ namespace TXTextControl
             to.Push(_state);
             UndoState s = from.Pop();
             _busy++;
-            Rtf = PageBreaks(s.Rtf);
+            Rtf = PageBreaks(Unjustify(s.Rtf, new List<int>()));
             _text = Text;
             Paras = s.Paras;
             _anchors.Clear();

@@ -228,6 +228,9 @@ namespace EvviRen.Tests
                     app.Click(5004u);
                 Assert.StartsWith("{\\rtf", File.ReadAllText(path));
                 Assert.Contains("\\qj", File.ReadAllText(path));
+                using (Answer(DialogResult.No, path))
+                    app.Click(5002u);
+                Assert.True(app.Tx.InputFormat.Justified);
             }
         }
 

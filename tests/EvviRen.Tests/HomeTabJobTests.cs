@@ -313,6 +313,9 @@ namespace EvviRen.Tests
                 Assert.Equal(new[] { false, false, false, true }, new uint[] { 1031, 1032, 1033, 1034 }.Select(i => On(app, i)));
                 app.Click(1034u);
                 Assert.True(On(app, 1034u));
+                Type(app, "x");
+                app.Tx.Undo();
+                Assert.True(On(app, 1034u));
                 app.Click(1033u);
                 Assert.Equal(HorizontalAlignment.Right, app.Tx.SelectionAlignment);
                 app.Click(1031u);
