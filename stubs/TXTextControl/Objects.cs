@@ -115,13 +115,19 @@ namespace TXTextControl
             }
         }
 
-        // Shows the link's text blue and underlined; the caret goes after it.
+        // Shows the link's text blue and underlined; the caret goes after it, where the format before the link
+        // is pending for the text typed next.
         internal void Show()
         {
+            Owner.Select(Pos, 0);
+            Font font = Owner.SelectionFontOrDefault;
+            Color color = Owner.SelectionColor;
             Owner.Select(Pos, Len);
             Owner.SelectionColor = Color.Blue;
             Owner.SelectionFont = new Font(Owner.SelectionFontOrDefault, Owner.SelectionFontOrDefault.Style | FontStyle.Underline);
             Owner.Select(Pos + Len, 0);
+            Owner.PendingFont = font;
+            Owner.PendingColor = color;
         }
     }
 

@@ -488,10 +488,19 @@ namespace TXTextControl
             InputPositionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        // A click on or next to an object's marker raises its Clicked event, a right click on an object (where
-        // it is drawn) its RightClicked event, a click in a link's range raises the link's event, and a click
-        // in the main text ends header/footer editing. A right click on an object selects it (its marker), so
-        // that it can be cut or copied.
+        // A right click in the text outside the selection puts the caret there, as a left click does.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            int at = GetCharIndexFromPosition(e.Location);
+            if (e.Button == MouseButtons.Right && FrameAt(e.Location) == null && (at < SelectionStart || at > SelectionStart + SelectionLength))
+                Select(at, 0);
+        }
+
+        // A click on an object (where it is drawn), or next to its marker, raises its Clicked event, a right click
+        // on an object its RightClicked event, a click in a link's range raises the link's event, and a click
+        // in the main text ends header/footer editing. A click on an object selects it (its marker), so that it
+        // can be cut or copied.
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
@@ -501,9 +510,11 @@ namespace TXTextControl
                 HeaderFooterDeactivated?.Invoke(this, new HeaderFooterEventArgs());
             }
             bool right = e.Button == MouseButtons.Right;
-            FrameBase frame = right ? FrameAt(e.Location) : FrameNear<FrameBase>();
-            if (right && frame != null)
+            FrameBase frame = FrameAt(e.Location);
+            if (frame != null)
                 Select(frame.Pos, 1);
+            else if (!right)
+                frame = FrameNear<FrameBase>();
             if (_lastFrame is TextFrame && frame != _lastFrame)
                 TextFrameDeactivated?.Invoke(this, new TextFrameEventArgs());
             _lastFrame = frame;

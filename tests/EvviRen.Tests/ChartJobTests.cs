@@ -24,13 +24,13 @@ namespace EvviRen.Tests
             return app;
         }
 
-        // A click on the chart, through the stand-in's mouse handling.
+        // A click in the middle of the chart, through the stand-in's mouse handling.
         static void Mouse(App app, MouseButtons button)
         {
-            var at = app.Tx.GetPositionFromCharIndex(app.Tx.Text.IndexOf('\u25A3'));
+            var at = app.Tx.GetPositionFromCharIndex(app.Tx.Text.IndexOf('\u25A3')) + new System.Drawing.Size(app.Tx.Charts.Single().Size.Width / 30, app.Tx.Charts.Single().Size.Height / 30);
             foreach (string m in button == MouseButtons.Left ? new[] { "OnClick", "OnMouseUp" } : new[] { "OnMouseUp" })
                 typeof(TextControl).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Tx,
-                    new object[] { m == "OnClick" ? EventArgs.Empty : new MouseEventArgs(button, 1, at.X + 2, at.Y + 2, 0) });
+                    new object[] { m == "OnClick" ? EventArgs.Empty : new MouseEventArgs(button, 1, at.X, at.Y, 0) });
             App.Pump();
         }
 
@@ -73,6 +73,7 @@ namespace EvviRen.Tests
             using (var app = AppWithChart(false))
             {
                 Assert.False(Shown(app, 7011));
+                app.Tx.Select(0, 0);
                 Mouse(app, MouseButtons.Left);
                 Assert.Same(app.Tx.Charts.Single(), Chart(app).TXChartFrame);
                 Assert.True(Shown(app, 7011));

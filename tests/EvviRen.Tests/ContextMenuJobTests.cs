@@ -178,7 +178,9 @@ namespace EvviRen.Tests
                 using (Grid("Name", "City"))
                     app.Click(8003u);
                 Assert.Equal("Dear «City»", app.Tx.Text);
-                Assert.Equal("False,False", States(TextMenu(app, 2), T + "delete_field", T + "field_properties"));
+                app.Tx.Select(7, 0);
+                RightButton(app, 2); // on "Dear": the caret goes there
+                Assert.Equal("False,False", States(app.Tx.ContextMenuStrip, T + "delete_field", T + "field_properties"));
                 app.Dirty = false;
                 var menu = TextMenu(app, 7);
                 Assert.Equal("True,True", States(menu, T + "delete_field", T + "field_properties"));

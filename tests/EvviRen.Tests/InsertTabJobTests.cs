@@ -281,11 +281,14 @@ namespace EvviRen.Tests
                 app.Dirty = false;
                 using (Fill("_txtText", "the site", "_txtTarget", "evviren.example"))
                     app.Click(2026u);
+                Type(app, "n");
                 Assert.Equal("evviren.example", link.Target);
-                Assert.Equal("see the site here", app.Tx.Text);
+                Assert.Equal("see the siten here", app.Tx.Text);
                 app.Tx.Select(4, 8);
                 Assert.Equal(System.Drawing.Color.Blue.ToArgb() + " True", app.Tx.SelectionColor.ToArgb() + " " + app.Tx.SelectionFont.Underline);
                 Assert.True(app.Dirty);
+                app.Tx.Select(12, 1);
+                Assert.Equal("n False", app.Tx.SelectedText + " " + app.Tx.SelectionFont.Underline);
             }
         }
 
