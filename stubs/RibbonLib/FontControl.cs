@@ -183,7 +183,7 @@ namespace RibbonLib.Controls
 
         private static void ColorButton(Control panel, string name, string text, Func<RibbonFontControl> font, Action<RibbonFontControl, Color> set)
         {
-            Button button = new Button { Name = name, Text = text, Size = new Size(28, 22), Margin = new Padding(1), ContextMenuStrip = new ContextMenuStrip() };
+            Button button = new ButtonWidget { Name = name, Text = text, Size = new Size(28, 22), Margin = new Padding(1), ContextMenuStrip = new ContextMenuStrip() };
             foreach (Color color in Palette)
             {
                 Bitmap swatch = new Bitmap(16, 16);

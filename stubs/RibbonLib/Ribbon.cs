@@ -2,7 +2,8 @@
 // that reads the ribbon markup (a plain XML manifest resource of the form's assembly, named by
 // ResourceName) when its form loads and draws it with WinForms: a TabControl (one page per tab,
 // contextual tabs only while their group is available), a GroupBox per group, Buttons,
-// CheckBoxes and ContextMenuStrip drop-downs. Each widget is named "cmd" + command id.
+// CheckBoxes and ContextMenuStrip drop-downs. Each widget is named "cmd" + command id. None of
+// them but the font boxes takes the keyboard focus: the document keeps it through a click.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -20,7 +21,7 @@ namespace RibbonLib
         private readonly Dictionary<uint, List<object>> _widgets = new Dictionary<uint, List<object>>();
         private readonly Dictionary<string, uint> _ids = new Dictionary<string, uint>();
         private readonly Dictionary<uint, string> _labels = new Dictionary<uint, string>();
-        private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
+        private readonly TabControl _tabs = new TabsWidget { Dock = DockStyle.Fill };
         private Form _form;
 
         public Ribbon()
@@ -202,7 +203,7 @@ namespace RibbonLib
             // Toggles, check boxes and the main part of a split button gallery show their state.
             ButtonBase button = kind == "ToggleButton" || kind == "CheckBox" || kind == "SplitButtonGallery"
                 ? new ToggleWidget { Appearance = kind == "CheckBox" ? Appearance.Normal : Appearance.Button }
-                : (ButtonBase)new Button();
+                : (ButtonBase)new ButtonWidget();
             button.Text = LabelOf(e);
             button.Margin = new Padding(1);
             button.Size = new Size(TextRenderer.MeasureText(button.Text, button.Font).Width + (kind == "CheckBox" ? 24 : 12), 22);
@@ -215,7 +216,7 @@ namespace RibbonLib
             Bind(e, button);
             if (kind != "SplitButtonGallery")
                 return button;
-            Button arrow = new Button { Text = "\u25be", Size = new Size(18, 22), Margin = new Padding(0, 1, 1, 1) };
+            Button arrow = new ButtonWidget { Text = "\u25be", Size = new Size(18, 22), Margin = new Padding(0, 1, 1, 1) };
             arrow.Click += (s, a) => button.ContextMenuStrip.Show(button, 0, button.Height);
             FlowLayoutPanel split = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = Padding.Empty };
             split.Controls.Add(button);
@@ -249,12 +250,58 @@ namespace RibbonLib
         }
     }
 
-    // A CheckBox that tests (and the ribbon) can click like a Button: ((IButtonControl)w).PerformClick().
+    // A tab strip that takes no keyboard focus: Mono's TabControl focuses itself when its tab
+    // changes, and the control that had the focus gets it back (while the form loads, none had
+    // it: the form's first control gets it).
+    internal sealed class TabsWidget : TabControl
+    {
+        private Control _focused;
+
+        public TabsWidget()
+        {
+            SetStyle(ControlStyles.Selectable, false);
+        }
+
+        protected override void OnDeselecting(TabControlCancelEventArgs e)
+        {
+            base.OnDeselecting(e);
+            _focused = FindForm()?.ActiveControl;
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (Focused && _focused != null)
+                _focused.Focus();
+            else if (Focused)
+                FindForm().SelectNextControl(null, true, true, true, true);
+        }
+    }
+
+    // A Button that takes no keyboard focus and that tests (and the ribbon) can still click:
+    // ((IButtonControl)w).PerformClick() (Button's own clicks only a button that can take it).
+    internal sealed class ButtonWidget : Button, IButtonControl
+    {
+        public ButtonWidget()
+        {
+            SetStyle(ControlStyles.Selectable, false);
+        }
+
+        public new void PerformClick()
+        {
+            if (Enabled)
+                OnClick(EventArgs.Empty);
+        }
+    }
+
+    // A CheckBox that takes no keyboard focus and that tests (and the ribbon) can click like a
+    // Button: ((IButtonControl)w).PerformClick().
     internal sealed class ToggleWidget : CheckBox, IButtonControl
     {
         public ToggleWidget()
         {
             AutoCheck = false;
+            SetStyle(ControlStyles.Selectable, false);
         }
 
         public DialogResult DialogResult { get; set; }

@@ -398,11 +398,9 @@ namespace TXTextControl
 
         internal void RaiseStyleListChanged() => FormattingStyleListChanged?.Invoke(this, EventArgs.Empty);
 
-        // The keyboard goes to the activated header or footer, also when a ribbon button had the focus.
         internal void RaiseHeaderFooterActivated(HeaderFooter headerFooter)
         {
             ActiveHeaderFooter = headerFooter;
-            Focus();
             HeaderFooterActivated?.Invoke(this, new HeaderFooterEventArgs());
         }
 

@@ -101,6 +101,16 @@ namespace EvviRen.Tests
             Pump();
         }
 
+        /// <summary>Clicks a ribbon widget with the mouse: its button goes down and up in its middle, as the window system sends it.</summary>
+        public void MouseClick(string name)
+        {
+            Control w = (Control)Widget(name);
+            foreach (int message in new[] { 0x0201, 0x0202 })
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(w, new object[] { Message.Create(w.Handle, message, (IntPtr)(message == 0x0201 ? 1 : 0), (IntPtr)(w.Height / 2 << 16 | w.Width / 2)) });
+            Pump();
+        }
+
         /// <summary>What the user sees of an area of the text control: the pixels of the screen there (ARGB), once
         /// painted. The focus leaves the text first, as on a click on the ribbon, so that no caret blinks there.</summary>
         public int[] Seen(Rectangle r)

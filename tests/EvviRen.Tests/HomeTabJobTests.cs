@@ -135,8 +135,9 @@ namespace EvviRen.Tests
                 Assert.False(app.Tx.SelectionFont.Bold);
                 Assert.False(app.Tx.InputFormat.Subscript);
                 app.Tx.Select(2, 0);
-                app.Click("cmd1052_bold");
-                app.Tx.Select(2, 0); // back into the text at the same place
+                app.Tx.Focus();
+                app.MouseClick("cmd1052_bold");
+                Assert.True(app.Tx.Focused);
                 Type(app, "XY");
                 app.Tx.Select(1, 0);
                 Pick(app, "forecolor", "Red");

@@ -334,15 +334,17 @@ namespace EvviRen.Tests
         [Fact]
         public void Edit_and_remove_header_and_footer()
         {
-            using (App app = Start("Body", 0))
+            using (App app = Start("Body", 0, 3000))
             {
                 HeaderFooterCollection parts = app.Tx.Sections.GetItem().HeadersAndFooters;
                 // With none there, Remove is not offered.
                 Assert.False(Enabled(app, 2033u));
                 Assert.False(Enabled(app, 2036u));
 
-                // The user clicks the ribbon's Header button, then Edit Header: the keyboard goes to the header.
-                ((Control)app.Widget("cmd2031")).Focus();
+                // The user clicks the ribbon's Insert tab and Header button, then Edit Header: the keyboard goes to the header.
+                app.Tx.Focus();
+                Tab(app, 2000);
+                app.MouseClick("cmd2031");
                 app.Click(2032u);
                 Assert.True(app.Tx.Focused);
                 Assert.Same(parts.GetItem(HeaderFooterType.Header), app.Tx.TextParts.GetItem());
