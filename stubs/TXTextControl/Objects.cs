@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace TXTextControl
@@ -26,8 +27,31 @@ namespace TXTextControl
         // An inclusive range takes in text typed at either of its ends (tables, sub/superscript runs).
         internal virtual bool Inclusive => false;
 
+        // The object that this one is a copy of (see Clone).
+        internal TextAnchor Original;
+
         // For a pasted object and for the undo history.
-        internal virtual TextAnchor Clone() => (TextAnchor)MemberwiseClone();
+        internal virtual TextAnchor Clone()
+        {
+            TextAnchor copy = (TextAnchor)MemberwiseClone();
+            copy.Original = this;
+            return copy;
+        }
+
+        // Undo and Redo put a copy's values back into its original (the object that the program may hold).
+        internal virtual TextAnchor Revert()
+        {
+            CopyFields(this, Original, typeof(object));
+            return Original;
+        }
+
+        // Copies the fields of "from" that its type and base types up to "stop" declare.
+        internal static void CopyFields(object from, object to, Type stop)
+        {
+            for (Type t = from.GetType(); t != stop; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(to, f.GetValue(from));
+        }
     }
 
     public abstract class FrameBase : TextAnchor
@@ -415,7 +439,8 @@ namespace TXTextControl.DataVisualization
     }
 
     // A chart in the text: the chart control that the program hands over, drawn at its marker character.
-    // A copy (pasted, or kept in the undo history) has a copy of the chart.
+    // A copy (pasted, or kept in the undo history) has a copy of the chart; Undo and Redo put the copy's
+    // series, areas, legends and titles back into the program's chart.
     public class ChartFrame : FrameBase
     {
         public ChartFrame(object chart)
@@ -427,7 +452,14 @@ namespace TXTextControl.DataVisualization
         [Browsable(false)]
         public object Chart { get; private set; }
 
-        public void Refresh() => Owner?.Invalidate();
+        // A change shown while no dialog is open adds no undo unit: the undo history's current state takes it.
+        // In a dialog it is a preview, which the dialog's OK records with AddUndoUnit.
+        public void Refresh()
+        {
+            Owner?.Invalidate();
+            if (!Application.OpenForms.OfType<Form>().Any(f => f.Modal))
+                Owner?.KeepChange(this);
+        }
 
         // The chart as it was before is kept in the undo history, as for an edit of the text.
         public void AddUndoUnit() => Owner?.NotifyChanged();
@@ -437,6 +469,15 @@ namespace TXTextControl.DataVisualization
             ChartFrame copy = (ChartFrame)base.Clone();
             copy.Chart = ((ICloneable)Chart).Clone();
             return copy;
+        }
+
+        // The program's chart object stays; the copy's chart elements go into it.
+        internal override TextAnchor Revert()
+        {
+            object chart = ((ChartFrame)Original).Chart;
+            CopyFields(Chart, chart, chart.GetType().BaseType);
+            Chart = chart;
+            return base.Revert();
         }
     }
 

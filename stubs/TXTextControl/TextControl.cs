@@ -39,7 +39,7 @@ namespace TXTextControl
     }
 
     // The document at one point of the undo history: its RTF, selection, paragraph settings and copies of
-    // its anchored objects.
+    // its anchored objects (restored into the objects themselves, see TextAnchor.Revert).
     internal class UndoState
     {
         public string Rtf;
@@ -628,6 +628,14 @@ namespace TXTextControl
             _busy--;
         }
 
+        // An object changed outside an edit group: the current state keeps a copy of it as it is now.
+        internal void KeepChange(TextAnchor anchor)
+        {
+            int i = _open ? -1 : _state.Anchors.FindIndex(a => a.Original == anchor);
+            if (i >= 0)
+                _state.Anchors[i] = anchor.Clone();
+        }
+
         private void Restore(Stack<UndoState> from, Stack<UndoState> to)
         {
             if (from.Count == 0)
@@ -641,7 +649,7 @@ namespace TXTextControl
             _text = Text;
             Paras = s.Paras;
             _anchors.Clear();
-            _anchors.AddRange(s.Anchors);
+            _anchors.AddRange(s.Anchors.Select(a => a.Revert()));
             Select(s.Start, s.Length);
             _busy--;
             Keep();

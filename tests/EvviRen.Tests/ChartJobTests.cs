@@ -191,12 +191,17 @@ namespace EvviRen.Tests
             }
         }
 
+        // Chart Tools changes (no undo unit of their own) belong to the state that Undo goes back to; after Undo the
+        // Chart Tools still act on the document's chart.
         [Fact]
         public void Chart_type_and_3d_settings_apply_at_once_and_ok_adds_an_undo_step()
         {
             using (var app = AppWithChart())
             {
                 var chart = Chart(app);
+                app.Click(7024u);
+                using (Input("Month"))
+                    app.Click(7016u);
                 var seen = new List<string>();
                 string before = State(chart), text = app.Tx.Text;
                 app.Dirty = false;
@@ -227,8 +232,9 @@ namespace EvviRen.Tests
                 Assert.True(app.Dirty);
                 app.Click(5010u);
                 Assert.Equal(text, app.Tx.Text);
-                Mouse(app, MouseButtons.Left);
-                Assert.Equal(before, State(Chart(app)));
+                Assert.Equal(before + " Bottom Month", State(chart) + " " + P(chart.Legends[0], "Docking") + " " + chart.ChartAreas[0].Axes[0].Title);
+                app.Click(7023u);
+                Assert.Equal("Right", P(new MSChartProxy(app.Tx.Charts.Single()).Legends[0], "Docking"));
             }
         }
 
