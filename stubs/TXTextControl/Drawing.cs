@@ -2,12 +2,18 @@
 // switched on: a box around each table cell (Tables.GridLines), a mark at each bookmark
 // (DocumentTargetMarkers), a mark at each paragraph end and tab (ControlChars), a shade over each field
 // shown activated (ApplicationField.ShowActivated) and a line around each text frame (TextFrameMarkerLines).
-// Unlike a real engine, the text does not make room for objects: each image's picture, chart and text frame
-// (a box of its size) is drawn over the text at its marker character, in z-order, and a right click there is
-// the object's.
+// Each image's picture, chart and text frame is drawn at its marker character, in its size and in z-order,
+// and a right click there is the object's. The text makes room for it as a RichTextBox can: the marker's
+// font is as tall as the object, so its line is too, and the text beside it follows the marker's glyph.
+// Unlike a real engine's, that glyph is narrower than an object wider than about 4/5 of its height, and
+// there the picture or chart covers the start of the text beside it; a text frame's box is the glyph's
+// place (its line, TextFrameMarkerLines, goes around the frame's size).
+using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TXTextControl.DataVisualization;
 
@@ -17,6 +23,21 @@ namespace TXTextControl
     {
         private bool _targetMarkers, _frameLines = true, _controlChars;
 
+        // Once a line has mixed font sizes, Mono's RichTextBox measures each character from the line's start in
+        // its own run's font (fonts listed in Line.kerning_fonts), which puts the text after a tall marker far
+        // off and a second marker over the first: here it always measures character by character.
+        static TextControl() => typeof(RichTextBox).Assembly.GetType("System.Windows.Forms.Line")?
+            .GetField("kerning_fonts", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, new NoKerning());
+
+        private class NoKerning : Hashtable
+        {
+            public override bool ContainsKey(object key) => false;
+
+            public override void Add(object key, object value)
+            {
+            }
+        }
+
         internal void SetShown(ref bool setting, bool value)
         {
             setting = value;
@@ -25,6 +46,27 @@ namespace TXTextControl
 
         // Where an object is drawn: at its marker, in its size.
         private Rectangle FrameBounds(FrameBase f) => new Rectangle(GetPositionFromCharIndex(f.Pos), new Size(f.Size.Width / Twips, f.Size.Height / Twips));
+
+        // Gives an object's marker a font as tall as the object (Mono's RichTextBox makes a line as tall as its
+        // biggest font), keeping the font it had for the text put in after it (FrameBefore).
+        internal void SizeMarker(FrameBase f)
+        {
+            if (!_anchors.Contains(f))
+                return;
+            FontFamily family = Font.FontFamily;
+            float points = f.Size.Height / 20f * family.GetEmHeight(FontStyle.Regular) / family.GetLineSpacing(FontStyle.Regular);
+            Batch(() =>
+            {
+                Select(f.Pos, 1);
+                f.TextFont = f.TextFont ?? SelectionFontOrDefault;
+                SelectionFont = new Font(family, (float)Math.Ceiling(points * 2) / 2);
+            });
+        }
+
+        // The object whose marker text put in at a position follows: the one just before it or, at a paragraph's
+        // end, the one before that character (there Mono puts new text in the run of the last character but one).
+        internal FrameBase FrameBefore(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 1
+            || (f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n')));
 
         // The topmost object drawn at a point of the control, or null.
         internal FrameBase FrameAt(Point p) => Of<FrameBase>().OrderBy(f => f.ZIndex).LastOrDefault(f => FrameBounds(f).Contains(p));
@@ -60,9 +102,12 @@ namespace TXTextControl
                     Point a = GetPositionFromCharIndex(f.Pos), b = GetPositionFromCharIndex(f.Pos + f.Len);
                     g.FillRectangle(shade, a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, Font.Height);
                 }
+                // Each object hides its marker's glyph first (a text frame's box is only that).
                 foreach (FrameBase f in Of<FrameBase>().OrderBy(f => f.ZIndex))
                 {
                     Rectangle r = FrameBounds(f);
+                    Point next = GetPositionFromCharIndex(f.Pos + 1);
+                    g.FillRectangle(back, r.X, r.Y, next.Y == r.Y ? next.X - r.X : r.Width, r.Height);
                     if (f is Image)
                         g.DrawImage(((Image)f).Picture, r);
                     else if (f is ChartFrame)
@@ -73,12 +118,8 @@ namespace TXTextControl
                             chart.DrawToBitmap(b, new Rectangle(Point.Empty, r.Size));
                             g.DrawImage(b, r.Location);
                         }
-                    else
-                    {
-                        g.FillRectangle(back, r);
-                        if (_frameLines)
-                            g.DrawRectangle(dotted, r);
-                    }
+                    else if (_frameLines)
+                        g.DrawRectangle(dotted, r);
                 }
             }
         }

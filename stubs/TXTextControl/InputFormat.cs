@@ -303,7 +303,8 @@ namespace TXTextControl
                 Refresh();
         }
 
-        // Changes the font run by run, so that the other attributes of each run stay as they are.
+        // Changes the font run by run, so that the other attributes of each run stay as they are; an object's
+        // marker stays as tall as the object.
         private void ApplyFont(Func<Font, Font> change)
         {
             if (_tc.SelectionLength == 0)
@@ -328,6 +329,7 @@ namespace TXTextControl
                     _tc.Select(i, j - i);
                     _tc.SelectionFont = change(f);
                 }
+                _tc.Of<FrameBase>().Where(f => f.Pos >= s && f.Pos < e).ToList().ForEach(_tc.SizeMarker);
             });
         }
 

@@ -307,9 +307,10 @@ namespace TXTextControl
 
         // A font or text colour chosen with no selection, which Mono's RichTextBox forgets once the caret is placed
         // again: it is set again just before the next character typed at that caret; moving the caret drops it.
+        // Right after an object's marker, the font is the text's, not the marker's.
         internal Font PendingFont
         {
-            get { return SelectionStart == _pendingAt && SelectionLength == 0 ? _pendingFont : null; }
+            get { return SelectionLength > 0 ? null : (SelectionStart == _pendingAt ? _pendingFont : null) ?? FrameBefore(SelectionStart)?.TextFont; }
             set
             {
                 _pendingFont = value;
@@ -333,6 +334,8 @@ namespace TXTextControl
         {
             anchor.Owner = this;
             _anchors.Add(anchor);
+            if (anchor is FrameBase)
+                SizeMarker((FrameBase)anchor);
             Invalidate();
             NotifyChanged();
         }
@@ -349,14 +352,23 @@ namespace TXTextControl
             return frames.FirstOrDefault(f => f.Pos == c) ?? frames.FirstOrDefault(f => f.Pos == c - 1);
         }
 
-        // Replaces a range of the text; "keep" is the anchor that the new text becomes the range of.
+        // Replaces a range of the text; "keep" is the anchor that the new text becomes the range of. Text put in
+        // after an object's marker (FrameBefore) takes the text's font, not the marker's, and the marker keeps its
+        // own (at a line's end, Mono moves the last character's font onto the text put in).
         internal void ReplaceRange(int pos, int len, string text, TextAnchor keep = null)
         {
             if (keep != null)
                 _anchors.Remove(keep);
             _busy++;
+            FrameBase before = len == 0 ? FrameBefore(pos) : null;
             Select(pos, len);
             SelectedText = text;
+            if (before?.TextFont != null)
+            {
+                Select(before.Pos + 1, pos + text.Length - before.Pos - 1);
+                SelectionFont = before.TextFont;
+                SizeMarker(before);
+            }
             Select(pos + text.Length, 0);
             Sync(pos, len, text.Length);
             if (keep != null)
@@ -523,7 +535,8 @@ namespace TXTextControl
         }
 
         // While a header or footer is active, typed characters, Enter and Backspace edit its text instead of the
-        // main text.
+        // main text. A character or line break typed after an object's marker (FrameBefore) is put in here, in
+        // the text's font (Mono would give it the marker's).
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (ActiveHeaderFooter != null && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r' || e.KeyChar == '\b'))
@@ -541,6 +554,11 @@ namespace TXTextControl
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
             base.OnKeyPress(e);
+            if (!e.Handled && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r') && SelectionLength == 0 && FrameBefore(SelectionStart)?.TextFont != null)
+            {
+                ReplaceRange(SelectionStart, 0, e.KeyChar == '\r' ? "\n" : e.KeyChar.ToString());
+                e.Handled = true;
+            }
             if (PendingColor != null && !e.Handled && !char.IsControl(e.KeyChar))
                 SelectionColor = PendingColor.Value;
             if (PendingFont != null && !e.Handled && !char.IsControl(e.KeyChar))

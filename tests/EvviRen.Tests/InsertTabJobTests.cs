@@ -216,6 +216,11 @@ namespace EvviRen.Tests
                 Assert.All(app.Tx.Images, i => Assert.Equal(new Size(600, 450), i.Size));
                 Point p = app.Tx.GetPositionFromCharIndex(2);
                 Assert.All(app.Seen(new Rectangle(p.X + 10, p.Y + 10, 20, 10)), c => Assert.Equal(Color.Red.ToArgb(), c));
+                // The pictures take room: the next line starts below them; text typed after one is in the text's font.
+                Type(app, "Xy\rz");
+                Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
+                app.Tx.Select(7, 2);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
             }
         }
 
@@ -231,6 +236,12 @@ namespace EvviRen.Tests
                 Assert.Equal(2, app.Tx.TextFrames.Count);
                 Assert.Equal("He\u25A3llo\u25A3", app.Tx.Text);
                 Assert.Empty(closer.Seen);
+                // The frames take room: "llo" beside one shows, the other follows it, the line typed next is below them.
+                Point p = app.Tx.GetPositionFromCharIndex(3);
+                Assert.Contains(app.Seen(new Rectangle(p.X, p.Y + 2, 10, 10)), c => c != Color.White.ToArgb());
+                Assert.True(app.Tx.GetPositionFromCharIndex(6).X > p.X);
+                Type(app, "\rX");
+                Assert.True(app.Tx.GetPositionFromCharIndex(8).Y >= p.Y + 151);
             }
         }
 
@@ -395,7 +406,7 @@ namespace EvviRen.Tests
         [Fact]
         public void Insert_chart_adds_a_chart_with_sample_data_and_opens_its_data_editor()
         {
-            using (App app = Start("", 0))
+            using (App app = Start("Intro ", 6))
             using (ModalCloser closer = new ModalCloser())
             {
                 app.Click(2042u);
@@ -404,6 +415,12 @@ namespace EvviRen.Tests
                 Assert.NotEmpty(chart.Series);
                 Assert.All(chart.Series, s => Assert.NotEqual(0, s.Points.Count));
                 Assert.True(chart.Is3D);
+                // The chart takes room: the line typed after it starts below it, in the text's font.
+                Type(app, "\rClosing");
+                Assert.Equal("Intro \u25A3\nClosing", app.Tx.Text);
+                Assert.True(app.Tx.GetPositionFromCharIndex(8).Y >= app.Tx.GetPositionFromCharIndex(6).Y + 400);
+                app.Tx.Select(8, 7);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
             }
         }
 

@@ -434,14 +434,14 @@ namespace EvviRen.Tests
         {
             using (var app = ImageApp(out FrameBase image))
             {
-                app.Tx.Select(0, 0);
+                app.Tx.Select(5, 0);
                 app.Click(2038u);
                 FrameBase frame = app.Tx.TextFrames.Single();
-                ClickAt(app, app.Tx.Text.LastIndexOf('\u25A3') + 1);
+                ClickAt(app, 4);
                 Func<FrameBase, int> z = f => (int)typeof(FrameBase).GetField("ZIndex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                // The text frame's box, drawn from its marker at 0, covers the image at 5 unless the image is in front.
+                // The image at 4, wider than its marker, covers the text frame's box drawn from its marker at 5 only while in front.
                 var p = app.Tx.GetPositionFromCharIndex(5);
-                var spot = new System.Drawing.Rectangle(p.X + 10, p.Y + 10, 1, 1);
+                var spot = new System.Drawing.Rectangle(p.X + 5, p.Y + 10, 1, 1);
                 app.Click(9006u);
                 Assert.True(z(image) > z(frame));
                 Assert.Equal(System.Drawing.Color.Red.ToArgb(), app.Seen(spot)[0]);
