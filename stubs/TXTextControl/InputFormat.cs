@@ -244,8 +244,11 @@ namespace TXTextControl
                 catch (NullReferenceException)
                 {
                     // Mono's RichTextBox fails to find the start of the first paragraph when it wraps and the
-                    // caret is past its first line; the alignment is read at the paragraph's start.
-                    return _tc.ParaAlignment(0);
+                    // caret is past its first line; the alignment is read at the paragraph's start, and where it
+                    // fails there too, the paragraph is taken as not aligned.
+                    if (_tc.SelectionStart > 0)
+                        return _tc.ParaAlignment(0);
+                    a = System.Windows.Forms.HorizontalAlignment.Left;
                 }
                 switch (a)
                 {
