@@ -60,7 +60,7 @@ namespace TXTextControl
         private FrameBase _lastFrame;
         private Font _pendingFont;
         private Color? _pendingColor;
-        private int _pendingAt;
+        private int _pendingAt = -1, _pendingFrom;
         private StatusBar _statusBar;
         internal HeaderFooter ActiveHeaderFooter;
         private readonly Stack<UndoState> _undo = new Stack<UndoState>(), _redo = new Stack<UndoState>();
@@ -307,15 +307,16 @@ namespace TXTextControl
         }
 
         // A font or text colour chosen with no selection, which Mono's RichTextBox forgets once the caret is placed
-        // again: it is given to the characters typed at that caret, once they have gone in (see OnKeyPress);
-        // moving the caret drops it. Right after an object's marker, the font is the text's, not the marker's.
+        // again: it is given to the run of characters typed from that caret on, once each has gone in (see
+        // OnKeyPress), and stays pending at the end of the run; moving the caret elsewhere drops it. Right after
+        // an object's marker, the font is the text's, not the marker's.
         internal Font PendingFont
         {
             get { return SelectionLength > 0 ? null : (SelectionStart == _pendingAt ? _pendingFont : null) ?? FrameBefore(SelectionStart)?.TextFont; }
             set
             {
                 _pendingFont = value;
-                _pendingAt = SelectionStart;
+                _pendingAt = _pendingFrom = SelectionStart;
             }
         }
 
@@ -325,7 +326,7 @@ namespace TXTextControl
             set
             {
                 _pendingColor = value;
-                _pendingAt = SelectionStart;
+                _pendingAt = _pendingFrom = SelectionStart;
             }
         }
 
@@ -491,6 +492,7 @@ namespace TXTextControl
             {
                 _pendingFont = null;
                 _pendingColor = null;
+                _pendingAt = -1;
             }
             InputFormat.Refresh();
             UpdateStatusBar();
@@ -546,9 +548,10 @@ namespace TXTextControl
 
         // While a header or footer is active, typed characters, Enter and Backspace edit its text instead of the
         // main text. A character or line break typed after an object's marker (FrameBefore) is put in here, in
-        // the text's font (Mono would give it the marker's). A pending font or colour is given to the typed
-        // characters once the keys have been handled (Mono formats a character typed at the end of a paragraph
-        // wrongly while its key is being handled).
+        // the text's font (Mono would give it the marker's). A pending font or colour is given to the run typed
+        // since it was chosen once each key has been handled (Mono formats a character typed at the end of a
+        // paragraph wrongly while its key is being handled, and there gives the next one the format of the one
+        // before it and puts that one back).
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (ActiveHeaderFooter != null && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r' || e.KeyChar == '\b'))
@@ -567,6 +570,7 @@ namespace TXTextControl
                 SelectionLength = 1;
             Font font = PendingFont;
             Color? color = PendingColor;
+            int from = SelectionStart == _pendingAt ? _pendingFrom : SelectionStart;
             base.OnKeyPress(e);
             if (!e.Handled && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r') && SelectionLength == 0 && FrameBefore(SelectionStart)?.TextFont != null)
             {
@@ -575,14 +579,15 @@ namespace TXTextControl
             }
             if (e.Handled || char.IsControl(e.KeyChar) || font == null && color == null)
                 return;
-            int at = SelectionStart;
+            if (SelectionStart == _pendingAt)
+                _pendingAt++;
             BeginInvoke(new Action(() =>
             {
                 int end = SelectionStart;
-                if (end <= at)
+                if (end <= from)
                     return;
                 _busy++;
-                Select(at, end - at);
+                Select(from, end - from);
                 if (font != null)
                     SelectionFont = font;
                 if (color != null)

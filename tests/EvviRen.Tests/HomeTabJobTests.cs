@@ -34,13 +34,15 @@ namespace EvviRen.Tests
             App.Pump();
         }
 
-        // Types as the keyboard does: a WM_CHAR message per character.
+        // Types as the keyboard does: a WM_CHAR message per character, each handled before the next.
         private static void Type(App app, string text)
         {
             foreach (char c in text)
+            {
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
-            App.Pump();
+                App.Pump();
+            }
         }
 
         private static Form Modeless(string title) => Application.OpenForms.Cast<Form>().Single(f => f.Text == title && f.Visible);
@@ -174,12 +176,16 @@ namespace EvviRen.Tests
                 app.Click("cmd1052_bold");
                 Pick(app, "forecolor", "Red");
                 Type(app, "CD");
+                app.Click("cmd1052_bold");
+                Type(app, "EF");
                 app.Tx.Select(0, 2);
                 Assert.Equal(bold, app.Tx.SelectionFont.Bold);
                 app.Tx.Select(6, 2);
                 Assert.True(app.Tx.SelectionFont.Bold);
                 Assert.Equal(Color.Red.ToArgb(), app.Tx.SelectionColor.ToArgb());
-                Assert.Equal("KL\ndefCD", app.Tx.Text);
+                app.Tx.Select(8, 2);
+                Assert.False(app.Tx.SelectionFont.Bold);
+                Assert.Equal("KL\ndefCDEF", app.Tx.Text);
             }
         }
 

@@ -300,6 +300,14 @@ namespace EvviRen.Tests
                 Assert.True(app.Dirty);
                 app.Tx.Select(12, 1);
                 Assert.Equal("n False", app.Tx.SelectedText + " " + app.Tx.SelectionFont.Underline);
+                // At the end of the text too, key by key.
+                app.Tx.Select(app.Tx.TextLength, 0);
+                using (Fill("_txtText", "end site", "_txtTarget", "evviren.example"))
+                    app.Click(2025u);
+                foreach (char c in " now")
+                    Type(app, c.ToString());
+                app.Tx.Select(app.Tx.TextLength - 4, 4);
+                Assert.Equal(" now False", app.Tx.SelectedText + " " + app.Tx.SelectionFont.Underline);
             }
         }
 
