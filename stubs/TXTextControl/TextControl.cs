@@ -660,12 +660,18 @@ namespace TXTextControl
             _busy--;
         }
 
-        // An object changed outside an edit group: the current state keeps a copy of it as it is now.
+        // An object changed outside an edit group: the current state keeps a copy of it as it is now. It is a new
+        // step, so a redo history ends there, as in Record, and the program is told (its Redo button follows).
         internal void KeepChange(TextAnchor anchor)
         {
             int i = _open ? -1 : _state.Anchors.FindIndex(a => a.Original == anchor);
-            if (i >= 0)
-                _state.Anchors[i] = anchor.Clone();
+            if (i < 0)
+                return;
+            _state.Anchors[i] = anchor.Clone();
+            if (_redo.Count == 0)
+                return;
+            _redo.Clear();
+            Changed?.Invoke(this, EventArgs.Empty);
         }
 
         private void Restore(Stack<UndoState> from, Stack<UndoState> to)

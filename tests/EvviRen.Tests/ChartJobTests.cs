@@ -192,8 +192,8 @@ namespace EvviRen.Tests
             }
         }
 
-        // Chart Tools changes (no undo unit of their own) belong to the state that Undo goes back to; after Undo the
-        // Chart Tools still act on the document's chart.
+        // Chart Tools changes (no undo unit of their own) belong to the state that Undo goes back to, and end its
+        // redo history; after Undo the Chart Tools still act on the document's chart.
         [Fact]
         public void Chart_type_and_3d_settings_apply_at_once_and_ok_adds_an_undo_step()
         {
@@ -235,6 +235,8 @@ namespace EvviRen.Tests
                 Assert.Equal(text, app.Tx.Text);
                 Assert.Equal(before + " Bottom Month", State(chart) + " " + P(chart.Legends[0], "Docking") + " " + chart.ChartAreas[0].Axes[0].Title);
                 app.Click(7023u);
+                Assert.False(((Control)app.Widget("cmd5011")).Enabled);
+                app.Click(5011u); // redo: the legend change is the newest step
                 Assert.Equal("Right", P(new MSChartProxy(app.Tx.Charts.Single()).Legends[0], "Docking"));
             }
         }
