@@ -511,7 +511,8 @@ namespace TXTextControl
         // A click on an object (where it is drawn), or next to its marker, raises its Clicked event, a right click
         // on an object its RightClicked event, a click in a link's range raises the link's event, and a click
         // in the main text ends header/footer editing. A click on an object selects it (its marker), so that it
-        // can be cut or copied.
+        // can be cut or copied. A click at the height of a line puts the caret on that line (Mono puts a click low
+        // on an object's tall line on the next line).
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
@@ -520,6 +521,9 @@ namespace TXTextControl
                 ActiveHeaderFooter = null;
                 HeaderFooterDeactivated?.Invoke(this, new HeaderFooterEventArgs());
             }
+            int at = SelectionStart;
+            if (SelectionLength == 0 && at > 0 && GetCharIndexFromPosition(e.Location) == at && GetPositionFromCharIndex(at).Y > e.Y)
+                Select(Math.Min(at - 1, GetCharIndexFromPosition(new Point(e.X, GetPositionFromCharIndex(at - 1).Y))), 0);
             bool right = e.Button == MouseButtons.Right;
             FrameBase frame = FrameAt(e.Location);
             if (frame != null)

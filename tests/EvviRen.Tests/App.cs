@@ -105,9 +105,15 @@ namespace EvviRen.Tests
         public void MouseClick(string name)
         {
             Control w = (Control)Widget(name);
-            foreach (int message in new[] { 0x0201, 0x0202 })
+            MouseClick(w, new Point(w.Width / 2, w.Height / 2));
+        }
+
+        /// <summary>Sends a control the left button's messages at a point (down and up, or those given).</summary>
+        public static void MouseClick(Control w, Point at, params int[] messages)
+        {
+            foreach (int message in messages.Length > 0 ? messages : new[] { 0x0201, 0x0202 })
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(w, new object[] { Message.Create(w.Handle, message, (IntPtr)(message == 0x0201 ? 1 : 0), (IntPtr)(w.Height / 2 << 16 | w.Width / 2)) });
+                    .Invoke(w, new object[] { Message.Create(w.Handle, message, (IntPtr)(message == 0x0202 ? 0 : 1), (IntPtr)(at.Y << 16 | at.X)) });
             Pump();
         }
 

@@ -71,10 +71,7 @@ namespace EvviRen.Tests
                 app.Tx.Text = "abc\ndef";
                 app.Tx.Select(0, 3);
                 app.Click(1004u);
-                Point at = app.Tx.GetPositionFromCharIndex(0);
-                foreach (int message in new[] { 0x0201, 0x0202, 0x0203, 0x0202 }) // a double click on it
-                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Tx,
-                        new object[] { Message.Create(app.Tx.Handle, message, (IntPtr)(message == 0x0202 ? 0 : 1), (IntPtr)((at.Y + 3) << 16 | (at.X + 3))) });
+                App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(0) + new Size(3, 3), 0x0201, 0x0202, 0x0203, 0x0202); // a double click on it
                 Type(app, "KL");
                 Assert.StartsWith("KL", app.Tx.Text);
             }

@@ -434,6 +434,10 @@ namespace EvviRen.Tests
                 Assert.True(app.Tx.GetPositionFromCharIndex(8).Y >= app.Tx.GetPositionFromCharIndex(6).Y + 400);
                 app.Tx.Select(8, 7);
                 Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                // A click right of the chart, low on its line, puts the caret after it.
+                Point chartAt = app.Tx.GetPositionFromCharIndex(6);
+                App.MouseClick(app.Tx, chartAt + new Size(chart.TXChartFrame.Size.Width / 15 + 20, app.Tx.GetPositionFromCharIndex(8).Y - chartAt.Y - 4));
+                Assert.Equal(7, app.Tx.SelectionStart);
             }
         }
 
