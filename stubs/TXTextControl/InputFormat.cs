@@ -429,17 +429,24 @@ namespace TXTextControl
 
         public void DecreaseIndent() => Tc.ChangeIndent(-360);
 
-        // Inserts a file at the selection: its text, then its bold, italic and underline runs (Mono's RichTextBox
-        // scrambles the RTF of several paragraphs inserted inside a paragraph).
+        // Inserts a file at the selection: its text, then its paragraphs' alignment and settings and its bold,
+        // italic and underline runs (Mono's RichTextBox scrambles the RTF of several paragraphs inserted inside a
+        // paragraph).
         public void Load(string fileName, StreamType type)
         {
             TextControl scratch = new TextControl();
             scratch.Load(fileName, type);
             FontStyle[] styles = scratch.CharStyles(0, scratch.TextLength);
-            int at = Tc.SelectionStart;
+            int at = Tc.SelectionStart, k = Tc.ParaIndex(at);
             Text = scratch.Text;
             Tc.Batch(() =>
             {
+                for (int i = 0; i < scratch.Paras.Count; i++)
+                {
+                    Tc.Paras[k + i] = scratch.Paras[i].Clone();
+                    Tc.Select(Tc.ParaStart(k + i), 0);
+                    Tc.InputFormat.SetAlignment(scratch.ParaAlignment(scratch.ParaStart(i)));
+                }
                 for (int i = 0, j; i < styles.Length; i = j)
                 {
                     for (j = i + 1; j < styles.Length && styles[j] == styles[i]; j++)

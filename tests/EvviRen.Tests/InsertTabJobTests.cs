@@ -393,7 +393,7 @@ namespace EvviRen.Tests
         public void Insert_file_puts_the_chosen_file_in_at_the_caret()
         {
             string path = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N") + ".rtf");
-            File.WriteAllText(path, "{\\rtf1 A1\\par \\b B2\\b0}");
+            File.WriteAllText(path, "{\\rtf1 A1\\par \\qj\\b B2\\b0}");
             using (App app = Start("One.\nTwo.", 2))
             using (ModalCloser.FileName(path))
             {
@@ -404,6 +404,9 @@ namespace EvviRen.Tests
                 Assert.True(app.Tx.SelectionFont.Bold);
                 app.Tx.Select(7, 1);
                 Assert.False(app.Tx.SelectionFont.Bold);
+                Assert.True(app.Tx.InputFormat.Justified);
+                app.Tx.Select(0, 0);
+                Assert.False(app.Tx.InputFormat.Justified);
             }
             File.Delete(path);
         }
