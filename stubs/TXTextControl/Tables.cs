@@ -17,6 +17,9 @@ namespace TXTextControl
     {
         public int Span = 1;
         public TableCellFormat Format = new TableCellFormat();
+
+        // The object at each marker character of the cell, in order (null for a plain one), as Grid last read it.
+        public List<FrameBase> Marks = new List<FrameBase>();
     }
 
     public class Table : TextAnchor
@@ -81,9 +84,9 @@ namespace TXTextControl
                 return;
             }
             string top = Join(g.Take(at)), bottom = Join(g.Skip(at));
+            Write(top + "\n\n" + bottom);
             List<List<CellInfo>> bottomInfo = Info.Skip(at).ToList();
             Info = Info.Take(at).ToList();
-            tc.ReplaceRange(Pos, Len, top + "\n\n" + bottom, this);
             Len = top.Length;
             Table second = new Table { Pos = Pos + top.Length + 2, Len = bottom.Length, Info = bottomInfo };
             tc.AddAnchor(second);
@@ -98,6 +101,7 @@ namespace TXTextControl
             List<List<string>> g = Grid();
             string text = string.Join(" ", g[r].Skip(c1).Take(c2 - c1 + 1).Where(s => s.Length > 0));
             Info[r][c1].Span = Info[r].Skip(c1).Take(c2 - c1 + 1).Sum(i => i.Span);
+            Info[r][c1].Marks = Info[r].Skip(c1).Take(c2 - c1 + 1).SelectMany(i => i.Marks).ToList();
             g[r][c1] = text;
             g[r].RemoveRange(c1 + 1, c2 - c1);
             Info[r].RemoveRange(c1 + 1, c2 - c1);
@@ -118,20 +122,25 @@ namespace TXTextControl
 
         internal int ColumnCount => Grid().Select((r, i) => Info[i].Sum(c => c.Span)).DefaultIfEmpty(0).Max();
 
-        // The rows and cells of the block; the cell information is kept in step with them.
+        // The rows and cells of the block; the cell information (with the objects in each cell) is kept in step
+        // with them.
         internal List<List<string>> Grid()
         {
             List<List<string>> g = Owner.DocText.Substring(Pos, Len).Split('\n').Select(r => r.Split('\t').ToList()).ToList();
+            List<FrameBase> frames = Owner.Of<FrameBase>();
             while (Info.Count < g.Count)
                 Info.Add(new List<CellInfo>());
             if (Info.Count > g.Count)
                 Info.RemoveRange(g.Count, Info.Count - g.Count);
-            for (int r = 0; r < g.Count; r++)
+            for (int r = 0, at = Pos; r < g.Count; r++)
             {
                 while (Info[r].Count < g[r].Count)
                     Info[r].Add(new CellInfo());
                 if (Info[r].Count > g[r].Count)
                     Info[r].RemoveRange(g[r].Count, Info[r].Count - g[r].Count);
+                for (int c = 0; c < g[r].Count; at += g[r][c++].Length + 1)
+                    Info[r][c].Marks = Enumerable.Range(at, g[r][c].Length).Where(i => Owner.DocText[i] == TextControl.Marker)
+                        .Select(i => frames.FirstOrDefault(f => f.Pos == i)).ToList();
             }
             return g;
         }
@@ -196,10 +205,26 @@ namespace TXTextControl
                 tc.ReplaceRange(Pos, len, "");
                 return;
             }
-            tc.ReplaceRange(Pos, Len, Join(g), this);
+            Write(Join(g));
             row = Math.Max(0, Math.Min(row, g.Count - 1));
             cell = Math.Max(0, Math.Min(cell, g[row].Count - 1));
             tc.Select(Pos + CellOffset(g, row, cell), 0);
+        }
+
+        // Replaces the block with the text of its cells. The objects of the cells (Marks, in the order of their
+        // markers in the text) are taken out meanwhile and put back at their markers, as tall as before; those of
+        // the cells that are gone go with their text.
+        private void Write(string text)
+        {
+            List<FrameBase> kept = Info.SelectMany(r => r.SelectMany(c => c.Marks)).ToList();
+            kept.ForEach(Owner.RemoveAnchor);
+            Owner.ReplaceRange(Pos, Len, text, this);
+            for (int i = 0, n = 0; i < text.Length; i++)
+                if (text[i] == TextControl.Marker && kept[n++] is FrameBase f)
+                {
+                    f.Pos = Pos + i;
+                    Owner.AddAnchor(f);
+                }
         }
 
         // Removes rows (all rows: the table) and writes the block back.

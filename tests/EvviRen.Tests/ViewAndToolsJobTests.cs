@@ -252,13 +252,23 @@ namespace EvviRen.Tests
         {
             using (var app = TableApp())
             {
+                // Images after "e" and "b": each goes with its cell only.
+                using (ModalCloser.FileName(App.Png()))
+                    foreach (int pos in new[] { 15, 9 })
+                    {
+                        app.Tx.Select(pos, 0);
+                        app.Click(2023u);
+                    }
+                ClickAt(app, 8);
                 app.Click(6014u);
-                Assert.Equal("Intro|a,c|d,e,f|", Doc(app));
+                Assert.Equal("Intro|a,c|d,e\u25A3,f|", Doc(app));
                 app.Click(6015u);
-                Assert.Equal("Intro|a|d,e,f|", Doc(app));
+                Assert.Equal("Intro|a|d,e\u25A3,f|", Doc(app));
+                Assert.Single(app.Tx.Images);
                 ClickAt(app, 10);
                 app.Click(6019u);           // Delete Columns: the short first row has no cell in "e"'s column
                 Assert.Equal("Intro|a|d,f|", Doc(app));
+                Assert.Empty(app.Tx.Images);
             }
         }
 
@@ -303,10 +313,17 @@ namespace EvviRen.Tests
         {
             using (var app = TableApp())
             {
+                // An image after "a" stays, as tall as it was.
+                app.Tx.Select(7, 0);
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
+                ClickAt(app, 9);
                 app.Click(6022u);
-                Assert.Equal("Intro|,,|a,b,c|d,e,f|", Doc(app));
+                Assert.Equal("Intro|,,|a\u25A3,b,c|d,e,f|", Doc(app));
                 app.Click(6023u);
-                Assert.Equal("Intro|,,|a,b,c|,,|d,e,f|", Doc(app));
+                Assert.Equal("Intro|,,|a\u25A3,b,c|,,|d,e,f|", Doc(app));
+                Assert.Single(app.Tx.Images);
+                Assert.True(app.Tx.GetPositionFromCharIndex(16).Y >= app.Tx.GetPositionFromCharIndex(9).Y + 30);
             }
         }
 
@@ -329,14 +346,18 @@ namespace EvviRen.Tests
             {
                 Assert.False(Enabled(app, 6026u));
                 Assert.False(Enabled(app, 6027u));
-                ClickAt(app, 8, 3);
+                app.Tx.Select(11, 0);
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);       // an image after "c" stays in the merged cell
+                ClickAt(app, 8, 4);
                 Assert.True(Enabled(app, 6026u));
                 app.Click(6026u);
-                Assert.Equal("Intro|a,b c|d,e,f|", Doc(app));
+                Assert.Equal("Intro|a,b c\u25A3|d,e,f|", Doc(app));
                 Assert.False(Enabled(app, 6026u));
                 Assert.True(Enabled(app, 6027u));
                 app.Click(6027u);
-                Assert.Equal("Intro|a,b c,|d,e,f|", Doc(app));
+                Assert.Equal("Intro|a,b c\u25A3,|d,e,f|", Doc(app));
+                Assert.Single(app.Tx.Images);
                 Assert.False(Enabled(app, 6027u));
             }
         }
