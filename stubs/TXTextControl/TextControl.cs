@@ -678,6 +678,7 @@ namespace TXTextControl
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
+        // The objects' markers are sized again: Mono reads their RTF back in the text's size.
         private void Restore(Stack<UndoState> from, Stack<UndoState> to)
         {
             if (from.Count == 0)
@@ -692,6 +693,7 @@ namespace TXTextControl
             Paras = s.Paras;
             _anchors.Clear();
             _anchors.AddRange(s.Anchors.Select(a => a.Revert()));
+            Of<FrameBase>().ForEach(SizeMarker);
             Select(s.Start, s.Length);
             _busy--;
             Keep();

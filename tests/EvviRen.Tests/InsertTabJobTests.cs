@@ -221,6 +221,9 @@ namespace EvviRen.Tests
                 Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
                 app.Tx.Select(7, 2);
                 Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                app.Click(5010u); // undo: the pictures still take room
+                Assert.Equal("He\u25A3llo\u25A3Xy\n", app.Tx.Text);
+                Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
             }
         }
 
