@@ -163,6 +163,8 @@ namespace EvviRen
 
                 result.Save(out data, StringStreamType.RichTextFormat);
                 _textControl.Load(data, StringStreamType.RichTextFormat);
+                // Loading resets the document's section; it gets its page format, header and footer back.
+                CopyLayout(result, _textControl);
                 _fileHandler.DocumentDirty = true;
             }, null);
         }
@@ -230,7 +232,7 @@ namespace EvviRen
             if (ready != null && !ready())
                 return;
             _strMergeExceptionMessage = string.Empty;
-            using (TextControl result = bOneDoc ? new TextControl() : null)
+            using (TextControl result = bOneDoc ? CopyLayout(_textControl, new TextControl()) : null)
             {
                 try
                 {
@@ -273,7 +275,7 @@ namespace EvviRen
                 {
                     try
                     {
-                        TextControl doc = target ?? new TextControl();
+                        TextControl doc = target ?? CopyLayout(_textControl, new TextControl());
 
                         if (target != null && !bFirst)
                         {
@@ -395,6 +397,28 @@ namespace EvviRen
             _textControl.Selection.Save(out data, StringStreamType.RichTextFormat);
             doc.Select(doc.Text.Length, 0);
             doc.Selection.Load(data, StringStreamType.RichTextFormat);
+        }
+
+        /// <summary>
+        /// Gives 'to' the font of 'from' and the page format, headers and footers of its first
+        /// section, so that a merge result keeps the document's layout; returns 'to'.
+        /// </summary>
+        private static TextControl CopyLayout(TextControl from, TextControl to)
+        {
+            SectionFormat src = from.Sections[1].Format, dst = to.Sections[1].Format;
+
+            to.Font = from.Font;
+            dst.PageSize = src.PageSize;
+            dst.PageMargins = src.PageMargins;
+            dst.Columns = src.Columns;
+            dst.EqualColumnWidth = src.EqualColumnWidth;
+            dst.PageFrame = src.PageFrame;
+            foreach (HeaderFooter part in from.Sections[1].HeadersAndFooters)
+            {
+                to.Sections[1].HeadersAndFooters.Add(part.Type);
+                to.Sections[1].HeadersAndFooters.GetItem(part.Type).Text = part.Text;
+            }
+            return to;
         }
         #endregion Mail merge
     }

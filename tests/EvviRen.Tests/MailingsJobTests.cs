@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TXTextControl;
 using Xunit;
@@ -99,6 +102,16 @@ namespace EvviRen.Tests
             return File.Exists(path) ? File.ReadAllText(path) : null;
         }
 
+        // Clicks a merge-to-file button, answers the save dialog with 'path' and returns what the PDF's pages draw.
+        private static string Drawn(string path, uint id, App app)
+        {
+            using (ModalCloser.FileName(path))
+                app.Click(id);
+            byte[] pdf = File.ReadAllBytes(path);
+            return string.Concat(Regex.Matches(Encoding.ASCII.GetString(pdf), "stream\r?\nx").Cast<Match>().Select(m => new StreamReader(
+                new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 1, pdf.Length - m.Index - m.Length - 1), CompressionMode.Decompress)).ReadToEnd()));
+        }
+
         [Fact]
         public void Data_source_lists_tables_and_views_and_a_chosen_one_lists_its_columns()
         {
@@ -172,13 +185,23 @@ namespace EvviRen.Tests
         private const string Long = " we write to tell you that your order has been sent today and that it will reach you within the next few days, as we promised when you placed it with us last week.";
 
         [Fact]
-        public void Merge_into_current_document_puts_each_record_on_a_page_of_its_own()
+        public void Merge_into_current_document_or_a_PDF_puts_each_record_on_a_page_of_its_own_with_the_header_and_footer()
         {
             using (SqliteFile db = Data())
             using (App app = Start(db, "Dear «Name» in «City»," + Long))
             {
+                foreach (var (id, text) in new[] { (2032u, "HDR"), (2035u, "FTR") })
+                {
+                    app.Click(id);
+                    app.Tx.TextParts.GetItem().Selection.Text = text;
+                }
+                // Each merged page has the document's header and footer, in its font; so has the document after Merge into Current.
+                string pdf = Drawn(Path.Combine(Temp(), "letters.pdf"), 8029u, app);
+                Assert.Equal(3, Regex.Matches(pdf, @"/F0 10 Tf\s+\S+ \S+ Td\s+\(HDR\) Tj[^Q]*\(FTR\) Tj").Count);
                 app.Click(8024u);
                 Assert.Equal("Dear Ada in London," + Long + "\fDear Bob in ," + Long + "\fDear Cy in Rome," + Long, app.Tx.Text);
+                Assert.Equal("HDR", app.Tx.Sections[1].HeadersAndFooters.GetItem(HeaderFooterType.Header)?.Text);
+                Assert.Equal("FTR", app.Tx.Sections[1].HeadersAndFooters.GetItem(HeaderFooterType.Footer)?.Text);
                 Assert.True(app.Dirty);
             }
         }
