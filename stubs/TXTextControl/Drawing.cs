@@ -25,9 +25,16 @@ namespace TXTextControl
 
         // Once a line has mixed font sizes, Mono's RichTextBox measures each character from the line's start in
         // its own run's font (fonts listed in Line.kerning_fonts), which puts the text after a tall marker far
-        // off and a second marker over the first: here it always measures character by character.
-        static TextControl() => typeof(RichTextBox).Assembly.GetType("System.Windows.Forms.Line")?
-            .GetField("kerning_fonts", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, new NoKerning());
+        // off and a second marker over the first: here it always measures character by character. A line that
+        // Mono makes empty (the last one, after a line break at the end) has room for no character, and deleting
+        // a selection that ends there reads the width after its first one when the line is right-aligned: each
+        // line gets room for one character at least (Line.DEFAULT_TEXT_LEN).
+        static TextControl()
+        {
+            Type line = typeof(RichTextBox).Assembly.GetType("System.Windows.Forms.Line");
+            line?.GetField("kerning_fonts", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, new NoKerning());
+            line?.GetField("DEFAULT_TEXT_LEN", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, 1);
+        }
 
         private class NoKerning : Hashtable
         {

@@ -43,6 +43,19 @@ namespace EvviRen.Tests
             App.Pump();
         }
 
+        // Presses a key as the keyboard does (WM_KEYDOWN), Ctrl and Shift held down as the keys say.
+        private static void Key(App app, Keys keys)
+        {
+            object kb = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            byte[] held = (byte[])kb.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb);
+            held[0x10] = (byte)((keys & Keys.Shift) != 0 ? 0x80 : 0);
+            held[0x11] = (byte)((keys & Keys.Control) != 0 ? 0x80 : 0);
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(app.Tx, new object[] { Message.Create(app.Tx.Handle, 0x0100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero) });
+            held[0x10] = held[0x11] = 0;
+            App.Pump();
+        }
+
         private static Form Modeless(string title) => Application.OpenForms.Cast<Form>().Single(f => f.Text == title && f.Visible);
 
         [Fact]
@@ -383,6 +396,17 @@ namespace EvviRen.Tests
                 Assert.Equal(200, app.Tx.InputFormat.LineSpacing);
                 Assert.True(On(app, 1039u));
                 Assert.True(app.Dirty);
+                // Right-aligned, the text is cleared, typed in again up to a line break and cleared again.
+                using (new ModalCloser(Grid("Alignment", TXTextControl.HorizontalAlignment.Right), DialogResult.OK))
+                    app.Click(1051u);
+                foreach (string typed in new[] { "After clear\rnext line\r", "x" })
+                {
+                    Key(app, Keys.Control | Keys.Home);
+                    Key(app, Keys.Control | Keys.Shift | Keys.End);
+                    Key(app, Keys.Delete);
+                    Type(app, typed);
+                }
+                Assert.Equal("x", app.Tx.Text);
             }
         }
 
