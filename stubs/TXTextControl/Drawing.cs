@@ -4,10 +4,10 @@
 // shown activated (ApplicationField.ShowActivated) and a line around each text frame (TextFrameMarkerLines).
 // Each image's picture, chart and text frame is drawn at its marker character, in its size and in z-order,
 // and a right click there is the object's. The text makes room for it as a RichTextBox can: the marker's
-// font is as tall as the object, so its line is too, and the text beside it follows the marker's glyph.
-// Unlike a real engine's, that glyph is narrower than an object wider than about 4/5 of its height, and
-// there the picture or chart covers the start of the text beside it; a text frame's box is the glyph's
-// place (its line, TextFrameMarkerLines, goes around the frame's size).
+// font is big enough for its glyph to be as tall and as wide as the object at least, so its line is as tall
+// and the text beside it starts after it. Unlike a real engine's, the line of an object wider than about
+// 4/5 of its height is taller than the object; a text frame's box is the glyph's place (its line,
+// TextFrameMarkerLines, goes around the frame's size).
 using System;
 using System.Collections;
 using System.Drawing;
@@ -54,20 +54,30 @@ namespace TXTextControl
         // Where an object is drawn: at its marker, in its size.
         private Rectangle FrameBounds(FrameBase f) => new Rectangle(GetPositionFromCharIndex(f.Pos), new Size(f.Size.Width / Twips, f.Size.Height / Twips));
 
-        // Gives an object's marker a font as tall as the object (Mono's RichTextBox makes a line as tall as its
-        // biggest font), keeping the font it had for the text put in after it (FrameBefore).
+        // Gives an object's marker its font (MarkerFont), keeping the font it had for the text put in after it
+        // (FrameBefore).
         internal void SizeMarker(FrameBase f)
         {
             if (!_anchors.Contains(f))
                 return;
-            FontFamily family = Font.FontFamily;
-            float points = f.Size.Height / 20f * family.GetEmHeight(FontStyle.Regular) / family.GetLineSpacing(FontStyle.Regular);
             Batch(() =>
             {
                 Select(f.Pos, 1);
                 f.TextFont = f.TextFont ?? SelectionFontOrDefault;
-                SelectionFont = new Font(family, (float)Math.Ceiling(points * 2) / 2);
+                SelectionFont = MarkerFont(f);
             });
+        }
+
+        // The font of an object's marker: as tall as the object (Mono's RichTextBox makes a line as tall as its
+        // biggest font), or bigger where the glyph, measured as Mono measures it, is narrower than the object.
+        private Font MarkerFont(FrameBase f)
+        {
+            FontFamily family = Font.FontFamily;
+            float points = f.Size.Height / 20f * family.GetEmHeight(FontStyle.Regular) / family.GetLineSpacing(FontStyle.Regular);
+            using (Graphics g = CreateGraphics())
+            using (Font font = new Font(family, points))
+                points *= Math.Max(1, f.Size.Width / Twips / g.MeasureString(Marker.ToString(), font, 10000, StringFormat.GenericTypographic).Width);
+            return new Font(family, (float)Math.Ceiling(points * 2) / 2);
         }
 
         // The object whose marker text put in at a position follows: the one just before it or, at a paragraph's
@@ -114,7 +124,8 @@ namespace TXTextControl
                 {
                     Rectangle r = FrameBounds(f);
                     Point next = GetPositionFromCharIndex(f.Pos + 1);
-                    g.FillRectangle(back, r.X, r.Y, next.Y == r.Y ? next.X - r.X : r.Width, r.Height);
+                    using (Font marker = MarkerFont(f))
+                        g.FillRectangle(back, r.X, r.Y, next.Y == r.Y ? next.X - r.X : r.Width, Math.Max(r.Height, marker.Height));
                     if (f is Image)
                         g.DrawImage(((Image)f).Picture, r);
                     else if (f is ChartFrame)

@@ -216,7 +216,9 @@ namespace EvviRen.Tests
                 Assert.All(app.Tx.Images, i => Assert.Equal(new Size(600, 450), i.Size));
                 Point p = app.Tx.GetPositionFromCharIndex(2);
                 Assert.All(app.Seen(new Rectangle(p.X + 10, p.Y + 10, 20, 10)), c => Assert.Equal(Color.Red.ToArgb(), c));
-                // The pictures take room: the next line starts below them; text typed after one is in the text's font.
+                // The pictures take room: the text after one starts beside it, the next line below them; text typed
+                // after one is in the text's font.
+                Assert.True(app.Tx.GetPositionFromCharIndex(3).X >= p.X + 40);
                 Type(app, "Xy\rz");
                 Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
                 app.Tx.Select(7, 2);
@@ -236,8 +238,10 @@ namespace EvviRen.Tests
                 Assert.Equal(2, app.Tx.TextFrames.Count);
                 Assert.Equal("He\u25A3llo\u25A3", app.Tx.Text);
                 Assert.Empty(closer.Seen);
-                // The frames take room: "llo" beside one shows, the other follows it, the line typed next is below them.
+                // The frames take room: "llo" shows beside one, outside its box, the other follows it, the line
+                // typed next is below them.
                 Point p = app.Tx.GetPositionFromCharIndex(3);
+                Assert.True(p.X >= app.Tx.GetPositionFromCharIndex(2).X + 151);
                 Assert.Contains(app.Seen(new Rectangle(p.X, p.Y + 2, 10, 10)), c => c != Color.White.ToArgb());
                 Assert.True(app.Tx.GetPositionFromCharIndex(6).X > p.X);
                 Type(app, "\rX");
