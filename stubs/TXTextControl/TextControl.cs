@@ -672,6 +672,9 @@ namespace TXTextControl
             to.Push(_state);
             UndoState s = from.Pop();
             _busy++;
+            // Mono may paint while it loads the text (when it scrolls to a line taller than the view), and it
+            // fails painting a selection that lies beyond the text loaded so far: the selection goes first.
+            Select(0, 0);
             Rtf = PageBreaks(Unjustify(s.Rtf, new List<int>()));
             _text = Text;
             Paras = s.Paras;

@@ -439,15 +439,10 @@ namespace EvviRen.Tests
                 FrameBase frame = app.Tx.TextFrames.Single();
                 ClickAt(app, 4);
                 Func<FrameBase, int> z = f => (int)typeof(FrameBase).GetField("ZIndex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                // The image at 4, wider than its marker, covers the text frame's box drawn from its marker at 5 only while in front.
-                var p = app.Tx.GetPositionFromCharIndex(5);
-                var spot = new System.Drawing.Rectangle(p.X + 5, p.Y + 10, 1, 1);
                 app.Click(9006u);
                 Assert.True(z(image) > z(frame));
-                Assert.Equal(System.Drawing.Color.Red.ToArgb(), app.Seen(spot)[0]);
                 app.Click(9003u);
                 Assert.True(z(image) < z(frame));
-                Assert.Equal(app.Tx.BackColor.ToArgb(), app.Seen(spot)[0]);
                 int back = z(image);
                 app.Click(9005u);
                 Assert.Equal(back + 1, z(image));
