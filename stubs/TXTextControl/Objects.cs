@@ -229,10 +229,11 @@ namespace TXTextControl
             base.Cut();
         }
 
-        // The selected text and its objects, with positions counted from the start of the selection.
+        // The selected text and its objects, with positions counted from the start of the selection (Mono's
+        // SelectionLength counts one more per line break).
         private void Remember()
         {
-            int start = SelectionStart, end = start + SelectionLength;
+            int start = SelectionStart, end = start + SelectedText.Length;
             _clipText = DocText.Substring(start, end - start);
             _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => (FrameBase)f.Clone()).ToList();
             _clipFrames.ForEach(f => f.Pos -= start);

@@ -87,6 +87,13 @@ namespace EvviRen.Tests
                 App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(0) + new Size(3, 3), 0x0201, 0x0202, 0x0203, 0x0202); // a double click on it
                 Type(app, "KL");
                 Assert.StartsWith("KL", app.Tx.Text);
+                // A cut of several lines selected with the keys.
+                app.Tx.Text = "abc\ndef\nghi";
+                Key(app, Keys.Control | Keys.Home);
+                Key(app, Keys.Control | Keys.Shift | Keys.End);
+                app.Click(1004u);
+                Assert.Equal("", app.Tx.Text);
+                Assert.Equal("abc\ndef\nghi", Clipboard.GetText().Replace("\r", ""));
             }
         }
 
