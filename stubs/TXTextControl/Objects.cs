@@ -1,8 +1,8 @@
 // Stand-in for the TXTextControl engine: objects anchored at character positions of the document (frames,
 // charts, document targets, links, application fields) and their collections. Unlike a real engine, an
-// image, text frame or chart is one marker character (U+25A3) in the text, as tall as the object, over
-// which its picture, box or chart is drawn (Drawing.cs); a field's or link's text is an ordinary range
-// of the document. Anchors move with the text as the user edits. Cut and Copy remember the objects in the
+// image, text frame or chart is one marker character (U+25A3) in the text, at least as tall and as wide as
+// the object, over which its picture, box or chart is drawn (Drawing.cs); a field's or link's text is an
+// ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy remember the objects in the
 // selection; Paste puts copies of them in while the clipboard still holds that text (a copied chart gets a
 // chart object of its own).
 using System;
@@ -67,7 +67,7 @@ namespace TXTextControl
 
         public FrameInsertionMode InsertionMode { get; set; }
 
-        // In twips. The line that holds the object's marker is as tall as the object (Drawing.cs).
+        // In twips. The line that holds the object's marker is at least as tall as the object (Drawing.cs).
         public Size Size { get => _size; set { _size = value; Owner?.SizeMarker(this); } }
 
         public void ChangeZOrder(ZOrder zOrder)
