@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TXTextControl;
 using Xunit;
@@ -129,6 +132,14 @@ namespace EvviRen.Tests
                     g.CopyFromScreen(Tx.PointToScreen(r.Location), Point.Empty, r.Size);
                 return Enumerable.Range(0, r.Width * r.Height).Select(i => b.GetPixel(i % r.Width, i / r.Width).ToArgb()).ToArray();
             }
+        }
+
+        /// <summary>What the pages of a PDF file draw: its compressed content streams, inflated.</summary>
+        public static string Drawn(string pdfFile)
+        {
+            byte[] pdf = File.ReadAllBytes(pdfFile);
+            return string.Concat(Regex.Matches(Encoding.ASCII.GetString(pdf), "stream\r?\nx").Cast<Match>().Select(m => new StreamReader(
+                new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 1, pdf.Length - m.Index - m.Length - 1), CompressionMode.Decompress)).ReadToEnd()));
         }
 
         /// <summary>A picture file for Insert > Image: 40 x 30 pixels of red (or, bad, a file that is no picture).</summary>

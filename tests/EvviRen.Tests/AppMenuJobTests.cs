@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using EvviRen.Properties;
@@ -265,9 +263,7 @@ namespace EvviRen.Tests
             for (int i = 0; i < 300 && !pdf().TrimEnd().EndsWith("%%EOF"); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.StartsWith("%PDF", pdf());
-            byte[] bytes = File.ReadAllBytes(Assert.Single(Pdfs().Except(before)));
-            return Regex.Replace(string.Concat(Regex.Matches(Encoding.ASCII.GetString(bytes), "stream\r?\nx").Cast<Match>().Select(m => new StreamReader(new DeflateStream(
-                new MemoryStream(bytes, m.Index + m.Length + 1, bytes.Length - m.Index - m.Length - 1), CompressionMode.Decompress)).ReadToEnd())), @"\)-?[\d.]+\(", "");
+            return Regex.Replace(App.Drawn(Assert.Single(Pdfs().Except(before))), @"\)-?[\d.]+\(", "");
         }
 
         [Fact]

@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TXTextControl;
@@ -111,10 +108,9 @@ namespace EvviRen.Tests
             string path = Path.Combine(Path.GetTempPath(), "evviren_" + Guid.NewGuid().ToString("N") + ".pdf");
             using (ModalCloser.FileName(path))
                 app.Click(10043u);
-            byte[] pdf = File.ReadAllBytes(path);
+            string drawn = App.Drawn(path);
             File.Delete(path);
-            return string.Concat(Regex.Matches(Encoding.ASCII.GetString(pdf), @"<</Length (\d+)/Filter/FlateDecode>>\s*stream\r?\n").Cast<Match>().Select(m =>
-                new StreamReader(new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 2, int.Parse(m.Groups[1].Value) - 2), CompressionMode.Decompress)).ReadToEnd()));
+            return drawn;
         }
 
         private static bool Enabled(App app, uint id) => ((ToolStripItem)app.Widget("cmd" + id)).Enabled;

@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TXTextControl;
@@ -107,9 +105,7 @@ namespace EvviRen.Tests
         {
             using (ModalCloser.FileName(path))
                 app.Click(id);
-            byte[] pdf = File.ReadAllBytes(path);
-            return string.Concat(Regex.Matches(Encoding.ASCII.GetString(pdf), "stream\r?\nx").Cast<Match>().Select(m => new StreamReader(
-                new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 1, pdf.Length - m.Index - m.Length - 1), CompressionMode.Decompress)).ReadToEnd()));
+            return App.Drawn(path);
         }
 
         [Fact]
