@@ -2,9 +2,9 @@
 // charts, document targets, links, application fields) and their collections. Unlike a real engine, an
 // image, text frame or chart is one marker character (U+25A3) in the text, at least as tall and as wide as
 // the object, over which its picture, box or chart is drawn (Drawing.cs); a field's or link's text is an
-// ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy remember the objects in the
-// selection; Paste puts copies of them in while the clipboard still holds that text (a copied chart gets a
-// chart object of its own).
+// ordinary range of the document. Anchors move with the text as the user edits. Cut and Copy remember the
+// objects in the selection; Paste puts copies of them in while the clipboard still holds that text (a copied
+// chart gets a chart object of its own).
 using System;
 using System.Collections;
 using System.Collections.Generic;
