@@ -418,10 +418,13 @@ namespace TXTextControl
             HeaderFooterActivated?.Invoke(this, new HeaderFooterEventArgs());
         }
 
-        // Loading or clearing a document drops all anchored objects and paragraph settings.
+        // Loading or clearing a document drops all anchored objects, paragraph settings and a pending format.
         internal void ResetDocument()
         {
             _anchors.Clear();
+            _pendingFont = null;
+            _pendingColor = null;
+            _pendingAt = -1;
             _text = Text;
             Paras = Enumerable.Range(0, _text.Count(c => c == '\n') + 1).Select(i => new ParaInfo()).ToList();
             AddAnchor(new Section { Format = new SectionFormat() });
@@ -581,7 +584,7 @@ namespace TXTextControl
                 ReplaceRange(SelectionStart, 0, e.KeyChar == '\r' ? "\n" : e.KeyChar.ToString());
                 e.Handled = true;
             }
-            if (e.Handled || char.IsControl(e.KeyChar) || font == null && color == null)
+            if (e.Handled || char.IsControl(e.KeyChar) && e.KeyChar != '\r' || font == null && color == null)
                 return;
             if (SelectionStart == _pendingAt)
                 _pendingAt++;

@@ -203,6 +203,21 @@ namespace EvviRen.Tests
                 app.Tx.Select(8, 2);
                 Assert.False(app.Tx.SelectionFont.Bold);
                 Assert.Equal("KL\ndefCDEF", app.Tx.Text);
+                // Enter keeps the pending format; a new document starts with none.
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click("cmd1052_bold");
+                Type(app, "\rGH");
+                app.Tx.Select(11, 2);
+                Assert.True(app.Tx.SelectionFont.Bold);
+                app.Tx.Select(13, 0);
+                Pick(app, "forecolor", "Blue");
+                using (new ModalCloser(null, DialogResult.No))
+                    app.Click(5001u); // new, not saving
+                app.Click("cmd1052_bold");
+                Type(app, "Bold");
+                app.Tx.Select(0, 4);
+                Assert.True(app.Tx.SelectionFont.Bold);
+                Assert.NotEqual(Color.Blue.ToArgb(), app.Tx.SelectionColor.ToArgb());
             }
         }
 
