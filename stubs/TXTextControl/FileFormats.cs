@@ -148,15 +148,25 @@ namespace TXTextControl
             return Regex.Replace(rtf, @"(?<!\\)\\qj(?![a-z])", "\\ql");
         }
 
-        // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out).
+        // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out), and puts the
+        // caret after it. Mono's RichTextBox puts the second and later paragraphs of RTF on new lines below the
+        // caret's line, the rest of which stays on the first: where text follows, RTF of several paragraphs goes
+        // in at a line break put in at the caret, which Mono joins to the last paragraph.
         internal void InsertRtf(string rtf)
         {
-            int start = SelectionStart, length = SelectionLength, before = TextLength, k = ParaIndex(start);
+            int start = SelectionStart, length = SelectedText.Length, before = TextLength, k = ParaIndex(start);
             List<int> justified = new List<int>();
             _busy++;
-            SelectedRtf = PageBreaks(Unjustify(EndMark.Replace(rtf, "}"), justified));
+            rtf = PageBreaks(Unjustify(EndMark.Replace(rtf, "}"), justified));
+            if (start + length < before && Regex.IsMatch(rtf, @"\\par(?![a-z])"))
+            {
+                SelectedText = "\n";
+                Select(start, 0);
+            }
+            SelectedRtf = rtf;
             _busy--;
             Sync(start, length, TextLength - before + length);
+            Select(start + TextLength - before + length, 0);
             foreach (int i in justified.Where(i => k + i < Paras.Count))
                 Paras[k + i].Justify = true;
             InputFormat.Refresh();

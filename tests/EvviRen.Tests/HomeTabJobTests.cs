@@ -94,6 +94,18 @@ namespace EvviRen.Tests
                 app.Click(1004u);
                 Assert.Equal("", app.Tx.Text);
                 Assert.Equal("abc\ndef\nghi", Clipboard.GetText().Replace("\r", ""));
+                // Several paragraphs pasted in a paragraph, before the empty last one and at the end, then typed after.
+                app.Tx.Text = "abc\ndef";
+                app.Tx.Select(0, 7);
+                app.Click(1005u);
+                app.Tx.Text = "xyz\nuvw\n";
+                foreach (int at in new[] { 4, 15, 24 })
+                {
+                    app.Tx.Select(at, 0);
+                    app.Click(1003u);
+                    Type(app, "!");
+                }
+                Assert.Equal("xyz\nabc\ndef!uvwabc\ndef!\nabc\ndef!", app.Tx.Text);
             }
         }
 
