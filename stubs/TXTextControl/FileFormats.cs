@@ -58,7 +58,8 @@ namespace TXTextControl
                     File.WriteAllText(fileName, Text.Replace("\n", Environment.NewLine));
                     break;
                 default:
-                    File.WriteAllText(fileName, RtfOf(0, TextLength));
+                    // The objects' markers, each in its own size, are left out (the undo history keeps them).
+                    File.WriteAllText(fileName, Regex.Replace(RtfOf(0, TextLength), @"(\\fs\d+ ?)?\\u" + (short)Marker + @"\?", ""));
                     break;
             }
         }

@@ -157,6 +157,8 @@ namespace EvviRen.Tests
             using (var app = new App())
             {
                 Type(app, "Round trip \u20AC\u03C0\nleft");
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u); // a picture, left out of the file
                 app.Tx.Select(0, 0);
                 app.Click(1033u);
                 using (Answer(path))
