@@ -555,10 +555,11 @@ namespace TXTextControl
 
         // While a header or footer is active, typed characters, Enter and Backspace edit its text instead of the
         // main text. A character or line break typed after an object's marker (FrameBefore) is put in here, in
-        // the text's font (Mono would give it the marker's). A pending font or colour is given to the run typed
-        // since it was chosen once each key has been handled (Mono formats a character typed at the end of a
-        // paragraph wrongly while its key is being handled, and there gives the next one the format of the one
-        // before it and puts that one back).
+        // the text's font (Mono would give it the marker's). A typed character or line break takes the place of the
+        // selection, which is removed here first (Mono's own removal of a selected line break left a blank line on
+        // screen). A pending font or colour is given to the run typed since it was chosen once each key has been
+        // handled (Mono formats a character typed at the end of a paragraph wrongly while its key is being handled,
+        // and there gives the next one the format of the one before it and puts that one back).
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (ActiveHeaderFooter != null && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r' || e.KeyChar == '\b'))
@@ -575,6 +576,8 @@ namespace TXTextControl
             if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
+            if ((!char.IsControl(e.KeyChar) || e.KeyChar == '\r') && SelectionLength > 0)
+                ReplaceRange(SelectionStart, SelectedText.Length, "");
             Font font = PendingFont;
             Color? color = PendingColor;
             int from = SelectionStart == _pendingAt ? _pendingFrom : SelectionStart;

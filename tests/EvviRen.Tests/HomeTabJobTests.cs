@@ -87,6 +87,7 @@ namespace EvviRen.Tests
                 App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(0) + new Size(3, 3), 0x0201, 0x0202, 0x0203, 0x0202); // a double click on it
                 Type(app, "KL");
                 Assert.StartsWith("KL", app.Tx.Text);
+                Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart)); // no blank line stays above it
                 // A cut of several lines selected with the keys.
                 app.Tx.Text = "abc\ndef\nghi";
                 Key(app, Keys.Control | Keys.Home);
