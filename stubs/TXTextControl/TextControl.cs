@@ -608,16 +608,18 @@ namespace TXTextControl
             }));
         }
 
-        // Ctrl+Z undoes through the history kept here, not Mono's; on Ctrl+A the selection that the KeyDown
-        // handlers made stands (Mono's text box selects all once more, and that collapses a selection of the
-        // whole text when it ends at a line break). While a header or footer is active, Delete (at the end of its
-        // text) does nothing.
+        // Ctrl+Z undoes through the history kept here, not Mono's, and Ctrl+V pastes through Paste; on Ctrl+A the
+        // selection that the KeyDown handlers made stands (Mono's text box selects all once more, and that
+        // collapses a selection of the whole text when it ends at a line break). While a header or footer is
+        // active, Delete (at the end of its text) does nothing.
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
             if (e.KeyData == (Keys.Control | Keys.Z))
                 Undo();
-            e.Handled |= e.KeyData == (Keys.Control | Keys.Z) || e.KeyData == (Keys.Control | Keys.A)
+            else if (e.KeyData == (Keys.Control | Keys.V))
+                Paste();
+            e.Handled |= e.KeyData == (Keys.Control | Keys.Z) || e.KeyData == (Keys.Control | Keys.V) || e.KeyData == (Keys.Control | Keys.A)
                 || (ActiveHeaderFooter != null && e.KeyCode == Keys.Delete);
         }
 

@@ -95,7 +95,8 @@ namespace EvviRen.Tests
                 app.Click(1004u);
                 Assert.Equal("", app.Tx.Text);
                 Assert.Equal("abc\ndef\nghi", Clipboard.GetText().Replace("\r", ""));
-                // Several paragraphs pasted in a paragraph, before the empty last one and at the end, then typed after.
+                // Several paragraphs pasted (Ctrl+V, then Paste) in a paragraph, before the empty last one and at the
+                // end, then typed after.
                 app.Tx.Text = "abc\ndef";
                 app.Tx.Select(0, 7);
                 app.Click(1005u);
@@ -103,7 +104,10 @@ namespace EvviRen.Tests
                 foreach (int at in new[] { 4, 15, 24 })
                 {
                     app.Tx.Select(at, 0);
-                    app.Click(1003u);
+                    if (at == 4)
+                        Key(app, Keys.Control | Keys.V);
+                    else
+                        app.Click(1003u);
                     Type(app, "!");
                 }
                 Assert.Equal("xyz\nabc\ndef!uvwabc\ndef!\nabc\ndef!", app.Tx.Text);
