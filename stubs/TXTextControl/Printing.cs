@@ -1,7 +1,8 @@
 // Stand-in for the TXTextControl engine: printing. The document's text is broken into lines and pages
 // (page breaks, sections that begin at a new page, the section's page size and margins) and drawn line by
-// line in the control's font through a PrintDocument, with the section's header in the top margin, its
-// footer in the bottom margin and its page frame; character formatting and objects are not drawn.
+// line in the control's font through a PrintDocument, on paper of the section's size and orientation, with the
+// section's header in the top margin, its footer in the bottom margin and its page frame; character
+// formatting and objects are not drawn.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -75,7 +76,19 @@ namespace TXTextControl
         {
             List<OutputPage> pages = null;
             int index = 0;
-            document.BeginPrint += (s, e) => pages = null;
+            // The first page's paper comes before its lines are laid out for printing: from the screen's pages.
+            document.BeginPrint += (s, e) =>
+            {
+                pages = null;
+                List<int> starts = PageStarts();
+                int first = document.PrinterSettings.PrintRange == PrintRange.SomePages ? document.PrinterSettings.FromPage - 1 : 0;
+                SetPaper(document.DefaultPageSettings, SectionAt(starts[Math.Max(0, Math.Min(first, starts.Count - 1))]).Format);
+            };
+            document.QueryPageSettings += (s, e) =>
+            {
+                if (pages != null)
+                    SetPaper(e.PageSettings, pages[Math.Min(index, pages.Count - 1)].Format);
+            };
             document.PrintPage += (s, e) =>
             {
                 Graphics g = e.Graphics;
@@ -100,6 +113,15 @@ namespace TXTextControl
                 int last = document.PrinterSettings.PrintRange == PrintRange.SomePages ? document.PrinterSettings.ToPage : pages.Count;
                 e.HasMorePages = index < Math.Min(last, pages.Count);
             };
+        }
+
+        // A printed page's paper: its section's size, turned as the section is (PaperSize is in 1/100 inch). Mono
+        // sizes its preview's pages by PaperSize alone, whatever Landscape says, and prints the whole job on the
+        // paper of DefaultPageSettings as it is after BeginPrint: there each page has the first printed page's.
+        private static void SetPaper(PageSettings settings, SectionFormat f)
+        {
+            settings.Landscape = false;
+            settings.PaperSize = new PaperSize("Custom", f.PageSize.Width * 100 / 96, f.PageSize.Height * 100 / 96);
         }
 
         // Lines and pages for output; widths and heights are in 1/96 inch, like the section's page size.

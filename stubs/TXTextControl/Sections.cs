@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace TXTextControl
@@ -392,12 +393,24 @@ namespace TXTextControl
             return lines;
         }
 
+        // The height in pixels of a line of the layout: Mono's RichTextBox keeps it in its Document's lines (1-based).
+        private int LineHeight(int line)
+        {
+            if (!IsHandleCreated)
+                return Font.Height;
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            object doc = typeof(TextBoxBase).GetField("document", flags).GetValue(this);
+            object l = doc.GetType().GetMethod("GetLine", flags).Invoke(doc, new object[] { line + 1 });
+            return (int)l.GetType().GetProperty("Height", flags).GetValue(l);
+        }
+
+        // A line begins a new page when its bottom (the next line's top) is below the page's height.
         internal List<int> PageStarts()
         {
             List<int> starts = new List<int> { 0 };
             List<Point> lines = LineStarts();
             List<Section> sections = Of<Section>();
-            lines.Add(new Point(TextLength + 1, int.MaxValue / 2));
+            lines.Add(new Point(TextLength + 1, lines[lines.Count - 1].Y + LineHeight(lines.Count - 1)));
             int top = 0;
             for (int i = 1; i < lines.Count; i++)
             {
@@ -415,7 +428,7 @@ namespace TXTextControl
                 SectionFormat format = sections.Last(s => s.Pos <= c || s == sections[0]).Format;
                 float height = format.PageSize.Height - format.PageMargins.Top - format.PageMargins.Bottom;
                 bool newPage = sections.Any(s => s.Pos == c && s.Pos > 0 && s.NewPage);
-                if (newPage || lines[i].Y + Font.Height - top > height)
+                if (newPage || lines[i + 1].Y - top > height)
                 {
                     if (starts[starts.Count - 1] != c)
                         starts.Add(c);

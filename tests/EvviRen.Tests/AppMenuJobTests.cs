@@ -254,7 +254,7 @@ namespace EvviRen.Tests
         }
 
         /// <summary>Runs a print job, waits for the PDF printer to write a new, whole PDF and returns the
-        /// strings its pages draw, without their kerning.</summary>
+        /// sizes of its pages (their /MediaBox) and the strings they draw, without their kerning.</summary>
         private static string Prints(Action job)
         {
             string[] before = Pdfs();
@@ -263,7 +263,8 @@ namespace EvviRen.Tests
             for (int i = 0; i < 300 && !pdf().TrimEnd().EndsWith("%%EOF"); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.StartsWith("%PDF", pdf());
-            return Regex.Replace(App.Drawn(Assert.Single(Pdfs().Except(before))), @"\)-?[\d.]+\(", "");
+            string file = Assert.Single(Pdfs().Except(before));
+            return string.Concat(Regex.Matches(File.ReadAllText(file), @"/MediaBox \[.*?\]").Cast<Match>()) + Regex.Replace(App.Drawn(file), @"\)-?[\d.]+\(", "");
         }
 
         [Fact]
@@ -282,6 +283,7 @@ namespace EvviRen.Tests
                         string text = Prints(() => app.Click(print));
                         Assert.All(drawn, t => Assert.Contains(t, text));
                         Assert.Equal(new[] { "Print" }, c.Seen);
+                        Assert.StartsWith("/MediaBox [0 0 612 792]", text);
                     }
                 using (var c = Answer())
                 {
@@ -292,6 +294,10 @@ namespace EvviRen.Tests
                     Assert.Equal(1, c.Closed);
                     Assert.Contains("|Page|1|", c.LastText);
                 }
+                // A landscape section prints on landscape paper of its size.
+                app.Click(3023u);
+                using (Answer())
+                    Assert.StartsWith("/MediaBox [0 0 792 612]", Prints(() => app.Click(10051u)));
             }
         }
 

@@ -222,6 +222,14 @@ namespace EvviRen.Tests
                 app.Click(5010u); // undo: the pictures still take room
                 Assert.Equal("He\u25A3llo\u25A3Xy\n", app.Tx.Text);
                 Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
+                // A pictures' line that starts on page 1 but ends below it is on page 2, also as the last line.
+                SectionFormat f = app.Tx.Sections.GetItem().Format;
+                app.Tx.Select(0, 0);
+                Type(app, new string('\r', (int)(f.PageSize.Height - f.PageMargins.Top - f.PageMargins.Bottom) / app.Tx.Font.Height - 1));
+                Assert.Equal(2, app.Tx.Pages);
+                app.Tx.Select(app.Tx.TextLength, 0);
+                Type(app, "\b");
+                Assert.Equal(2, app.Tx.InputPosition.Page);
             }
         }
 
