@@ -196,7 +196,9 @@ namespace TXTextControl
         {
             if (m.Msg == 0x007B && FrameAt(PointToClient(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) != null)
                 return;
+            Action markersBack = m.Msg == 0x000F ? HideMarkers() : null;
             base.WndProc(ref m);
+            markersBack?.Invoke();
             if (m.Msg == 0x000F)
                 DrawMarksAndObjects();
             if (m.Msg == 0x000F && _spellCheck && _isWordKnown != null && TextLength > 0)

@@ -21,7 +21,7 @@ namespace TXTextControl
 {
     public partial class TextControl
     {
-        private bool _targetMarkers, _frameLines = true, _controlChars;
+        private bool _targetMarkers, _frameLines = true, _controlChars, _topPending;
 
         // Once a line has mixed font sizes, Mono's RichTextBox measures each character from the line's start in
         // its own run's font (fonts listed in Line.kerning_fonts), which puts the text after a tall marker far
@@ -85,6 +85,50 @@ namespace TXTextControl
         internal FrameBase FrameBefore(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 1
             || (f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n')));
 
+        private static readonly Font TinyFont = new Font(FontFamily.GenericSansSerif, 1);
+        private const BindingFlags Inner = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        // Mono's layout of the text (its lines and their runs), and a property of one of its parts.
+        private object TextLayout => typeof(TextBoxBase).GetField("document", Inner).GetValue(this);
+
+        private static object Inside(object part, string property) => part.GetType().GetProperty(property, Inner).GetValue(part);
+
+        // Mono keeps the bottom of the caret's line in view (it raises SelectionChanged, then scrolls), so the top
+        // of a line taller than the view, where the text beside an object is, went out of view: after each caret
+        // move such a line's top is scrolled to the view's top.
+        private void ShowLineTop()
+        {
+            _topPending = false;
+            object line = Inside(TextLayout, "CaretLine");
+            ScrollBar bar = (ScrollBar)typeof(TextBoxBase).GetField("vscroll", Inner).GetValue(this);
+            if ((int)Inside(line, "Height") > ClientSize.Height && (int)Inside(line, "Y") < bar.Value)
+                bar.Value = (int)Inside(line, "Y");
+        }
+
+        // Mono's RichTextBox draws each run of a line up to the line's next tab, also past the run's end
+        // (LineTag.Draw), so with a tab after the text beside an object (in a table) that text was drawn again in
+        // the marker's size (white on the selection's colour when selected): while the control paints, each
+        // marker's run has a tiny font, drawn where the object is drawn afterwards. Returns what puts the fonts back.
+        private Action HideMarkers()
+        {
+            Action back = null;
+            foreach (FrameBase f in Of<FrameBase>())
+            {
+                object[] at = { f.Pos, null, null, 0 };
+                TextLayout.GetType().GetMethod("CharIndexToLineTag", Inner).Invoke(TextLayout, at);
+                object tag = at[2];
+                while (tag != null && (int)Inside(tag, "Length") == 0)
+                    tag = Inside(tag, "Next");
+                if (tag == null)
+                    continue;
+                FieldInfo field = tag.GetType().GetField("font", Inner);
+                object font = field.GetValue(tag);
+                field.SetValue(tag, TinyFont);
+                back = (Action)(() => field.SetValue(tag, font)) + back;
+            }
+            return back;
+        }
+
         // The topmost object drawn at a point of the control, or null.
         internal FrameBase FrameAt(Point p) => Of<FrameBase>().OrderBy(f => f.ZIndex).LastOrDefault(f => FrameBounds(f).Contains(p));
 
@@ -95,6 +139,8 @@ namespace TXTextControl
             using (Pen dotted = new Pen(Color.Gray) { DashStyle = DashStyle.Dot })
             using (Brush back = new SolidBrush(BackColor), shade = new SolidBrush(Color.FromArgb(64, Color.Gray)))
             {
+                // Inside the border (an object's line can end below the view).
+                g.SetClip(Rectangle.Inflate(ClientRectangle, -(int)BorderStyle, -(int)BorderStyle));
                 if (Tables.GridLines)
                     foreach (Table t in Of<Table>())
                         for (int s = t.Pos, e = s; s <= t.Pos + t.Len; s = ++e)

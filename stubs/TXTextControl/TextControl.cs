@@ -466,6 +466,8 @@ namespace TXTextControl
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
+            if (IsHandleCreated && !_topPending)
+                _topPending = BeginInvoke((Action)ShowLineTop) != null;
             if (_busy == 0)
                 CaretMoved();
         }

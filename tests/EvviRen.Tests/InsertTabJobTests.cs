@@ -119,13 +119,20 @@ namespace EvviRen.Tests
         public void Insert_table_adds_a_table_of_the_size_typed_in_its_dialog()
         {
             using (App app = Start("Text", 4))
-            using (Fill("_numRows", "3", "_numColumns", "4"))
             {
-                app.Click(2022u);
+                using (Fill("_numRows", "3", "_numColumns", "4"))
+                    app.Click(2022u);
                 Table table = app.Tx.Tables.Single();
                 Assert.Equal(3, table.Rows.Count);
                 Assert.Equal(4, table.Columns.Count);
                 Assert.True(app.Dirty);
+                // A picture at the start of a cell: beside it only the cell's text is drawn, in its own size.
+                Type(app, "c21");
+                app.Tx.Select(5, 0);
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
+                Point p = app.Tx.GetPositionFromCharIndex(6);
+                Assert.All(app.Seen(new Rectangle(p.X, p.Y + app.Tx.Font.Height + 1, 30, 12)), c => Assert.Equal(Color.White.ToArgb(), c));
             }
         }
 
@@ -434,6 +441,7 @@ namespace EvviRen.Tests
                 Assert.NotEmpty(chart.Series);
                 Assert.All(chart.Series, s => Assert.NotEqual(0, s.Points.Count));
                 Assert.True(chart.Is3D);
+                Assert.True(app.Tx.GetPositionFromCharIndex(6).Y >= 0);   // its line's top, with "Intro", is in view
                 // The chart takes room: the line typed after it starts below it, in the text's font.
                 Type(app, "\rClosing");
                 Assert.Equal("Intro \u25A3\nClosing", app.Tx.Text);
@@ -444,6 +452,11 @@ namespace EvviRen.Tests
                 Point chartAt = app.Tx.GetPositionFromCharIndex(6);
                 App.MouseClick(app.Tx, chartAt + new Size(chart.TXChartFrame.Size.Width / 15 + 20, app.Tx.GetPositionFromCharIndex(8).Y - chartAt.Y - 4));
                 Assert.Equal(7, app.Tx.SelectionStart);
+                // The line is taller than the view: the text typed beside the chart is seen.
+                Type(app, " Q1");
+                Point q = app.Tx.GetPositionFromCharIndex(8);
+                Assert.True(q.Y >= 0);
+                Assert.Contains(app.Seen(new Rectangle(q.X, q.Y + 2, 20, 10)), c => c != Color.White.ToArgb());
             }
         }
 
