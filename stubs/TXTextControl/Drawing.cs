@@ -112,10 +112,12 @@ namespace TXTextControl
         private Action HideMarkers()
         {
             Action back = null;
+            object layout = TextLayout;
+            MethodInfo tagAt = layout.GetType().GetMethod("CharIndexToLineTag", Inner);
             foreach (FrameBase f in Of<FrameBase>())
             {
                 object[] at = { f.Pos, null, null, 0 };
-                TextLayout.GetType().GetMethod("CharIndexToLineTag", Inner).Invoke(TextLayout, at);
+                tagAt.Invoke(layout, at);
                 object tag = at[2];
                 while (tag != null && (int)Inside(tag, "Length") == 0)
                     tag = Inside(tag, "Next");

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace TXTextControl
@@ -398,10 +397,8 @@ namespace TXTextControl
         {
             if (!IsHandleCreated)
                 return Font.Height;
-            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            object doc = typeof(TextBoxBase).GetField("document", flags).GetValue(this);
-            object l = doc.GetType().GetMethod("GetLine", flags).Invoke(doc, new object[] { line + 1 });
-            return (int)l.GetType().GetProperty("Height", flags).GetValue(l);
+            object layout = TextLayout;
+            return (int)Inside(layout.GetType().GetMethod("GetLine", Inner).Invoke(layout, new object[] { line + 1 }), "Height");
         }
 
         // A line begins a new page when its bottom (the next line's top) is below the page's height.
