@@ -172,8 +172,7 @@ namespace TXTextControl
                 {
                     Rectangle r = FrameBounds(f);
                     Point next = GetPositionFromCharIndex(f.Pos + 1);
-                    using (Font marker = MarkerFont(f))
-                        g.FillRectangle(back, r.X, r.Y, next.Y == r.Y ? next.X - r.X : r.Width, Math.Max(r.Height, marker.Height));
+                    g.FillRectangle(back, r.X, r.Y, next.Y == r.Y ? next.X - r.X : r.Width, Math.Max(r.Height, LineHeight(GetLineFromCharIndex(f.Pos))));
                     if (f is Image)
                         g.DrawImage(((Image)f).Picture, r);
                     else if (f is ChartFrame)

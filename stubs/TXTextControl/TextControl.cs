@@ -564,7 +564,8 @@ namespace TXTextControl
         // and there gives the next one the format of the one before it and puts that one back).
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            if (ActiveHeaderFooter != null && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r' || e.KeyChar == '\b'))
+            bool inserts = !char.IsControl(e.KeyChar) || e.KeyChar == '\r';
+            if (ActiveHeaderFooter != null && (inserts || e.KeyChar == '\b'))
             {
                 string text = ActiveHeaderFooter.Text;
                 ActiveHeaderFooter.Text = e.KeyChar == '\b' ? text.Substring(0, Math.Max(0, text.Length - 1)) : text + (e.KeyChar == '\r' ? '\n' : e.KeyChar);
@@ -578,18 +579,18 @@ namespace TXTextControl
             if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
-            if ((!char.IsControl(e.KeyChar) || e.KeyChar == '\r') && SelectionLength > 0)
+            if (inserts && SelectionLength > 0)
                 ReplaceRange(SelectionStart, SelectedText.Length, "");
             Font font = PendingFont;
             Color? color = PendingColor;
             int from = SelectionStart == _pendingAt ? _pendingFrom : SelectionStart;
             base.OnKeyPress(e);
-            if (!e.Handled && (!char.IsControl(e.KeyChar) || e.KeyChar == '\r') && SelectionLength == 0 && FrameBefore(SelectionStart)?.TextFont != null)
+            if (!e.Handled && inserts && SelectionLength == 0 && FrameBefore(SelectionStart)?.TextFont != null)
             {
                 ReplaceRange(SelectionStart, 0, e.KeyChar == '\r' ? "\n" : e.KeyChar.ToString());
                 e.Handled = true;
             }
-            if (e.Handled || char.IsControl(e.KeyChar) && e.KeyChar != '\r' || font == null && color == null)
+            if (e.Handled || !inserts || font == null && color == null)
                 return;
             if (SelectionStart == _pendingAt)
                 _pendingAt++;
