@@ -100,9 +100,43 @@ namespace TXTextControl
         {
             _topPending = false;
             object line = Inside(TextLayout, "CaretLine");
-            ScrollBar bar = (ScrollBar)typeof(TextBoxBase).GetField("vscroll", Inner).GetValue(this);
-            if ((int)Inside(line, "Height") > ClientSize.Height && (int)Inside(line, "Y") < bar.Value)
-                bar.Value = (int)Inside(line, "Y");
+            if ((int)Inside(line, "Height") > ClientSize.Height && (int)Inside(line, "Y") < VScroll.Value)
+                VScroll.Value = (int)Inside(line, "Y");
+        }
+
+        private ScrollBar VScroll => (ScrollBar)typeof(TextBoxBase).GetField("vscroll", Inner).GetValue(this);
+
+        // Mono pages to the top of the line at the view's bottom (Page Down) or a view's height above its top (Page
+        // Up), and on Page Up keeps the caret as far from the view's top as its line's bottom was. That fails where a
+        // line taller than the view starts no lower than the view already is (down) or more than a view away (up),
+        // where the caret's line is taller than the view (up: the caret goes below it) and at the top (up: the
+        // caret goes a line down). There the view moves on by its height instead, and the caret goes to the first
+        // line whose top is in view; where none is, it stays (down) or goes to the line that fills the view (up).
+        // False where Mono's own paging is left to work.
+        private bool Page(bool down)
+        {
+            Func<int, int> top = n => GetPositionFromCharIndex(GetFirstCharIndexFromLine(n)).Y;
+            int h = ClientSize.Height, line = GetLineFromCharIndex(GetCharIndexFromPosition(new Point(0, down ? h : 0)));
+            while (!down && line > 0 && top(line) > -h)
+                line--;
+            if (down ? top(line) > 0 : top(line) >= -h && top(0) < 0 && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h)
+                return false;
+            VScroll.Value = Math.Max(0, Math.Min(VScroll.Value + (down ? h : -h), VScroll.Maximum - h));
+            line = GetLineFromCharIndex(GetCharIndexFromPosition(Point.Empty));
+            if (top(line) < 0 && GetFirstCharIndexFromLine(line + 1) >= 0 && top(line + 1) < h)
+                line++;
+            else if (top(line) < 0 && down)
+                return true;
+            Select(GetCharIndexFromPosition(new Point(GetPositionFromCharIndex(SelectionStart).X, Math.Max(0, top(line)))), 0);
+            return true;
+        }
+
+        // Mono's own paging moves the caret but not the selection, and raises no SelectionChanged: once it is done,
+        // the selection is put at the caret and the move reported.
+        private void CaretPaged()
+        {
+            TextLayout.GetType().GetMethod("SetSelectionToCaret", Inner).Invoke(TextLayout, new object[] { true });
+            CaretMoved();
         }
 
         // Mono's RichTextBox draws each run of a line up to the line's next tab, also past the run's end

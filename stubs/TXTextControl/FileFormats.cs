@@ -58,8 +58,7 @@ namespace TXTextControl
                     File.WriteAllText(fileName, Text.Replace("\n", Environment.NewLine));
                     break;
                 default:
-                    // The objects' markers, each in its own size, are left out (the undo history keeps them).
-                    File.WriteAllText(fileName, Regex.Replace(RtfOf(0, TextLength), @"(\\fs\d+ ?)?\\u" + (short)Marker + @"\?", ""));
+                    File.WriteAllText(fileName, NoMarkers(RtfOf(0, TextLength)));
                     break;
             }
         }
@@ -100,7 +99,7 @@ namespace TXTextControl
             List<int> justified = new List<int>();
             _busy++;
             if (rtf)
-                Rtf = PageBreaks(Unjustify(data, justified));
+                Rtf = PageBreaks(Unjustify(NoMarkers(data), justified));
             else
                 Text = data.Replace("\r\n", "\n");
             ClearUndo();
@@ -110,6 +109,10 @@ namespace TXTextControl
                 Paras[k].Justify = true;
             NotifyChanged();
         }
+
+        // RTF without the objects' markers, each in its own size: a saved or loaded document holds none (the undo
+        // history keeps them, with their objects).
+        private static string NoMarkers(string rtf) => Regex.Replace(rtf, @"(\\fs\d+ ?)?\\u" + (short)Marker + @"\?", "");
 
         // The extra paragraph mark that Mono's RichTextBox may write at the end of RTF: straight after the
         // text or after the previous mark. A real line break is written as a raw newline, then \par.

@@ -92,10 +92,11 @@ namespace TXTextControl
             document.PrintPage += (s, e) =>
             {
                 Graphics g = e.Graphics;
-                float lineHeight = Font.GetHeight(g);
+                // A line is as tall as on the screen (in pixels, 1/96 inch), whatever the device, as the status bar's
+                // pages count it.
                 if (pages == null)
                 {
-                    pages = Paginate(t => g.MeasureString(t, Font).Width * 0.96, lineHeight * 0.96);
+                    pages = Paginate(t => g.MeasureString(t, Font).Width * 0.96, Font.Height);
                     PrinterSettings settings = document.PrinterSettings;
                     index = settings.PrintRange == PrintRange.SomePages ? Math.Max(0, settings.FromPage - 1) : 0;
                 }
@@ -103,7 +104,7 @@ namespace TXTextControl
                 // Mono places and sizes a printer's strings in 1/72 inch (its lines in 1/100 inch), so they are scaled.
                 if (!document.PrintController.IsPreview)
                     g.ScaleTransform(0.72f, 0.72f);
-                foreach (var (line, y) in page.Place(lineHeight * 0.96))
+                foreach (var (line, y) in page.Place(Font.Height))
                     g.DrawString(line, Font, Brushes.Black, page.Format.PageMargins.Left / 0.96f, (float)(y / 0.96));
                 g.ResetTransform();
                 using (Pen pen = new Pen(page.Format.PageFrame.Color, page.Format.PageFrame.LineWidth / 0.96f))

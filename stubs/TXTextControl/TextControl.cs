@@ -559,9 +559,12 @@ namespace TXTextControl
         // main text. A character or line break typed after an object's marker (FrameBefore) is put in here, in
         // the text's font (Mono would give it the marker's). A typed character or line break takes the place of the
         // selection, which is removed here first (Mono's own removal of a selected line break left a blank line on
-        // screen). A pending font or colour is given to the run typed since it was chosen once each key has been
-        // handled (Mono formats a character typed at the end of a paragraph wrongly while its key is being handled,
-        // and there gives the next one the format of the one before it and puts that one back).
+        // screen), in the same undo step as the typing. A pending font or colour is given to the run typed since it
+        // was chosen once each key has been handled (Mono formats a character typed at the end of a paragraph wrongly
+        // while its key is being handled, and there gives the next one the format of the one before it and puts
+        // that one back); after Enter the run starts again after the new paragraph mark, so that the text after it
+        // keeps its format. Mono draws again only the part of the line from the caret on, which cuts the glyphs
+        // while it measures character by character (see Drawing.cs): the caret's whole line is drawn again.
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             bool inserts = !char.IsControl(e.KeyChar) || e.KeyChar == '\r';
@@ -575,12 +578,12 @@ namespace TXTextControl
             if (_ending)
                 End();
             _open = _wordAt == SelectionStart && SelectionLength == 0;
-            _typed = e.KeyChar;
             if (InsertionMode == InsertionMode.Overwrite && !char.IsControl(e.KeyChar) && SelectionLength == 0
                 && SelectionStart < TextLength && _text[SelectionStart] != '\n')
                 SelectionLength = 1;
             if (inserts && SelectionLength > 0)
                 ReplaceRange(SelectionStart, SelectedText.Length, "");
+            _typed = e.KeyChar;
             Font font = PendingFont;
             Color? color = PendingColor;
             int from = SelectionStart == _pendingAt ? _pendingFrom : SelectionStart;
@@ -590,10 +593,17 @@ namespace TXTextControl
                 ReplaceRange(SelectionStart, 0, e.KeyChar == '\r' ? "\n" : e.KeyChar.ToString());
                 e.Handled = true;
             }
+            Point at = GetPositionFromCharIndex(SelectionStart);
+            Invalidate(new Rectangle(0, at.Y, ClientSize.Width, LineHeight(GetLineFromCharIndex(SelectionStart))));
             if (e.Handled || !inserts || font == null && color == null)
                 return;
             if (SelectionStart == _pendingAt)
                 _pendingAt++;
+            if (e.KeyChar == '\r')
+            {
+                _pendingFrom = _pendingAt;
+                return;
+            }
             BeginInvoke(new Action(() =>
             {
                 int end = SelectionStart;
@@ -611,19 +621,27 @@ namespace TXTextControl
             }));
         }
 
-        // Ctrl+Z undoes through the history kept here, not Mono's, and Ctrl+V pastes through Paste; on Ctrl+A the
-        // selection that the KeyDown handlers made stands (Mono's text box selects all once more, and that
-        // collapses a selection of the whole text when it ends at a line break). While a header or footer is
-        // active, Delete (at the end of its text) does nothing.
+        // Ctrl+Z undoes through the history kept here, not Mono's, and Ctrl+C, Ctrl+X and Ctrl+V go through Copy,
+        // Cut and Paste (with the objects); on Ctrl+A the selection that the KeyDown handlers made stands (Mono's
+        // text box selects all once more, and that collapses a selection of the whole text when it ends at a line
+        // break). Page Down and Page Up page where Mono's paging fails (Page), else they are Mono's, and the selection
+        // follows the caret (CaretPaged). While a header or footer is active, Delete (at the end of its text) does
+        // nothing.
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
             if (e.KeyData == (Keys.Control | Keys.Z))
                 Undo();
+            else if (e.KeyData == (Keys.Control | Keys.C))
+                Copy();
+            else if (e.KeyData == (Keys.Control | Keys.X))
+                Cut();
             else if (e.KeyData == (Keys.Control | Keys.V))
                 Paste();
-            e.Handled |= e.KeyData == (Keys.Control | Keys.Z) || e.KeyData == (Keys.Control | Keys.V) || e.KeyData == (Keys.Control | Keys.A)
-                || (ActiveHeaderFooter != null && e.KeyCode == Keys.Delete);
+            else if ((e.KeyData == Keys.PageDown || e.KeyData == Keys.PageUp) && !(e.Handled = Page(e.KeyData == Keys.PageDown)))
+                BeginInvoke((Action)CaretPaged);
+            e.Handled |= e.KeyData == (Keys.Control | Keys.Z) || e.KeyData == (Keys.Control | Keys.C) || e.KeyData == (Keys.Control | Keys.X)
+                || e.KeyData == (Keys.Control | Keys.V) || e.KeyData == (Keys.Control | Keys.A) || (ActiveHeaderFooter != null && e.KeyCode == Keys.Delete);
         }
 
         // Called after each change. The first change of an edit group puts the document as it was before it

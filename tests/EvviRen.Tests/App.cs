@@ -121,10 +121,12 @@ namespace EvviRen.Tests
         }
 
         /// <summary>What the user sees of an area of the text control: the pixels of the screen there (ARGB), once
-        /// painted. The focus leaves the text first, as on a click on the ribbon, so that no caret blinks there.</summary>
-        public int[] Seen(Rectangle r)
+        /// painted. Unless the area is still being typed in (and has no caret), the focus leaves the text first, as on
+        /// a click on the ribbon, so that no caret blinks there.</summary>
+        public int[] Seen(Rectangle r, bool typing = false)
         {
-            Form.SelectNextControl(Tx, true, true, true, true);
+            if (!typing)
+                Form.SelectNextControl(Tx, true, true, true, true);
             Pump();
             using (var b = new Bitmap(r.Width, r.Height))
             {

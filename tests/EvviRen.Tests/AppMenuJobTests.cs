@@ -279,11 +279,18 @@ namespace EvviRen.Tests
                 Keyboard(app, "Foot");
                 // Every line and the footer are printed.
                 string[] drawn = Enumerable.Range(1, 70).Select(i => "(Line " + i + ")").Concat(new[] { "(Foot)" }).ToArray();
+                // Page 1 ends where the status bar's page 1 does.
+                int second = Enumerable.Range(1, 70).First(i =>
+                {
+                    app.Tx.Select(app.Tx.Text.IndexOf("Line " + i + "\n", StringComparison.Ordinal), 0);
+                    return app.Tx.InputPosition.Page == 2;
+                });
                 foreach (uint print in new[] { 5008u, 10050u })
                     using (var c = Answer(DialogResult.OK))
                     {
                         string text = Prints(() => app.Click(print));
                         Assert.All(drawn, t => Assert.Contains(t, text));
+                        Assert.Matches(@"\(Line " + (second - 1) + @"\)[^(]*\(Foot\)", text);
                         Assert.Equal(new[] { "Print" }, c.Seen);
                         Assert.StartsWith("/MediaBox [0 0 612 792]", text);
                     }

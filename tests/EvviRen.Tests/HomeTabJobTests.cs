@@ -46,7 +46,7 @@ namespace EvviRen.Tests
         }
 
         // Presses a key as the keyboard does (WM_KEYDOWN), Ctrl and Shift held down as the keys say.
-        private static void Key(App app, Keys keys)
+        internal static void Key(App app, Keys keys)
         {
             object kb = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             byte[] held = (byte[])kb.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(kb);
@@ -88,6 +88,8 @@ namespace EvviRen.Tests
                 Type(app, "KL");
                 Assert.StartsWith("KL", app.Tx.Text);
                 Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart)); // no blank line stays above it
+                Key(app, Keys.Control | Keys.Z); // one undo step takes back the typing and what it replaced
+                Assert.Equal("\ndef", app.Tx.Text);
                 // A cut of several lines selected with the keys.
                 app.Tx.Text = "abc\ndef\nghi";
                 Key(app, Keys.Control | Keys.Home);
@@ -226,6 +228,22 @@ namespace EvviRen.Tests
                 Type(app, "\rGH");
                 app.Tx.Select(11, 2);
                 Assert.True(app.Tx.SelectionFont.Bold);
+                // Enter within a paragraph: only the typed text takes the colour, not the text after it.
+                app.Tx.Select(5, 0);
+                Pick(app, "forecolor", "Red");
+                Type(app, "\rXY");
+                app.Tx.Select(6, 2);
+                Assert.Equal(Color.Red.ToArgb(), app.Tx.SelectionColor.ToArgb());
+                app.Tx.Select(8, 1);
+                Assert.NotEqual(Color.Red.ToArgb(), app.Tx.SelectionColor.ToArgb());
+                // A line typed after a caret move is drawn whole after each key, as when it is painted again.
+                app.Tx.Select(8, 0);
+                Type(app, " typed after a caret move");
+                Point caret = app.Tx.GetPositionFromCharIndex(app.Tx.SelectionStart);
+                Rectangle line = new Rectangle(0, caret.Y, caret.X - 2, app.Tx.Font.Height);
+                int[] typed = app.Seen(line, true);
+                app.Tx.Invalidate();
+                Assert.Equal(typed, app.Seen(line, true));
                 app.Tx.Select(13, 0);
                 Pick(app, "forecolor", "Blue");
                 using (new ModalCloser(null, DialogResult.No))

@@ -237,6 +237,17 @@ namespace EvviRen.Tests
                 app.Tx.Select(app.Tx.TextLength, 0);
                 Type(app, "\b");
                 Assert.Equal(2, app.Tx.InputPosition.Page);
+                // Ctrl+X and Ctrl+C, then Ctrl+V, take the pictures along.
+                HomeTabJobTests.Key(app, Keys.Shift | Keys.Home);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.X);
+                Assert.Equal(0, app.Tx.Images.Count);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.V);
+                HomeTabJobTests.Key(app, Keys.Shift | Keys.Home);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.C);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.V);
+                Assert.Equal(4, app.Tx.Images.Count);
+                Assert.EndsWith("He\u25A3llo\u25A3XyHe\u25A3llo\u25A3Xy", app.Tx.Text);
             }
         }
 
@@ -465,6 +476,26 @@ namespace EvviRen.Tests
                 Point q = app.Tx.GetPositionFromCharIndex(8);
                 Assert.True(q.Y >= 0);
                 Assert.Contains(app.Seen(new Rectangle(q.X, q.Y + 2, 20, 10)), c => c != Color.White.ToArgb());
+                // Page Down goes on past the chart's line to the lines below it, with the caret in view and in the
+                // status bar, and Page Up back to the chart's top.
+                Type(app, string.Concat(Enumerable.Repeat("\rline", 60)));
+                app.Tx.Select(0, 0);
+                App.Pump();
+                int[] lines = new int[3];
+                for (int i = 0; i < 3; i++)
+                {
+                    HomeTabJobTests.Key(app, Keys.PageDown);
+                    lines[i] = app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart);
+                    Assert.InRange(app.Tx.GetPositionFromCharIndex(app.Tx.SelectionStart).Y, 0, app.Tx.ClientSize.Height);
+                }
+                Assert.True(lines[0] > 0 && lines[1] > lines[0]);
+                Assert.Matches(@"Line\W+" + (lines[2] + 1) + @"\W+Column", (string)typeof(TXTextControl.StatusBar).GetField("_values", Hidden).GetValue(app.Tx.StatusBar));
+                HomeTabJobTests.Key(app, Keys.PageUp);
+                Assert.True(app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart) > 0); // a view up, not the chart's whole line
+                HomeTabJobTests.Key(app, Keys.PageUp);
+                HomeTabJobTests.Key(app, Keys.PageUp);
+                Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
+                Assert.Equal(0, app.Tx.GetPositionFromCharIndex(0).Y);
             }
         }
 

@@ -186,6 +186,10 @@ namespace EvviRen.Tests
             using (SqliteFile db = Data())
             using (App app = Start(db, "Dear «Name» in «City»," + Long))
             {
+                // A picture in the letter leaves no marker character in the merged text.
+                app.Tx.Select(4, 0);
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
                 foreach (var (id, text) in new[] { (2032u, "HDR"), (2035u, "FTR") })
                 {
                     app.Click(id);
