@@ -100,8 +100,9 @@ namespace TXTextControl
         {
             _topPending = false;
             object line = Inside(TextLayout, "CaretLine");
-            if ((int)Inside(line, "Height") > ClientSize.Height && (int)Inside(line, "Y") < VScroll.Value)
-                VScroll.Value = (int)Inside(line, "Y");
+            ScrollBar bar = VScroll;
+            if ((int)Inside(line, "Height") > ClientSize.Height && (int)Inside(line, "Y") < bar.Value)
+                bar.Value = (int)Inside(line, "Y");
         }
 
         private ScrollBar VScroll => (ScrollBar)typeof(TextBoxBase).GetField("vscroll", Inner).GetValue(this);
@@ -121,7 +122,8 @@ namespace TXTextControl
                 line--;
             if (down ? top(line) > 0 : top(line) >= -h && top(0) < 0 && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h)
                 return false;
-            VScroll.Value = Math.Max(0, Math.Min(VScroll.Value + (down ? h : -h), VScroll.Maximum - h));
+            ScrollBar bar = VScroll;
+            bar.Value = Math.Max(0, Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
             line = GetLineFromCharIndex(GetCharIndexFromPosition(Point.Empty));
             if (top(line) < 0 && GetFirstCharIndexFromLine(line + 1) >= 0 && top(line + 1) < h)
                 line++;
