@@ -23,6 +23,10 @@ namespace TXTextControl
     {
         private bool _targetMarkers, _frameLines = true, _controlChars, _topPending;
 
+        // The part of the control that Mono paints (it starts each paint with the background there): a field's
+        // half-transparent shade is drawn there only, so that it lies once over the text.
+        private Rectangle _painted;
+
         // Once a line has mixed font sizes, Mono's RichTextBox measures each character from the line's start in
         // its own run's font (fonts listed in Line.kerning_fonts), which puts the text after a tall marker far
         // off and a second marker over the first: here it always measures character by character. A line that
@@ -43,6 +47,12 @@ namespace TXTextControl
             public override void Add(object key, object value)
             {
             }
+        }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            _painted = e.ClipRectangle;
+            base.OnPaintBackground(e);
         }
 
         internal void SetShown(ref bool setting, bool value)
@@ -85,6 +95,9 @@ namespace TXTextControl
         internal FrameBase FrameBefore(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 1
             || (f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n')));
 
+        // The object whose marker is at a position (text put in there goes in front of it).
+        private FrameBase FrameAfter(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos);
+
         private static readonly Font TinyFont = new Font(FontFamily.GenericSansSerif, 1);
         private const BindingFlags Inner = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -110,34 +123,40 @@ namespace TXTextControl
         // Mono pages to the top of the line at the view's bottom (Page Down) or a view's height above its top (Page
         // Up), and on Page Up keeps the caret as far from the view's top as its line's bottom was. That fails where a
         // line taller than the view starts no lower than the view already is (down) or more than a view away (up),
-        // where the caret's line is taller than the view (up: the caret goes below it) and at the top (up: the
-        // caret goes a line down). There the view moves on by its height instead, and the caret goes to the first
-        // line whose top is in view; where none is, it stays (down) or goes to the line that fills the view (up).
-        // False where Mono's own paging is left to work.
-        private bool Page(bool down)
+        // where the caret's line is taller than the view (up: the caret goes below it), at the top (up: the caret goes
+        // a line down) and at the end (down: the caret goes to the view's top line). There the view moves on by its
+        // height instead, and the caret goes to the first line whose top is in view, at the end to the last line; where
+        // none is, it stays (down) or goes to the line that fills the view (up). With Shift the selection goes from
+        // where it began to the caret (CaretPaged). False where Mono's own paging is left to work.
+        private bool Page(bool down, bool select)
         {
             Func<int, int> top = n => GetPositionFromCharIndex(GetFirstCharIndexFromLine(n)).Y;
             int h = ClientSize.Height, line = GetLineFromCharIndex(GetCharIndexFromPosition(new Point(0, down ? h : 0)));
             while (!down && line > 0 && top(line) > -h)
                 line--;
-            if (down ? top(line) > 0 : top(line) >= -h && top(0) < 0 && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h)
-                return false;
             ScrollBar bar = VScroll;
+            bool end = down && bar.Value >= bar.Maximum - h;
+            if (!end && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && top(0) < 0 && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h))
+                return false;
             bar.Value = Math.Max(0, Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
-            line = GetLineFromCharIndex(GetCharIndexFromPosition(Point.Empty));
-            if (top(line) < 0 && GetFirstCharIndexFromLine(line + 1) >= 0 && top(line + 1) < h)
+            line = GetLineFromCharIndex(end ? TextLength : GetCharIndexFromPosition(Point.Empty));
+            if (!end && top(line) < 0 && GetFirstCharIndexFromLine(line + 1) >= 0 && top(line + 1) < h)
                 line++;
-            else if (top(line) < 0 && down)
+            else if (!end && top(line) < 0 && down)
                 return true;
-            Select(GetCharIndexFromPosition(new Point(GetPositionFromCharIndex(SelectionStart).X, Math.Max(0, top(line)))), 0);
+            object layout = TextLayout;
+            object[] at = { GetCharIndexFromPosition(new Point(GetPositionFromCharIndex(SelectionStart).X, Math.Max(0, top(line)))), null, null, 0 };
+            layout.GetType().GetMethod("CharIndexToLineTag", Inner).Invoke(layout, at);
+            layout.GetType().GetMethod("PositionCaret", Inner, null, new[] { at[1].GetType(), typeof(int) }, null).Invoke(layout, new[] { at[1], at[3] });
+            CaretPaged(select);
             return true;
         }
 
-        // Mono's own paging moves the caret but not the selection, and raises no SelectionChanged: once it is done,
-        // the selection is put at the caret and the move reported.
-        private void CaretPaged()
+        // Mono's own paging moves the caret but not the selection, and raises no SelectionChanged: once it is done, the
+        // selection is put at the caret, or with Shift goes from where it began to the caret, and the move reported.
+        private void CaretPaged(bool select)
         {
-            TextLayout.GetType().GetMethod("SetSelectionToCaret", Inner).Invoke(TextLayout, new object[] { true });
+            TextLayout.GetType().GetMethod("SetSelectionToCaret", Inner).Invoke(TextLayout, new object[] { !select });
             CaretMoved();
         }
 
@@ -201,7 +220,7 @@ namespace TXTextControl
                 foreach (ApplicationField f in Of<ApplicationField>().Where(f => f.ShowActivated))
                 {
                     Point a = GetPositionFromCharIndex(f.Pos), b = GetPositionFromCharIndex(f.Pos + f.Len);
-                    g.FillRectangle(shade, a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, Font.Height);
+                    g.FillRectangle(shade, Rectangle.Intersect(_painted, new Rectangle(a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, Font.Height)));
                 }
                 // Each object hides its marker's glyph first (a text frame's box is only that).
                 foreach (FrameBase f in Of<FrameBase>().OrderBy(f => f.ZIndex))

@@ -177,6 +177,8 @@ namespace TXTextControl
     {
         private string _text;
         private bool _shown;
+        private Font _font;
+        private Color _color;
 
         internal ApplicationField(string typeName, string[] parameters, string text)
         {
@@ -199,15 +201,33 @@ namespace TXTextControl
 
         public int Length => Owner == null ? _text.Length : Len;
 
-        // Once the field is in a document, setting the text replaces the field's range there.
+        // Once the field is in a document, setting the text replaces the field's range there. The new text keeps the
+        // format of the field's text, also after the field was empty (Mono gives it the format of the character
+        // before it).
         public string Text
         {
             get { return Owner == null ? _text : Owner.DocText.Substring(Pos, Len); }
             set
             {
                 _text = value ?? "";
-                if (Owner != null)
-                    Owner.ReplaceRange(Pos, Len, _text, this);
+                if (Owner == null)
+                    return;
+                TextControl tc = Owner;
+                if (Len > 0)
+                    tc.Batch(() =>
+                    {
+                        tc.Select(Pos, 1);
+                        _font = tc.SelectionFont;
+                        _color = tc.SelectionColor;
+                    });
+                tc.ReplaceRange(Pos, Len, _text, this);
+                if (_font != null && Len > 0)
+                    tc.Batch(() =>
+                    {
+                        tc.Select(Pos, Len);
+                        tc.SelectionFont = _font;
+                        tc.SelectionColor = _color;
+                    });
             }
         }
     }
@@ -219,24 +239,28 @@ namespace TXTextControl
 
         public new void Copy()
         {
-            Remember();
-            base.Copy();
+            if (Remember())
+                base.Copy();
         }
 
         public new void Cut()
         {
-            Remember();
-            base.Cut();
+            if (Remember())
+                base.Cut();
         }
 
         // The selected text and its objects, with positions counted from the start of the selection (Mono's
-        // SelectionLength counts one more per line break).
-        private void Remember()
+        // SelectionLength counts one more per line break). With nothing selected the clipboard stays as it is
+        // (Mono's would put empty RTF there, which fails when pasted): false.
+        private bool Remember()
         {
             int start = SelectionStart, end = start + SelectedText.Length;
+            if (end == start)
+                return false;
             _clipText = DocText.Substring(start, end - start);
             _clipFrames = Of<FrameBase>().Where(f => f.Pos >= start && f.Pos < end).Select(f => (FrameBase)f.Clone()).ToList();
             _clipFrames.ForEach(f => f.Pos -= start);
+            return true;
         }
 
         // While the clipboard holds the text last cut or copied here, pasting puts that text in with copies

@@ -354,22 +354,24 @@ namespace TXTextControl
             return frames.FirstOrDefault(f => f.Pos == c) ?? frames.FirstOrDefault(f => f.Pos == c - 1);
         }
 
-        // Replaces a range of the text; "keep" is the anchor that the new text becomes the range of. Text put in
-        // after an object's marker (FrameBefore) takes the text's font, not the marker's, and the marker keeps its
-        // own (at a line's end, Mono moves the last character's font onto the text put in).
+        // Replaces a range of the text; "keep" is the anchor that the new text becomes the range of. Text put in after
+        // an object's marker (FrameBefore) or in front of it (FrameAfter) takes the text's font, not the marker's, and
+        // the marker keeps its own (at a line's end, Mono moves the last character's font onto the text put in).
         internal void ReplaceRange(int pos, int len, string text, TextAnchor keep = null)
         {
             if (keep != null)
                 _anchors.Remove(keep);
             _busy++;
-            FrameBase before = len == 0 ? FrameBefore(pos) : null;
+            FrameBase before = len == 0 ? FrameBefore(pos) ?? FrameAfter(pos) : null;
             Select(pos, len);
             SelectedText = text;
             if (before?.TextFont != null)
             {
-                Select(before.Pos + 1, pos + text.Length - before.Pos - 1);
+                int from = Math.Min(before.Pos + 1, pos);
+                Select(from, pos + text.Length - from);
                 SelectionFont = before.TextFont;
-                SizeMarker(before);
+                if (before.Pos < pos)
+                    SizeMarker(before);
             }
             Select(pos + text.Length, 0);
             Sync(pos, len, text.Length);
@@ -555,16 +557,16 @@ namespace TXTextControl
                 DocumentLinkClicked?.Invoke(this, new DocumentLinkEventArgs(docLink));
         }
 
-        // While a header or footer is active, typed characters, Enter and Backspace edit its text instead of the
-        // main text. A character or line break typed after an object's marker (FrameBefore) is put in here, in
-        // the text's font (Mono would give it the marker's). A typed character or line break takes the place of the
-        // selection, which is removed here first (Mono's own removal of a selected line break left a blank line on
-        // screen), in the same undo step as the typing. A pending font or colour is given to the run typed since it
-        // was chosen once each key has been handled (Mono formats a character typed at the end of a paragraph wrongly
-        // while its key is being handled, and there gives the next one the format of the one before it and puts
-        // that one back); after Enter the run starts again after the new paragraph mark, so that the text after it
-        // keeps its format. Mono draws again only the part of the line from the caret on, which cuts the glyphs
-        // while it measures character by character (see Drawing.cs): the caret's whole line is drawn again.
+        // While a header or footer is active, typed characters, Enter and Backspace edit its text instead of the main
+        // text. A character or line break typed after an object's marker (FrameBefore) or in front of it (FrameAfter)
+        // is put in here, in the text's font (Mono would give it the marker's). A typed character or line break takes
+        // the place of the selection, which is removed here first (Mono's own removal of a selected line break left a
+        // blank line on screen), in the same undo step as the typing. A pending font or colour is given to the run
+        // typed since it was chosen once each key has been handled (Mono formats a character typed at the end of a
+        // paragraph wrongly while its key is being handled, and there gives the next one the format of the one before
+        // it and puts that one back); after Enter the run starts again after the new paragraph mark, so that the text
+        // after it keeps its format. Mono draws again only the part of the line from the caret on, which cuts the
+        // glyphs while it measures character by character (see Drawing.cs): the caret's whole line is drawn again.
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             bool inserts = !char.IsControl(e.KeyChar) || e.KeyChar == '\r';
@@ -588,7 +590,7 @@ namespace TXTextControl
             Color? color = PendingColor;
             int from = SelectionStart == _pendingAt ? _pendingFrom : SelectionStart;
             base.OnKeyPress(e);
-            if (!e.Handled && inserts && SelectionLength == 0 && FrameBefore(SelectionStart)?.TextFont != null)
+            if (!e.Handled && inserts && SelectionLength == 0 && (FrameBefore(SelectionStart) ?? FrameAfter(SelectionStart))?.TextFont != null)
             {
                 ReplaceRange(SelectionStart, 0, e.KeyChar == '\r' ? "\n" : e.KeyChar.ToString());
                 e.Handled = true;
@@ -624,9 +626,9 @@ namespace TXTextControl
         // Ctrl+Z undoes through the history kept here, not Mono's, and Ctrl+C, Ctrl+X and Ctrl+V go through Copy,
         // Cut and Paste (with the objects); on Ctrl+A the selection that the KeyDown handlers made stands (Mono's
         // text box selects all once more, and that collapses a selection of the whole text when it ends at a line
-        // break). Page Down and Page Up page where Mono's paging fails (Page), else they are Mono's, and the selection
-        // follows the caret (CaretPaged). While a header or footer is active, Delete (at the end of its text) does
-        // nothing.
+        // break). Page Down and Page Up (with Shift too) page where Mono's paging fails (Page), else they are Mono's,
+        // and the selection follows the caret (CaretPaged). While a header or footer is active, Delete (at the end of
+        // its text) does nothing.
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -638,8 +640,11 @@ namespace TXTextControl
                 Cut();
             else if (e.KeyData == (Keys.Control | Keys.V))
                 Paste();
-            else if ((e.KeyData == Keys.PageDown || e.KeyData == Keys.PageUp) && !(e.Handled = Page(e.KeyData == Keys.PageDown)))
-                BeginInvoke((Action)CaretPaged);
+            else if ((e.KeyData & ~Keys.Shift) == Keys.PageDown || (e.KeyData & ~Keys.Shift) == Keys.PageUp)
+            {
+                if (!(e.Handled = Page(e.KeyCode == Keys.PageDown, e.Shift)))
+                    BeginInvoke((Action)(() => CaretPaged(e.Shift)));
+            }
             e.Handled |= e.KeyData == (Keys.Control | Keys.Z) || e.KeyData == (Keys.Control | Keys.C) || e.KeyData == (Keys.Control | Keys.X)
                 || e.KeyData == (Keys.Control | Keys.V) || e.KeyData == (Keys.Control | Keys.A) || (ActiveHeaderFooter != null && e.KeyCode == Keys.Delete);
         }
@@ -735,7 +740,9 @@ namespace TXTextControl
 
         // Brings the anchors and paragraph settings in line with the text. A known edit (p, rem, ins) is
         // used as it is; otherwise (p < 0) the edit is found from the common prefix and suffix, the suffix
-        // ending at the caret, which stands after the inserted text.
+        // ending at the caret, which stands after the inserted text. Where objects went, the text is drawn again
+        // (Mono draws only the edited line), and a line that an object's marker stood alone on gets the text's font
+        // back (Mono leaves it the marker's, as tall as the object).
         private void Sync(int p, int rem, int ins)
         {
             string now = Text;
@@ -755,8 +762,17 @@ namespace TXTextControl
             }
             List<TextAnchor> gone = ApplyEdit(p, rem, ins, now);
             _text = now;
+            if (gone.Count > 0)
+                Invalidate();
             foreach (TextAnchor a in gone)
             {
+                Font font = (a as FrameBase)?.TextFont;
+                if (font != null && (p == 0 || now[p - 1] == '\n') && (p == now.Length || now[p] == '\n'))
+                    Batch(() =>
+                    {
+                        Select(p, 0);
+                        SelectionFont = font;
+                    });
                 if (a is Image)
                     ImageDeleted?.Invoke(this, new ImageEventArgs());
                 else if (a is TextFrame)

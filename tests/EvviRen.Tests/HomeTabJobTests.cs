@@ -71,6 +71,10 @@ namespace EvviRen.Tests
                 app.Tx.Select(0, 6);
                 app.Click(1005u); // copy
                 Assert.Equal("alpha ", Clipboard.GetText());
+                app.Tx.Select(3, 0); // Ctrl+C and Ctrl+X with nothing selected leave the clipboard as it is
+                Key(app, Keys.Control | Keys.C);
+                Key(app, Keys.Control | Keys.X);
+                Assert.Equal("alpha ", Clipboard.GetText());
                 app.Tx.Select(6, 4);
                 app.Click(1004u); // cut
                 Assert.Equal("alpha ", app.Tx.Text);

@@ -226,6 +226,13 @@ namespace EvviRen.Tests
                 Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
                 app.Tx.Select(7, 2);
                 Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                // Deleting the pictures draws the text below where it now stands.
+                Point old = app.Tx.GetPositionFromCharIndex(10);
+                app.Tx.Select(0, 9);
+                HomeTabJobTests.Key(app, Keys.Delete);
+                Assert.True(app.Tx.GetPositionFromCharIndex(1).Y < old.Y);
+                Assert.All(app.Seen(new Rectangle(old.X, old.Y + 2, 10, 10)), c => Assert.Equal(Color.White.ToArgb(), c));
+                HomeTabJobTests.Key(app, Keys.Control | Keys.Z);
                 app.Click(5010u); // undo: the pictures still take room
                 Assert.Equal("He\u25A3llo\u25A3Xy\n", app.Tx.Text);
                 Assert.True(app.Tx.GetPositionFromCharIndex(10).Y >= p.Y + 30);
@@ -496,6 +503,36 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.PageUp);
                 Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
                 Assert.Equal(0, app.Tx.GetPositionFromCharIndex(0).Y);
+                // Below it, Page Up keeps the caret's place in the view, Page Down on the last view goes to the last
+                // line, and with Shift they select from where the selection began.
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Tx.Selection.Text = string.Concat(Enumerable.Repeat("\nline", 60));
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                int y = app.Tx.GetPositionFromCharIndex(app.Tx.SelectionStart).Y, last = app.Tx.GetLineFromCharIndex(app.Tx.TextLength);
+                HomeTabJobTests.Key(app, Keys.Up);
+                HomeTabJobTests.Key(app, Keys.PageDown);
+                Assert.Equal(last, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
+                HomeTabJobTests.Key(app, Keys.PageUp);
+                Assert.True(app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart) < last);
+                Assert.InRange(app.Tx.GetPositionFromCharIndex(app.Tx.SelectionStart).Y, y - 20, y + 20);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                HomeTabJobTests.Key(app, Keys.Shift | Keys.PageUp);
+                Assert.Equal(app.Tx.TextLength, app.Tx.SelectionStart + app.Tx.SelectedText.Length);
+                Assert.Matches(@"Line\W+" + (app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart) + 1) + @"\W+Column", (string)typeof(TXTextControl.StatusBar).GetField("_values", Hidden).GetValue(app.Tx.StatusBar));
+                // Text typed in front of a chart at its line's start is in the text's font; with the chart cut, so is
+                // the text typed on its emptied line.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, "\r");
+                app.Click(2042u);
+                HomeTabJobTests.Key(app, Keys.Home);
+                Type(app, "Fig");
+                app.Tx.Select(app.Tx.TextLength - 4, 3);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                app.Tx.Select(app.Tx.TextLength - 4, 4);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.X);
+                Type(app, "x");
+                app.Tx.Select(app.Tx.TextLength - 1, 1);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
             }
         }
 

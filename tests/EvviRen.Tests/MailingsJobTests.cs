@@ -132,11 +132,15 @@ namespace EvviRen.Tests
             using (App app = Start(db, "Dear «Name» of «City»"))
             {
                 Assert.Equal("Dear Ada of London", app.Tx.Text);
+                app.Tx.Select(8, 4);
+                app.Tx.SelectionColor = System.Drawing.Color.Red; // a field's value keeps the field's format
                 app.Click(8019u);
                 Assert.Equal("Dear Bob of ", app.Tx.Text);
                 app.Click(8020u);
                 app.Click(8019u);
                 Assert.Equal("Dear Cy of Rome", app.Tx.Text);
+                app.Tx.Select(12, 4);
+                Assert.Equal(app.Tx.ForeColor.ToArgb(), app.Tx.SelectionColor.ToArgb());
                 app.Click(8018u);
                 Assert.Equal("Dear Bob of ", app.Tx.Text);
                 app.Click(8017u);
@@ -271,6 +275,12 @@ namespace EvviRen.Tests
                 app.Click(8004u);
                 Assert.All(app.Tx.ApplicationFields.Cast<ApplicationField>(), f => Assert.True(f.ShowActivated));
                 Assert.Equal(shaded, app.Seen(view));
+                var field = new System.Drawing.Rectangle(0, 0, 30, 15);
+                app.Tx.Select(app.Tx.TextLength, 0); // text put in on another line shades the fields no darker
+                app.Tx.Selection.Text = "\n";
+                shaded = app.Seen(field);
+                app.Tx.Selection.Text = "!";
+                Assert.Equal(shaded, app.Seen(field));
             }
         }
 
