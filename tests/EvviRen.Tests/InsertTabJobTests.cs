@@ -488,6 +488,7 @@ namespace EvviRen.Tests
                 Type(app, string.Concat(Enumerable.Repeat("\rline", 60)));
                 app.Tx.Select(0, 0);
                 App.Pump();
+                void StatusBarLine(int line) => Assert.Matches(@"Line\W+" + (line + 1) + @"\W+Column", (string)typeof(TXTextControl.StatusBar).GetField("_values", Hidden).GetValue(app.Tx.StatusBar));
                 int[] lines = new int[3];
                 for (int i = 0; i < 3; i++)
                 {
@@ -496,7 +497,7 @@ namespace EvviRen.Tests
                     Assert.InRange(app.Tx.GetPositionFromCharIndex(app.Tx.SelectionStart).Y, 0, app.Tx.ClientSize.Height);
                 }
                 Assert.True(lines[0] > 0 && lines[1] > lines[0]);
-                Assert.Matches(@"Line\W+" + (lines[2] + 1) + @"\W+Column", (string)typeof(TXTextControl.StatusBar).GetField("_values", Hidden).GetValue(app.Tx.StatusBar));
+                StatusBarLine(lines[2]);
                 HomeTabJobTests.Key(app, Keys.PageUp);
                 Assert.True(app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart) > 0); // a view up, not the chart's whole line
                 HomeTabJobTests.Key(app, Keys.PageUp);
@@ -518,7 +519,7 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Control | Keys.End);
                 HomeTabJobTests.Key(app, Keys.Shift | Keys.PageUp);
                 Assert.Equal(app.Tx.TextLength, app.Tx.SelectionStart + app.Tx.SelectedText.Length);
-                Assert.Matches(@"Line\W+" + (app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart) + 1) + @"\W+Column", (string)typeof(TXTextControl.StatusBar).GetField("_values", Hidden).GetValue(app.Tx.StatusBar));
+                StatusBarLine(app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
                 // Text typed in front of a chart at its line's start is in the text's font; with the chart cut, so is
                 // the text typed on its emptied line.
                 HomeTabJobTests.Key(app, Keys.Control | Keys.End);
