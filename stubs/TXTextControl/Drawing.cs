@@ -23,9 +23,10 @@ namespace TXTextControl
     {
         private bool _targetMarkers, _frameLines = true, _controlChars, _topPending;
 
-        // The part of the control that Mono paints (it starts each paint with the background there): a field's
-        // half-transparent shade is drawn there only, so that it lies once over the text.
-        private Rectangle _painted;
+        // The part of the control that Mono paints (it starts each paint with the background there; the paint's
+        // clip region, of which its ClipRectangle is only the bounding box): a field's half-transparent shade is drawn
+        // there only, so that it lies once over the text.
+        private Region _painted = new Region();
 
         // Once a line has mixed font sizes, Mono's RichTextBox measures each character from the line's start in
         // its own run's font (fonts listed in Line.kerning_fonts), which puts the text after a tall marker far
@@ -51,7 +52,8 @@ namespace TXTextControl
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            _painted = e.ClipRectangle;
+            _painted.Dispose();
+            _painted = e.Graphics.Clip;
             base.OnPaintBackground(e);
         }
 
@@ -135,8 +137,8 @@ namespace TXTextControl
             while (!down && line > 0 && top(line) > -h)
                 line--;
             ScrollBar bar = VScroll;
-            bool end = down && bar.Value >= bar.Maximum - h;
-            if (!end && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && top(0) < 0 && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h))
+            bool end = down && line == GetLineFromCharIndex(TextLength);
+            if (!end && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && top(0) <= -h))
                 return false;
             bar.Value = Math.Max(0, Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
             line = GetLineFromCharIndex(end ? TextLength : GetCharIndexFromPosition(Point.Empty));
@@ -220,7 +222,11 @@ namespace TXTextControl
                 foreach (ApplicationField f in Of<ApplicationField>().Where(f => f.ShowActivated))
                 {
                     Point a = GetPositionFromCharIndex(f.Pos), b = GetPositionFromCharIndex(f.Pos + f.Len);
-                    g.FillRectangle(shade, Rectangle.Intersect(_painted, new Rectangle(a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, Font.Height)));
+                    using (Region r = _painted.Clone())
+                    {
+                        r.Intersect(new Rectangle(a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, Font.Height));
+                        g.FillRegion(shade, r);
+                    }
                 }
                 // Each object hides its marker's glyph first (a text frame's box is only that).
                 foreach (FrameBase f in Of<FrameBase>().OrderBy(f => f.ZIndex))

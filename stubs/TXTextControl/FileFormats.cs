@@ -94,10 +94,12 @@ namespace TXTextControl
             LoadText(type == StringStreamType.HTMLFormat ? HtmlToText(data) : data, type == StringStreamType.RichTextFormat);
         }
 
+        // The selection goes first, as in Restore.
         private void LoadText(string data, bool rtf)
         {
             List<int> justified = new List<int>();
             _busy++;
+            Select(0, 0);
             if (rtf)
                 Rtf = PageBreaks(Unjustify(NoMarkers(data), justified));
             else

@@ -446,10 +446,21 @@ namespace TXTextControl
 
         public ApplicationField GetItem() => AtCaret();
 
-        // The field's text goes in at the caret, replacing the selection.
+        // The field's text goes in at the caret, replacing the selection, in a font or colour chosen with no selection.
         public bool Add(ApplicationField field)
         {
+            Font font = Tc.PendingFont;
+            Color? color = Tc.PendingColor;
             Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, field.Text, field);
+            if (font != null || color != null)
+                Tc.Batch(() =>
+                {
+                    Tc.Select(field.Pos, field.Len);
+                    if (font != null)
+                        Tc.SelectionFont = font;
+                    if (color != null)
+                        Tc.SelectionColor = color.Value;
+                });
             return true;
         }
 

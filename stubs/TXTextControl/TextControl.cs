@@ -220,11 +220,12 @@ namespace TXTextControl
         public new LineCollection Lines => new LineCollection(this);
         public TextPartCollection TextParts => new TextPartCollection(this);
 
+        // The selection goes first, as in Restore.
         public void ResetContents()
         {
             _busy++;
-            Text = "";
             Select(0, 0);
+            Text = "";
             ClearUndo();
             _busy--;
             ResetDocument();
@@ -280,13 +281,14 @@ namespace TXTextControl
 
         // Mono's RichTextBox can fail to give the selection's font right after an edit, and gives the previous
         // paragraph's (or the default) font at a paragraph's first position: there the font of the character after
-        // it is read.
+        // it is read (up to the text's end: while Mono moves the caret, the copy of the text can still be the one before
+        // the edit).
         internal Font SelectionFontOrDefault
         {
             get
             {
                 int c = SelectionStart;
-                if (SelectionLength == 0 && c < _text.Length && (c == 0 || _text[c - 1] == '\n'))
+                if (SelectionLength == 0 && c < TextLength && (c == 0 || c <= _text.Length && _text[c - 1] == '\n'))
                 {
                     _busy++;
                     Select(c, 1);
@@ -741,11 +743,16 @@ namespace TXTextControl
         // Brings the anchors and paragraph settings in line with the text. A known edit (p, rem, ins) is
         // used as it is; otherwise (p < 0) the edit is found from the common prefix and suffix, the suffix
         // ending at the caret, which stands after the inserted text. Where objects went, the text is drawn again
-        // (Mono draws only the edited line), and a line that an object's marker stood alone on gets the text's font
-        // back (Mono leaves it the marker's, as tall as the object).
+        // (Mono draws only the edited line), and the line break that an object's marker stood before gets the text's
+        // font back (Mono gives it the marker's, as tall as the object, when it deletes the marker or reads it from
+        // RTF); Mono's own tidying of a line's runs (Line.Streamline) drops the empty runs in the marker's font that
+        // are left at the line's start, where text typed later would go in. An object's marker that the edit ends in
+        // front of is sized again (Mono gives it the font of the text put in or joined to it), and text that Mono put
+        // in there (its paste) gets the text's font, not the marker's.
         private void Sync(int p, int rem, int ins)
         {
             string now = Text;
+            bool mono = p < 0;
             if (p < 0 || now.Length != _text.Length - rem + ins)
             {
                 if (now == _text)
@@ -764,14 +771,27 @@ namespace TXTextControl
             _text = now;
             if (gone.Count > 0)
                 Invalidate();
+            FrameBase next = FrameAfter(p + ins);
+            if (next?.TextFont != null)
+                Batch(() =>
+                {
+                    if (mono)
+                    {
+                        Select(p, ins);
+                        SelectionFont = next.TextFont;
+                    }
+                    SizeMarker(next);
+                });
             foreach (TextAnchor a in gone)
             {
                 Font font = (a as FrameBase)?.TextFont;
-                if (font != null && (p == 0 || now[p - 1] == '\n') && (p == now.Length || now[p] == '\n'))
+                if (font != null && (p == now.Length || now[p] == '\n'))
                     Batch(() =>
                     {
-                        Select(p, 0);
+                        Select(p, p < now.Length ? 1 : 0);
                         SelectionFont = font;
+                        object layout = TextLayout, line = layout.GetType().GetMethod("GetLine", Inner).Invoke(layout, new object[] { GetLineFromCharIndex(p) + 1 });
+                        line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(layout, "Lines") });
                     });
                 if (a is Image)
                     ImageDeleted?.Invoke(this, new ImageEventArgs());
