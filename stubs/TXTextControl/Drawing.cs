@@ -125,11 +125,12 @@ namespace TXTextControl
         // Mono pages to the top of the line at the view's bottom (Page Down) or a view's height above its top (Page
         // Up), and on Page Up keeps the caret as far from the view's top as its line's bottom was. That fails where a
         // line taller than the view starts no lower than the view already is (down) or more than a view away (up),
-        // where the caret's line is taller than the view (up: the caret goes below it), at the top (up: the caret goes
-        // a line down) and at the end (down: the caret goes to the view's top line). There the view moves on by its
-        // height instead, and the caret goes to the first line whose top is in view, at the end to the last line; where
-        // none is, it stays (down) or goes to the line that fills the view (up). With Shift the selection goes from
-        // where it began to the caret (CaretPaged). False where Mono's own paging is left to work.
+        // where the caret's line is taller than the view (the caret goes out of view), with less than a view above (up:
+        // the caret moves a line at most) and once the last line is in view (down: the view stops short of the end and
+        // the caret stays). There the view moves on by its height instead, and the caret goes to the first line whose
+        // top is in view, once the last line is in view to the last line; where none is, it stays (down) or goes to the
+        // line that fills the view (up). With Shift the selection goes from where it began to the caret (CaretPaged).
+        // False where Mono's own paging is left to work.
         private bool Page(bool down, bool select)
         {
             Func<int, int> top = n => GetPositionFromCharIndex(GetFirstCharIndexFromLine(n)).Y;

@@ -143,6 +143,19 @@ namespace EvviRen.Tests
                 Assert.Equal("", app.Tx.Text);
                 Assert.False(app.Dirty);
                 Assert.Equal("Untitled - EvviRen", app.Form.Text);
+                // Also with a chart selected in a view scrolled down its line.
+                Type(app, "Chart");
+                using (new ModalCloser())
+                    app.Click(2042u);
+                app.Tx.Select(5, 1);
+                ((ScrollBar)typeof(TextBoxBase).GetField("vscroll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Tx)).Value = 80;
+                App.Pump();
+                using (var c = Answer(DialogResult.No))
+                {
+                    app.Click(5001u);
+                    Assert.Equal(new[] { "Question" }, c.Seen);
+                }
+                Assert.Equal("", app.Tx.Text);
             }
         }
 
@@ -350,7 +363,7 @@ namespace EvviRen.Tests
         }
 
         [Fact]
-        public void Keys_Insert_CtrlA_CtrlS_and_CtrlO()
+        public void Keys_Insert_CtrlA_CtrlS_CtrlO_PageDown_and_PageUp()
         {
             string path = Temp(".rtf"), other = Temp(".txt", "Other");
             using (var app = new App())
@@ -376,6 +389,15 @@ namespace EvviRen.Tests
                 }
                 Assert.Equal("Other", app.Tx.Text);
                 Assert.Equal(other, FileName(app));
+                // Page Down from the top reaches the last line, and Page Up from there the first.
+                Type(app, string.Concat(Enumerable.Range(1, 70).Select(i => "\nText " + i)));
+                HomeTabJobTests.Key(app, Keys.Control | Keys.Home);
+                for (int i = 0; i < 5; i++)
+                    HomeTabJobTests.Key(app, Keys.PageDown);
+                Assert.Equal(70, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
+                for (int i = 0; i < 5; i++)
+                    HomeTabJobTests.Key(app, Keys.PageUp);
+                Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
             }
         }
 

@@ -255,6 +255,42 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Control | Keys.V);
                 Assert.Equal(4, app.Tx.Images.Count);
                 Assert.EndsWith("He\u25A3llo\u25A3XyHe\u25A3llo\u25A3Xy", app.Tx.Text);
+                // A picture's line keeps its height when Enter and pasted text go in front of it. Removed, at a line's
+                // end or alone on it after Undo, the picture leaves a line of the text's height, where typed text is in
+                // the text's font.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.A);
+                Type(app, "Top\r\rBelow");
+                app.Tx.Select(4, 0);
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
+                HomeTabJobTests.Key(app, Keys.Home);
+                Type(app, "\r");
+                app.Tx.Select(0, 3);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.C);
+                app.Tx.Select(5, 0);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.V);
+                Assert.Equal("Top\n\nTop\u25A3\nBelow", app.Tx.Text);
+                int Height(int line) => app.Tx.GetPositionFromCharIndex(app.Tx.GetFirstCharIndexFromLine(line + 1)).Y - app.Tx.GetPositionFromCharIndex(app.Tx.GetFirstCharIndexFromLine(line)).Y;
+                Assert.True(Height(2) >= 30);
+                app.Tx.Select(3, 0);
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
+                app.Tx.Select(3, 1);
+                HomeTabJobTests.Key(app, Keys.Delete);
+                Assert.True(Height(0) < 30);
+                for (int i = 0; i < 3; i++)
+                    HomeTabJobTests.Key(app, Keys.Control | Keys.Z);
+                Assert.Equal("Top\n\n\u25A3\nBelow", app.Tx.Text);
+                app.Tx.Select(5, 1);
+                HomeTabJobTests.Key(app, Keys.Delete);
+                Assert.True(Height(2) < 30);
+                Type(app, "x");
+                app.Tx.Select(5, 1);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                // A line typed at the text's end and taken back with Backspace leaves the program running.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, "\ra\b");
+                Assert.Equal("Top\n\nx\nBelow\n", app.Tx.Text);
             }
         }
 
@@ -278,6 +314,18 @@ namespace EvviRen.Tests
                 Assert.True(app.Tx.GetPositionFromCharIndex(6).X > p.X);
                 Type(app, "\rX");
                 Assert.True(app.Tx.GetPositionFromCharIndex(8).Y >= p.Y + 151);
+                // Text from another program pasted in front of a frame at a line's start is in the text's font, and the
+                // frame keeps its line's height.
+                Type(app, "\r");
+                app.Click(2038u);
+                HomeTabJobTests.Key(app, Keys.Home);
+                Clipboard.SetText("plain");
+                HomeTabJobTests.Key(app, Keys.Control | Keys.V);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, "\rY");
+                Assert.True(app.Tx.GetPositionFromCharIndex(app.Tx.TextLength - 1).Y >= app.Tx.GetPositionFromCharIndex(10).Y + 151);
+                app.Tx.Select(10, 5);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
             }
         }
 
@@ -534,6 +582,17 @@ namespace EvviRen.Tests
                 Type(app, "x");
                 app.Tx.Select(app.Tx.TextLength - 1, 1);
                 Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                // Shift+Page Down on a chart's line below a line of text selects from the caret to the line below it.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.A);
+                Type(app, "Report two\r\rEnd");
+                app.Tx.Select(11, 0);
+                app.Click(2042u);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.Home);
+                App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(11) + new Size(chart.TXChartFrame.Size.Width / 15 + 20, 20));
+                Assert.Equal(12, app.Tx.SelectionStart);
+                HomeTabJobTests.Key(app, Keys.Shift | Keys.PageDown);
+                Assert.Equal(12, app.Tx.SelectionStart);
+                Assert.Equal("\nEnd", app.Tx.SelectedText);
             }
         }
 

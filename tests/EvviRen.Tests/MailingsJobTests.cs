@@ -158,6 +158,14 @@ namespace EvviRen.Tests
                     app.Click(8003u);
                 app.Tx.Selection.Text = "!";
                 Assert.Equal("Dear «Name» of «City»«Town»!", app.Tx.Text);
+                // A field from the gallery takes the format chosen with no selection (bold turned off after bold text).
+                app.Tx.Select(0, app.Tx.TextLength);
+                app.Click("cmd1052_bold");
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click("cmd1052_bold");
+                app.Click(GalleryItem(app, 8003, "Name").Name);
+                app.Tx.Select(app.Tx.TextLength - 6, 6);
+                Assert.False(app.Tx.SelectionFont.Bold);
             }
         }
 
@@ -280,6 +288,12 @@ namespace EvviRen.Tests
                 app.Tx.Selection.Text = "\n";
                 shaded = app.Seen(field);
                 app.Tx.Selection.Text = "!";
+                Assert.Equal(shaded, app.Seen(field));
+                app.Tx.Selection.Text = "\nline three"; // nor does B clicked on a selection two lines below them
+                field.Location = app.Tx.GetPositionFromCharIndex(app.Tx.Text.IndexOf("today"));
+                shaded = app.Seen(field);
+                app.Tx.Select(app.Tx.TextLength - 5, 5);
+                app.MouseClick("cmd1052_bold");
                 Assert.Equal(shaded, app.Seen(field));
             }
         }
