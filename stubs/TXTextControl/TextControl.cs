@@ -747,8 +747,8 @@ namespace TXTextControl
         // font back (Mono gives it the marker's, as tall as the object, when it deletes the marker or reads it from
         // RTF); Mono's own tidying of a line's runs (Line.Streamline) drops the empty runs in the marker's font that
         // are left at the line's start, where text typed later would go in. An object's marker that the edit ends in
-        // front of is sized again (Mono gives it the font of the text put in or joined to it), and text that Mono put
-        // in there (its paste) gets the text's font, not the marker's.
+        // front of is sized again (Mono gives it the font of the text put in or joined to it; the lines below it are
+        // drawn again), and text that Mono put in there (its paste) gets the text's font, not the marker's.
         private void Sync(int p, int rem, int ins)
         {
             string now = Text;
@@ -781,6 +781,7 @@ namespace TXTextControl
                         SelectionFont = next.TextFont;
                     }
                     SizeMarker(next);
+                    Invalidate();
                 });
             foreach (TextAnchor a in gone)
             {

@@ -255,9 +255,9 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Control | Keys.V);
                 Assert.Equal(4, app.Tx.Images.Count);
                 Assert.EndsWith("He\u25A3llo\u25A3XyHe\u25A3llo\u25A3Xy", app.Tx.Text);
-                // A picture's line keeps its height when Enter and pasted text go in front of it. Removed, at a line's
-                // end or alone on it after Undo, the picture leaves a line of the text's height, where typed text is in
-                // the text's font.
+                // A picture's line keeps its height when Enter and pasted text go in front of it, and the text below is
+                // drawn where it now stands. Removed, at a line's end or alone on it after Undo, the picture leaves a line
+                // of the text's height, where typed text is in the text's font.
                 HomeTabJobTests.Key(app, Keys.Control | Keys.A);
                 Type(app, "Top\r\rBelow");
                 app.Tx.Select(4, 0);
@@ -265,6 +265,8 @@ namespace EvviRen.Tests
                     app.Click(2023u);
                 HomeTabJobTests.Key(app, Keys.Home);
                 Type(app, "\r");
+                Point below = app.Tx.GetPositionFromCharIndex(7);
+                Assert.Contains(app.Seen(new Rectangle(below.X, below.Y + 2, 30, 10)), c => c != Color.White.ToArgb());
                 app.Tx.Select(0, 3);
                 HomeTabJobTests.Key(app, Keys.Control | Keys.C);
                 app.Tx.Select(5, 0);
