@@ -108,6 +108,13 @@ namespace TXTextControl
 
         private static object Inside(object part, string property) => part.GetType().GetProperty(property, Inner).GetValue(part);
 
+        // A line of Mono's layout (it counts them from 1).
+        private object LayoutLine(int line)
+        {
+            object layout = TextLayout;
+            return layout.GetType().GetMethod("GetLine", Inner).Invoke(layout, new object[] { line + 1 });
+        }
+
         // Mono keeps the bottom of the caret's line in view (it raises SelectionChanged, then scrolls), so the top
         // of a line taller than the view, where the text beside an object is, went out of view: after each caret
         // move such a line's top is scrolled to the view's top.

@@ -392,13 +392,12 @@ namespace TXTextControl
             return lines;
         }
 
-        // The height in pixels of a line of the layout: Mono's RichTextBox keeps it in its Document's lines (1-based).
+        // The height in pixels of a line of the layout: Mono's RichTextBox keeps it in its Document's lines (LayoutLine).
         private int LineHeight(int line)
         {
             if (!IsHandleCreated)
                 return Font.Height;
-            object layout = TextLayout;
-            return (int)Inside(layout.GetType().GetMethod("GetLine", Inner).Invoke(layout, new object[] { line + 1 }), "Height");
+            return (int)Inside(LayoutLine(line), "Height");
         }
 
         // A line begins a new page when its bottom (the next line's top) is below the page's height.

@@ -791,8 +791,8 @@ namespace TXTextControl
                     {
                         Select(p, p < now.Length ? 1 : 0);
                         SelectionFont = font;
-                        object layout = TextLayout, line = layout.GetType().GetMethod("GetLine", Inner).Invoke(layout, new object[] { GetLineFromCharIndex(p) + 1 });
-                        line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(layout, "Lines") });
+                        object line = LayoutLine(GetLineFromCharIndex(p));
+                        line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(TextLayout, "Lines") });
                     });
                 if (a is Image)
                     ImageDeleted?.Invoke(this, new ImageEventArgs());
