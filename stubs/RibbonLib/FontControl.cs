@@ -155,7 +155,8 @@ namespace RibbonLib.Controls
 
         // In the open list the highlighted item is previewed and a click on an item (or Enter) is
         // the choice. The list closes before Enter reaches the box, so the end of a preview waits
-        // until a choice had its turn.
+        // until a choice had its turn. Enter in the box gives the keyboard back to the form's first
+        // control, the document (as TabsWidget does while the form loads).
         private static void Wire(ComboBox box, Action<string, bool> commit, Action endPreview)
         {
             box.SelectedIndexChanged += (s, e) => commit(box.SelectedItem as string ?? box.Text, box.DroppedDown);
@@ -164,7 +165,10 @@ namespace RibbonLib.Controls
             box.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter)
+                {
                     commit(box.Text, false);
+                    box.FindForm()?.SelectNextControl(null, true, true, true, true);
+                }
             };
             box.Leave += (s, e) => commit(box.Text, false);
         }

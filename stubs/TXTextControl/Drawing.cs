@@ -67,7 +67,7 @@ namespace TXTextControl
         private Rectangle FrameBounds(FrameBase f) => new Rectangle(GetPositionFromCharIndex(f.Pos), new Size(f.Size.Width / Twips, f.Size.Height / Twips));
 
         // Gives an object's marker its font (MarkerFont), keeping the font it had for the text put in after it
-        // (FrameBefore).
+        // (FrameBefore); right after another object's marker, whose font Mono gave it, that is the other one's.
         internal void SizeMarker(FrameBase f)
         {
             if (!_anchors.Contains(f))
@@ -75,7 +75,7 @@ namespace TXTextControl
             Batch(() =>
             {
                 Select(f.Pos, 1);
-                f.TextFont = f.TextFont ?? SelectionFontOrDefault;
+                f.TextFont = f.TextFont ?? FrameBefore(f.Pos)?.TextFont ?? SelectionFontOrDefault;
                 SelectionFont = MarkerFont(f);
             });
         }
@@ -115,6 +115,14 @@ namespace TXTextControl
             return layout.GetType().GetMethod("GetLine", Inner).Invoke(layout, new object[] { line + 1 });
         }
 
+        // Mono's own tidying of the runs of a position's line (Line.Streamline): it drops empty runs and joins runs of
+        // one format.
+        private void Streamline(int pos)
+        {
+            object line = LayoutLine(GetLineFromCharIndex(pos));
+            line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(TextLayout, "Lines") });
+        }
+
         // Mono keeps the bottom of the caret's line in view (it raises SelectionChanged, then scrolls), so the top
         // of a line taller than the view, where the text beside an object is, went out of view: after each caret
         // move such a line's top is scrolled to the view's top.
@@ -134,10 +142,12 @@ namespace TXTextControl
         // line taller than the view starts no lower than the view already is (down) or more than a view away (up),
         // where the caret's line is taller than the view (the caret goes out of view), with less than a view above (up:
         // the caret moves a line at most) and once the last line is in view (down: the view stops short of the end and
-        // the caret stays). There the view moves on by its height instead, and the caret goes to the first line whose
-        // top is in view, once the last line is in view to the last line; where none is, it stays (down) or goes to the
-        // line that fills the view (up). With Shift the selection goes from where it began to the caret (CaretPaged).
-        // False where Mono's own paging is left to work.
+        // the caret stays). There the view moves on by its height instead (up to the top with less than a view above,
+        // where the caret's line keeps its bottom's place in the view), and the caret goes to the first line whose top
+        // is in view, once the last line is in view to the last line (from the last line to the text's end); where none
+        // is, it stays (down) or goes to the line that fills the view (up). The caret is the selection's moving end; with
+        // Shift the selection goes from where it began to the caret (CaretPaged). False where Mono's own paging is left
+        // to work.
         private bool Page(bool down, bool select)
         {
             Func<int, int> top = n => GetPositionFromCharIndex(GetFirstCharIndexFromLine(n)).Y;
@@ -145,17 +155,20 @@ namespace TXTextControl
             while (!down && line > 0 && top(line) > -h)
                 line--;
             ScrollBar bar = VScroll;
-            bool end = down && line == GetLineFromCharIndex(TextLength);
-            if (!end && LineHeight(GetLineFromCharIndex(SelectionStart)) <= h && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && top(0) <= -h))
+            object layout = TextLayout;
+            int caret = GetFirstCharIndexFromLine((int)Inside(Inside(layout, "CaretLine"), "LineNo") - 1) + (int)Inside(layout, "CaretPosition");
+            Point place = GetPositionFromCharIndex(caret);
+            bool end = down && line == GetLineFromCharIndex(TextLength), few = !down && top(0) > -h;
+            if (!end && LineHeight(GetLineFromCharIndex(caret)) <= h && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && !few))
                 return false;
-            bar.Value = Math.Max(0, Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
+            bar.Value = Math.Max(bar.Value + top(0), Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
             line = GetLineFromCharIndex(end ? TextLength : GetCharIndexFromPosition(Point.Empty));
             if (!end && top(line) < 0 && GetFirstCharIndexFromLine(line + 1) >= 0 && top(line + 1) < h)
                 line++;
             else if (!end && top(line) < 0 && down)
                 return true;
-            object layout = TextLayout;
-            object[] at = { GetCharIndexFromPosition(new Point(GetPositionFromCharIndex(SelectionStart).X, Math.Max(0, top(line)))), null, null, 0 };
+            int tall = LineHeight(GetLineFromCharIndex(caret)), y = few && tall <= h ? place.Y + tall - 1 : top(line);
+            object[] at = { end && GetLineFromCharIndex(caret) == line ? TextLength : GetCharIndexFromPosition(new Point(place.X, Math.Max(0, y))), null, null, 0 };
             layout.GetType().GetMethod("CharIndexToLineTag", Inner).Invoke(layout, at);
             layout.GetType().GetMethod("PositionCaret", Inner, null, new[] { at[1].GetType(), typeof(int) }, null).Invoke(layout, new[] { at[1], at[3] });
             CaretPaged(select);
@@ -232,7 +245,7 @@ namespace TXTextControl
                     Point a = GetPositionFromCharIndex(f.Pos), b = GetPositionFromCharIndex(f.Pos + f.Len);
                     using (Region r = _painted.Clone())
                     {
-                        r.Intersect(new Rectangle(a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, Font.Height));
+                        r.Intersect(new Rectangle(a.X, a.Y, (b.Y == a.Y ? b.X : ClientSize.Width) - a.X, LineHeight(GetLineFromCharIndex(f.Pos))));
                         g.FillRegion(shade, r);
                     }
                 }

@@ -157,7 +157,9 @@ namespace TXTextControl
         // Inserts RTF at the selection, replacing it (an extra closing paragraph mark is left out), and puts the
         // caret after it. Mono's RichTextBox puts the second and later paragraphs of RTF on new lines below the
         // caret's line, the rest of which stays on the first: where text follows, RTF of several paragraphs goes
-        // in at a line break put in at the caret, which Mono joins to the last paragraph.
+        // in at a line break put in at the caret, which Mono joins to the last paragraph. Mono leaves the RTF's text as
+        // runs of its own, so that text after it starts a run in mid-line, which Mono draws twice where a tab follows (in
+        // a table cell): the runs of the lines where it begins and ends are tidied (Streamline).
         internal void InsertRtf(string rtf)
         {
             int start = SelectionStart, length = SelectedText.Length, before = TextLength, k = ParaIndex(start);
@@ -173,6 +175,8 @@ namespace TXTextControl
             _busy--;
             Sync(start, length, TextLength - before + length);
             Select(start + TextLength - before + length, 0);
+            Streamline(start);
+            Streamline(SelectionStart);
             foreach (int i in justified.Where(i => k + i < Paras.Count))
                 Paras[k + i].Justify = true;
             InputFormat.Refresh();

@@ -177,8 +177,8 @@ namespace TXTextControl
     {
         private string _text;
         private bool _shown;
-        private Font _font;
-        private Color _color;
+        internal Font _font;
+        internal Color _color;
 
         internal ApplicationField(string typeName, string[] parameters, string text)
         {
@@ -446,11 +446,17 @@ namespace TXTextControl
 
         public ApplicationField GetItem() => AtCaret();
 
-        // The field's text goes in at the caret, replacing the selection, in a font or colour chosen with no selection.
+        // The field's text goes in at the caret, replacing the selection, in a font or colour chosen with no selection;
+        // an empty field keeps them for the text it is given later.
         public bool Add(ApplicationField field)
         {
             Font font = Tc.PendingFont;
             Color? color = Tc.PendingColor;
+            if (font != null || color != null)
+            {
+                field._font = font ?? Tc.SelectionFontOrDefault;
+                field._color = color ?? Tc.SelectionColor;
+            }
             Tc.ReplaceRange(Tc.SelectionStart, Tc.SelectionLength, field.Text, field);
             if (font != null || color != null)
                 Tc.Batch(() =>

@@ -358,7 +358,8 @@ namespace TXTextControl
 
         // Replaces a range of the text; "keep" is the anchor that the new text becomes the range of. Text put in after
         // an object's marker (FrameBefore) or in front of it (FrameAfter) takes the text's font, not the marker's, and
-        // the marker keeps its own (at a line's end, Mono moves the last character's font onto the text put in).
+        // the marker keeps its own (at a line's end, Mono moves the last character's font onto the text put in); the
+        // empty runs in the marker's font that Mono leaves on the line are dropped (Streamline).
         internal void ReplaceRange(int pos, int len, string text, TextAnchor keep = null)
         {
             if (keep != null)
@@ -372,6 +373,7 @@ namespace TXTextControl
                 int from = Math.Min(before.Pos + 1, pos);
                 Select(from, pos + text.Length - from);
                 SelectionFont = before.TextFont;
+                Streamline(pos);
                 if (before.Pos < pos)
                     SizeMarker(before);
             }
@@ -422,9 +424,11 @@ namespace TXTextControl
             HeaderFooterActivated?.Invoke(this, new HeaderFooterEventArgs());
         }
 
-        // Loading or clearing a document drops all anchored objects, paragraph settings and a pending format.
+        // Loading or clearing a document drops all anchored objects (each raising its Deleted event), paragraph
+        // settings and a pending format.
         internal void ResetDocument()
         {
+            List<TextAnchor> gone = _anchors.ToList();
             _anchors.Clear();
             _pendingFont = null;
             _pendingColor = null;
@@ -434,6 +438,7 @@ namespace TXTextControl
             AddAnchor(new Section { Format = new SectionFormat() });
             ActiveHeaderFooter = null;
             _lastFrame = null;
+            gone.ForEach(Deleted);
         }
 
         // Paragraph index of a position, and the range of a paragraph (without its closing '\n').
@@ -682,7 +687,10 @@ namespace TXTextControl
 
         // RtfOf moves the selection, and so the view, to read the alignments, and Mono's SelectionLength can
         // count more than is selected: the line at the top of the view (scrolled to from below) and the
-        // selection (from its text) are put back.
+        // selection (from its text) are put back. Mono makes the caret shown as tall as the line it was on before
+        // each move (it keeps the right height only in its own count): it is made again, as on getting the focus. Mono
+        // does not always report the caret's move after an edit (Backspace of the only character): the status bar
+        // shows where the group left it.
         private void End()
         {
             _ending = false;
@@ -697,7 +705,10 @@ namespace TXTextControl
             Select(TextLength, 0);
             Select(top, 0);
             Select(start, length);
+            if (Focused && length == 0)
+                TextLayout.GetType().GetMethod("CaretHasFocus", Inner).Invoke(TextLayout, null);
             _busy--;
+            UpdateStatusBar();
         }
 
         // An object changed outside an edit group: the current state keeps a copy of it as it is now. It is a new
@@ -745,10 +756,11 @@ namespace TXTextControl
         // ending at the caret, which stands after the inserted text. Where objects went, the text is drawn again
         // (Mono draws only the edited line), and the line break that an object's marker stood before gets the text's
         // font back (Mono gives it the marker's, as tall as the object, when it deletes the marker or reads it from
-        // RTF); Mono's own tidying of a line's runs (Line.Streamline) drops the empty runs in the marker's font that
-        // are left at the line's start, where text typed later would go in. An object's marker that the edit ends in
-        // front of is sized again (Mono gives it the font of the text put in or joined to it; the lines below it are
-        // drawn again), and text that Mono put in there (its paste) gets the text's font, not the marker's.
+        // RTF); Mono's own tidying of a line's runs (Streamline) drops the empty runs in the marker's font that are left
+        // at the line's start, where text typed later would go in. An object's marker that the edit ends in front of is
+        // sized again, in the edit's own undo step (Mono gives it the font of the text put in or joined to it; the lines
+        // below it are drawn again), and text that Mono put in there (its paste) gets the text's font, not the marker's.
+        // Each object gone raises its Deleted event (Deleted).
         private void Sync(int p, int rem, int ins)
         {
             string now = Text;
@@ -773,6 +785,8 @@ namespace TXTextControl
                 Invalidate();
             FrameBase next = FrameAfter(p + ins);
             if (next?.TextFont != null)
+            {
+                _busy++;
                 Batch(() =>
                 {
                     if (mono)
@@ -783,6 +797,8 @@ namespace TXTextControl
                     SizeMarker(next);
                     Invalidate();
                 });
+                _busy--;
+            }
             foreach (TextAnchor a in gone)
             {
                 Font font = (a as FrameBase)?.TextFont;
@@ -791,17 +807,22 @@ namespace TXTextControl
                     {
                         Select(p, p < now.Length ? 1 : 0);
                         SelectionFont = font;
-                        object line = LayoutLine(GetLineFromCharIndex(p));
-                        line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(TextLayout, "Lines") });
+                        Streamline(p);
                     });
-                if (a is Image)
-                    ImageDeleted?.Invoke(this, new ImageEventArgs());
-                else if (a is TextFrame)
-                    TextFrameDeleted?.Invoke(this, new TextFrameEventArgs());
-                else if (a is ChartFrame)
-                    ChartDeleted?.Invoke(this, new ChartEventArgs());
+                Deleted(a);
             }
             NotifyChanged();
+        }
+
+        // The program is told of an object that went (it clears its object selection then).
+        private void Deleted(TextAnchor a)
+        {
+            if (a is Image)
+                ImageDeleted?.Invoke(this, new ImageEventArgs());
+            else if (a is TextFrame)
+                TextFrameDeleted?.Invoke(this, new TextFrameEventArgs());
+            else if (a is ChartFrame)
+                ChartDeleted?.Invoke(this, new ChartEventArgs());
         }
 
         private List<TextAnchor> ApplyEdit(int p, int rem, int ins, string now)
