@@ -147,7 +147,9 @@ namespace EvviRen.Tests
                 Type(app, "Chart");
                 using (new ModalCloser())
                     app.Click(2042u);
-                app.Tx.Select(5, 1);
+                App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(5) + new Size(20, 20));
+                TabControl tabs = app.Widgets().OfType<TabControl>().First();
+                Assert.Contains("Chart Layout", tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
                 ((ScrollBar)typeof(TextBoxBase).GetField("vscroll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Tx)).Value = 80;
                 App.Pump();
                 using (var c = Answer(DialogResult.No))
@@ -156,6 +158,7 @@ namespace EvviRen.Tests
                     Assert.Equal(new[] { "Question" }, c.Seen);
                 }
                 Assert.Equal("", app.Tx.Text);
+                Assert.DoesNotContain("Chart Layout", tabs.TabPages.Cast<TabPage>().Select(p => p.Text)); // the Chart Tools tabs go with it
             }
         }
 
@@ -368,6 +371,8 @@ namespace EvviRen.Tests
             string path = Temp(".rtf"), other = Temp(".txt", "Other");
             using (var app = new App())
             {
+                Keyboard(app, "K\b"); // Backspace of the only character puts the status bar at column 1
+                Assert.Matches(@"Column\W+1\b", (string)typeof(TXTextControl.StatusBar).GetField("_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Tx.StatusBar));
                 Type(app, "Keys");
                 Key(app, Keys.Insert);
                 Assert.Equal(InsertionMode.Overwrite, app.Tx.InsertionMode);
@@ -389,7 +394,8 @@ namespace EvviRen.Tests
                 }
                 Assert.Equal("Other", app.Tx.Text);
                 Assert.Equal(other, FileName(app));
-                // Page Down from the top reaches the last line, and Page Up from there the first.
+                // Page Down from the top reaches the last line, and Page Up from there the top; Page Down and Page Up
+                // from line 10 come back to it.
                 Type(app, string.Concat(Enumerable.Range(1, 70).Select(i => "\nText " + i)));
                 HomeTabJobTests.Key(app, Keys.Control | Keys.Home);
                 for (int i = 0; i < 5; i++)
@@ -397,7 +403,11 @@ namespace EvviRen.Tests
                 Assert.Equal(70, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
                 for (int i = 0; i < 5; i++)
                     HomeTabJobTests.Key(app, Keys.PageUp);
-                Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
+                Assert.Equal(0, app.Tx.GetPositionFromCharIndex(0).Y);
+                app.Tx.Select(app.Tx.GetFirstCharIndexFromLine(10), 0);
+                HomeTabJobTests.Key(app, Keys.PageDown);
+                HomeTabJobTests.Key(app, Keys.PageUp);
+                Assert.Equal(10, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
             }
         }
 

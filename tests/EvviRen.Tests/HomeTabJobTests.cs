@@ -190,6 +190,11 @@ namespace EvviRen.Tests
                 app.Tx.Focus();
                 app.MouseClick("cmd1052_bold");
                 Assert.True(app.Tx.Focused);
+                var size = (ComboBox)app.Widget("cmd1052_size");
+                size.Focus();
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(size, new object[] { Message.Create(size.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero) });
+                App.Pump();
+                Assert.True(app.Tx.Focused); // Enter in the size box gives the keys back to the text
                 Type(app, "XY");
                 app.Tx.Select(1, 0);
                 Pick(app, "forecolor", "Red");

@@ -133,6 +133,17 @@ namespace EvviRen.Tests
                     app.Click(2023u);
                 Point p = app.Tx.GetPositionFromCharIndex(6);
                 Assert.All(app.Seen(new Rectangle(p.X, p.Y + app.Tx.Font.Height + 1, 30, 12)), c => Assert.Equal(Color.White.ToArgb(), c));
+                // Text pasted at the start of a cell's text is drawn as the same text typed there.
+                app.Tx.Select(app.Tx.GetFirstCharIndexFromLine(2), 0);
+                Type(app, "Alpha one");
+                app.Tx.Select(app.Tx.GetFirstCharIndexFromLine(3), 0);
+                Type(app, "twoAlpha one");
+                app.Tx.Select(app.Tx.GetFirstCharIndexFromLine(3), 3);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.C);
+                app.Tx.Select(app.Tx.GetFirstCharIndexFromLine(2), 0);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.V);
+                Point pasted = app.Tx.GetPositionFromCharIndex(app.Tx.GetFirstCharIndexFromLine(2)), typed = app.Tx.GetPositionFromCharIndex(app.Tx.GetFirstCharIndexFromLine(3));
+                Assert.Equal(app.Seen(new Rectangle(typed, new Size(60, 14))), app.Seen(new Rectangle(pasted, new Size(60, 14))));
             }
         }
 
@@ -293,6 +304,32 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Control | Keys.End);
                 Type(app, "\ra\b");
                 Assert.Equal("Top\n\nx\nBelow\n", app.Tx.Text);
+                // Text typed after two pictures at the end is in the text's font; with it and the second picture taken
+                // back with Backspace, the first stays drawn. Backspace after a picture between words leaves a caret of
+                // one text line.
+                using (ModalCloser.FileName(App.Png()))
+                {
+                    app.Click(2023u);
+                    app.Click(2023u);
+                }
+                Type(app, " tail");
+                app.Tx.Select(app.Tx.TextLength - 5, 5);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, "\b\b\b\b\b\b");
+                Point first = app.Tx.GetPositionFromCharIndex(app.Tx.TextLength - 1);
+                Assert.All(app.Seen(new Rectangle(first.X + 10, first.Y + 10, 20, 10)), c => Assert.Equal(Color.Red.ToArgb(), c));
+                Type(app, "\rone ");
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
+                app.Tx.Focus();
+                Type(app, "two");
+                Point after = app.Tx.GetPositionFromCharIndex(app.Tx.TextLength - 3);
+                App.MouseClick(app.Tx, after + new Size(1, 5));
+                Type(app, "\b");
+                Assert.EndsWith("one two", app.Tx.Text);
+                object caret = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Caret", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                Assert.InRange((int)caret.GetType().GetField("Height", Hidden).GetValue(caret), 1, 30);
             }
         }
 
@@ -570,21 +607,31 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Shift | Keys.PageUp);
                 Assert.Equal(app.Tx.TextLength, app.Tx.SelectionStart + app.Tx.SelectedText.Length);
                 StatusBarLine(app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
-                // Text typed in front of a chart at its line's start is in the text's font; with the chart cut, so is
-                // the text typed on its emptied line.
+                // Text typed in front of a chart, and then at its line's start, is in the text's font; a word typed in
+                // front of it with a Backspace in it is one undo step; with the chart cut, text typed on its emptied
+                // line is in the text's font too.
                 HomeTabJobTests.Key(app, Keys.Control | Keys.End);
                 Type(app, "\r");
                 app.Click(2042u);
                 HomeTabJobTests.Key(app, Keys.Home);
                 Type(app, "Fig");
-                app.Tx.Select(app.Tx.TextLength - 4, 3);
+                HomeTabJobTests.Key(app, Keys.Home);
+                Type(app, "A");
+                app.Tx.Select(app.Tx.TextLength - 5, 4);
                 Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
-                app.Tx.Select(app.Tx.TextLength - 4, 4);
+                string figure = app.Tx.Text;
+                app.Tx.Select(app.Tx.TextLength - 1, 0);
+                Type(app, "Ab\bcd");
+                HomeTabJobTests.Key(app, Keys.Control | Keys.Z);
+                Assert.Equal(figure, app.Tx.Text);
+                app.Tx.Select(app.Tx.TextLength - 5, 5);
                 HomeTabJobTests.Key(app, Keys.Control | Keys.X);
                 Type(app, "x");
                 app.Tx.Select(app.Tx.TextLength - 1, 1);
                 Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
                 // Shift+Page Down on a chart's line below a line of text selects from the caret to the line below it.
+                // With the chart as the last line, Page Down goes from in front of it to the text's end, and Shift+Page
+                // Down selects the chart.
                 HomeTabJobTests.Key(app, Keys.Control | Keys.A);
                 Type(app, "Report two\r\rEnd");
                 app.Tx.Select(11, 0);
@@ -595,6 +642,14 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Shift | Keys.PageDown);
                 Assert.Equal(12, app.Tx.SelectionStart);
                 Assert.Equal("\nEnd", app.Tx.SelectedText);
+                HomeTabJobTests.Key(app, Keys.Delete);
+                Assert.Equal("Report two\n\u25A3", app.Tx.Text);
+                HomeTabJobTests.Key(app, Keys.Home);
+                HomeTabJobTests.Key(app, Keys.PageDown);
+                Assert.Equal(12, app.Tx.SelectionStart);
+                HomeTabJobTests.Key(app, Keys.Home);
+                HomeTabJobTests.Key(app, Keys.Shift | Keys.PageDown);
+                Assert.Equal("\u25A3", app.Tx.SelectedText);
             }
         }
 

@@ -166,6 +166,13 @@ namespace EvviRen.Tests
                 app.Click(GalleryItem(app, 8003, "Name").Name);
                 app.Tx.Select(app.Tx.TextLength - 6, 6);
                 Assert.False(app.Tx.SelectionFont.Bold);
+                // So does a field named in its dialog (bold turned on).
+                app.Tx.Select(app.Tx.TextLength, 0);
+                app.Click("cmd1052_bold");
+                using (Grid("Name", "City"))
+                    app.Click(8003u);
+                app.Tx.Select(app.Tx.TextLength - 6, 6);
+                Assert.True(app.Tx.SelectionFont.Bold);
             }
         }
 
@@ -295,6 +302,13 @@ namespace EvviRen.Tests
                 app.Tx.Select(app.Tx.TextLength - 5, 5);
                 app.MouseClick("cmd1052_bold");
                 Assert.Equal(shaded, app.Seen(field));
+                // A field in a bigger font is shaded down to its text's bottom.
+                app.Tx.Select(0, 6);
+                ((ComboBox)app.Widget("cmd1052_size")).SelectedItem = "16";
+                field = new System.Drawing.Rectangle(0, app.Tx.Font.Height + 2, 40, 4);
+                shaded = app.Seen(field);
+                app.Click(8004u);
+                Assert.NotEqual(shaded, app.Seen(field));
             }
         }
 
