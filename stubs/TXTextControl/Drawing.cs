@@ -157,9 +157,10 @@ namespace TXTextControl
             ScrollBar bar = VScroll;
             object layout = TextLayout;
             int caret = GetFirstCharIndexFromLine((int)Inside(Inside(layout, "CaretLine"), "LineNo") - 1) + (int)Inside(layout, "CaretPosition");
+            int caretLine = GetLineFromCharIndex(caret), tall = LineHeight(caretLine);
             Point place = GetPositionFromCharIndex(caret);
             bool end = down && line == GetLineFromCharIndex(TextLength), few = !down && top(0) > -h;
-            if (!end && LineHeight(GetLineFromCharIndex(caret)) <= h && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && !few))
+            if (!end && tall <= h && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && !few))
                 return false;
             bar.Value = Math.Max(bar.Value + top(0), Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
             line = GetLineFromCharIndex(end ? TextLength : GetCharIndexFromPosition(Point.Empty));
@@ -167,8 +168,8 @@ namespace TXTextControl
                 line++;
             else if (!end && top(line) < 0 && down)
                 return true;
-            int tall = LineHeight(GetLineFromCharIndex(caret)), y = few && tall <= h ? place.Y + tall - 1 : top(line);
-            object[] at = { end && GetLineFromCharIndex(caret) == line ? TextLength : GetCharIndexFromPosition(new Point(place.X, Math.Max(0, y))), null, null, 0 };
+            int y = few && tall <= h ? place.Y + tall - 1 : top(line);
+            object[] at = { end && caretLine == line ? TextLength : GetCharIndexFromPosition(new Point(place.X, Math.Max(0, y))), null, null, 0 };
             layout.GetType().GetMethod("CharIndexToLineTag", Inner).Invoke(layout, at);
             layout.GetType().GetMethod("PositionCaret", Inner, null, new[] { at[1].GetType(), typeof(int) }, null).Invoke(layout, new[] { at[1], at[3] });
             CaretPaged(select);
