@@ -50,6 +50,9 @@ namespace EvviRen.Tests
 
         public TextControl Tx => Field<TextControl>("_textControl");
 
+        /// <summary>What the status bar under the text shows.</summary>
+        public string StatusBarText => (string)typeof(TXTextControl.StatusBar).GetField("_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Tx.StatusBar);
+
         public bool Dirty
         {
             get { return Field<FileHandler>("_fileHandler").DocumentDirty; }

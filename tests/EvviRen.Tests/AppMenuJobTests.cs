@@ -372,7 +372,7 @@ namespace EvviRen.Tests
             using (var app = new App())
             {
                 Keyboard(app, "K\b"); // Backspace of the only character puts the status bar at column 1
-                Assert.Matches(@"Column\W+1\b", (string)typeof(TXTextControl.StatusBar).GetField("_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.Tx.StatusBar));
+                Assert.Matches(@"Column\W+1\b", app.StatusBarText);
                 Type(app, "Keys");
                 Key(app, Keys.Insert);
                 Assert.Equal(InsertionMode.Overwrite, app.Tx.InsertionMode);

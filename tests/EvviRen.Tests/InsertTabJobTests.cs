@@ -575,7 +575,7 @@ namespace EvviRen.Tests
                 Type(app, string.Concat(Enumerable.Repeat("\rline", 60)));
                 app.Tx.Select(0, 0);
                 App.Pump();
-                void StatusBarLine(int line) => Assert.Matches(@"Line\W+" + (line + 1) + @"\W+Column", (string)typeof(TXTextControl.StatusBar).GetField("_values", Hidden).GetValue(app.Tx.StatusBar));
+                void StatusBarLine(int line) => Assert.Matches(@"Line\W+" + (line + 1) + @"\W+Column", app.StatusBarText);
                 int[] lines = new int[3];
                 for (int i = 0; i < 3; i++)
                 {
