@@ -116,10 +116,15 @@ namespace TXTextControl
         }
 
         // Mono's own tidying of the runs of a position's line (Line.Streamline): it drops empty runs and joins runs of
-        // one format.
+        // one format. A run that starts past the line's text (a removed marker's, which Mono leaves when an edit removes
+        // the text's end) is moved back to the text's end first: Mono fails drawing it.
         private void Streamline(int pos)
         {
             object line = LayoutLine(GetLineFromCharIndex(pos));
+            int end = ((string)Inside(line, "Text")).Length + 1;
+            for (object tag = line.GetType().GetField("tags", Inner).GetValue(line); tag != null; tag = Inside(tag, "Next"))
+                if ((int)Inside(tag, "Start") > end)
+                    tag.GetType().GetProperty("Start", Inner).SetValue(tag, end);
             line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(TextLayout, "Lines") });
         }
 
@@ -143,11 +148,11 @@ namespace TXTextControl
         // where the caret's line is taller than the view (the caret goes out of view), with less than a view above (up:
         // the caret moves a line at most) and once the last line is in view (down: the view stops short of the end and
         // the caret stays). There the view moves on by its height instead (up to the top with less than a view above,
-        // where the caret's line keeps its bottom's place in the view), and the caret goes to the first line whose top
-        // is in view, once the last line is in view to the last line (from the last line to the text's end); where none
-        // is, it stays (down) or goes to the line that fills the view (up). The caret is the selection's moving end; with
-        // Shift the selection goes from where it began to the caret (CaretPaged). False where Mono's own paging is left
-        // to work.
+        // where the caret's line keeps its bottom's place in the view unless the view already shows the first line), and
+        // the caret goes to the first line whose top is in view, once the last line is in view to the last line (from the
+        // last line to the text's end); where none is, it stays (down) or goes to the line that fills the view (up). The
+        // caret is the selection's moving end; with Shift the selection goes from where it began to the caret
+        // (CaretPaged). False where Mono's own paging is left to work.
         private bool Page(bool down, bool select)
         {
             Func<int, int> top = n => GetPositionFromCharIndex(GetFirstCharIndexFromLine(n)).Y;
@@ -159,7 +164,7 @@ namespace TXTextControl
             int caret = GetFirstCharIndexFromLine((int)Inside(Inside(layout, "CaretLine"), "LineNo") - 1) + (int)Inside(layout, "CaretPosition");
             int caretLine = GetLineFromCharIndex(caret), tall = LineHeight(caretLine);
             Point place = GetPositionFromCharIndex(caret);
-            bool end = down && line == GetLineFromCharIndex(TextLength), few = !down && top(0) > -h;
+            bool end = down && line == GetLineFromCharIndex(TextLength), few = !down && top(0) > -h, atTop = top(0) > -LineHeight(0);
             if (!end && tall <= h && (down ? top(line) > 0 : (LineHeight(line) <= h || top(line) >= -h) && !few))
                 return false;
             bar.Value = Math.Max(bar.Value + top(0), Math.Min(bar.Value + (down ? h : -h), bar.Maximum - h));
@@ -168,7 +173,7 @@ namespace TXTextControl
                 line++;
             else if (!end && top(line) < 0 && down)
                 return true;
-            int y = few && tall <= h ? place.Y + tall - 1 : top(line);
+            int y = few && tall <= h && !atTop ? place.Y + tall - 1 : top(line);
             object[] at = { end && caretLine == line ? TextLength : GetCharIndexFromPosition(new Point(place.X, Math.Max(0, y))), null, null, 0 };
             layout.GetType().GetMethod("CharIndexToLineTag", Inner).Invoke(layout, at);
             layout.GetType().GetMethod("PositionCaret", Inner, null, new[] { at[1].GetType(), typeof(int) }, null).Invoke(layout, new[] { at[1], at[3] });
