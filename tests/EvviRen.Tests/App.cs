@@ -147,13 +147,14 @@ namespace EvviRen.Tests
                 new DeflateStream(new MemoryStream(pdf, m.Index + m.Length + 1, pdf.Length - m.Index - m.Length - 1), CompressionMode.Decompress)).ReadToEnd()));
         }
 
-        /// <summary>A picture file for Insert > Image: 40 x 30 pixels of red (or, bad, a file that is no picture).</summary>
-        public static string Png(bool bad = false)
+        /// <summary>A picture file for Insert > Image: 40 x 30 pixels of red, or as wide and tall as given (or, bad, a file
+        /// that is no picture).</summary>
+        public static string Png(bool bad = false, int width = 40, int height = 30)
         {
             string path = Path.Combine(Path.GetTempPath(), bad ? "evviren_bad.png" : "evviren_red.png");
             File.WriteAllText(path, "no picture");
             if (!bad)
-                using (var b = new Bitmap(40, 30))
+                using (var b = new Bitmap(width, height))
                 {
                     using (Graphics g = Graphics.FromImage(b))
                         g.Clear(Color.Red);

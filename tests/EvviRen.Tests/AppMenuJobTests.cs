@@ -394,8 +394,8 @@ namespace EvviRen.Tests
                 }
                 Assert.Equal("Other", app.Tx.Text);
                 Assert.Equal(other, FileName(app));
-                // Page Down from the top reaches the last line, and Page Up from there the top; Page Down and Page Up
-                // from line 10 come back to it.
+                // Page Down from the top reaches the last line, and Page Up from there the top and line 1; Page Down and
+                // Page Up from line 10 come back to it.
                 Type(app, string.Concat(Enumerable.Range(1, 70).Select(i => "\nText " + i)));
                 HomeTabJobTests.Key(app, Keys.Control | Keys.Home);
                 for (int i = 0; i < 5; i++)
@@ -404,6 +404,7 @@ namespace EvviRen.Tests
                 for (int i = 0; i < 5; i++)
                     HomeTabJobTests.Key(app, Keys.PageUp);
                 Assert.Equal(0, app.Tx.GetPositionFromCharIndex(0).Y);
+                Assert.Equal(0, app.Tx.GetLineFromCharIndex(app.Tx.SelectionStart));
                 app.Tx.Select(app.Tx.GetFirstCharIndexFromLine(10), 0);
                 HomeTabJobTests.Key(app, Keys.PageDown);
                 HomeTabJobTests.Key(app, Keys.PageUp);

@@ -330,6 +330,25 @@ namespace EvviRen.Tests
                 Assert.EndsWith("one two", app.Tx.Text);
                 object caret = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Caret", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 Assert.InRange((int)caret.GetType().GetField("Height", Hidden).GetValue(caret), 1, 30);
+                // A second picture put in between the first at the end and text after it: with the text and then the
+                // second picture taken back with Backspace, the first stays drawn and text typed after it is in the
+                // text's font.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, "\rTwo at the end.\r");
+                using (ModalCloser.FileName(App.Png()))
+                    app.Click(2023u);
+                Type(app, " tail");
+                for (int i = 0; i < 5; i++)
+                    HomeTabJobTests.Key(app, Keys.Left);
+                using (ModalCloser.FileName(App.Png(false, 60, 45)))
+                    app.Click(2023u);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, "\b\b\b\b\b\b");
+                first = app.Tx.GetPositionFromCharIndex(app.Tx.TextLength - 1);
+                Assert.All(app.Seen(new Rectangle(first.X + 10, first.Y + 10, 20, 10)), c => Assert.Equal(Color.Red.ToArgb(), c));
+                Type(app, "Zed");
+                app.Tx.Select(app.Tx.TextLength - 3, 3);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
             }
         }
 
