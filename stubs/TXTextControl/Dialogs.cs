@@ -191,11 +191,14 @@ namespace TXTextControl
             return _isWordKnown == null || (bool)_isWordKnown.Invoke(_spellChecker, new object[] { word });
         }
 
-        // Over an object, the text's context menu does not open: the right click opens the object's.
+        // Over an object, the text's context menu does not open: the right click opens the object's. Before a paint, the
+        // runs of the text's last line are moved back to its text (RunsBack).
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == 0x007B && FrameAt(PointToClient(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) != null)
                 return;
+            if (m.Msg == 0x000F)
+                RunsBack(LayoutLine(GetLineFromCharIndex(TextLength)));
             Action markersBack = m.Msg == 0x000F ? HideMarkers() : null;
             base.WndProc(ref m);
             markersBack?.Invoke();

@@ -116,16 +116,22 @@ namespace TXTextControl
         }
 
         // Mono's own tidying of the runs of a position's line (Line.Streamline): it drops empty runs and joins runs of
-        // one format. A run that starts past the line's text (a removed marker's, which Mono leaves when an edit removes
-        // the text's end) is moved back to the text's end first: Mono fails drawing it.
+        // one format, once the runs past the line's text are moved back (RunsBack).
         private void Streamline(int pos)
         {
             object line = LayoutLine(GetLineFromCharIndex(pos));
+            RunsBack(line);
+            line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(TextLayout, "Lines") });
+        }
+
+        // A run that starts past its line's text (a removed marker's, which Mono leaves when an edit removes the text's
+        // end) is moved back to the text's end: Mono fails drawing it, also when it paints inside the edit's own handling.
+        private static void RunsBack(object line)
+        {
             int end = ((string)Inside(line, "Text")).Length + 1;
             for (object tag = line.GetType().GetField("tags", Inner).GetValue(line); tag != null; tag = Inside(tag, "Next"))
                 if ((int)Inside(tag, "Start") > end)
                     tag.GetType().GetProperty("Start", Inner).SetValue(tag, end);
-            line.GetType().GetMethod("Streamline", Inner).Invoke(line, new[] { Inside(TextLayout, "Lines") });
         }
 
         // Mono keeps the bottom of the caret's line in view (it raises SelectionChanged, then scrolls), so the top
