@@ -669,6 +669,31 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Home);
                 HomeTabJobTests.Key(app, Keys.Shift | Keys.PageDown);
                 Assert.Equal("\u25A3", app.Tx.SelectedText);
+                // A chart at the text's end, with text typed behind it taken back and then the chart with Backspace (or
+                // with a click on it and Ctrl+X): the text is drawn, text typed at its end is in the text's font, and
+                // Undo brings the chart back.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.A);
+                Type(app, "Closing\rFig. 9 ");
+                app.Click(2042u);
+                App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(9) + new Size(1, 5));
+                HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                Type(app, " tail\b\b\b\b\b");
+                Type(app, "\b");
+                Assert.Equal("Closing\nFig. 9 ", app.Tx.Text);
+                Point fig = app.Tx.GetPositionFromCharIndex(8);
+                Assert.Contains(app.Seen(new Rectangle(fig.X, fig.Y + 2, 20, 10)), c => c != Color.White.ToArgb());
+                Type(app, "Zed");
+                app.Tx.Select(app.Tx.TextLength - 3, 3);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.Z);
+                HomeTabJobTests.Key(app, Keys.Control | Keys.Z);
+                Assert.StartsWith("Closing\nFig. 9 \u25A3", app.Tx.Text);
+                app.Tx.Select(16, app.Tx.TextLength - 16);
+                Type(app, "\x7F");
+                App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(15) + new Size(40, 40));
+                HomeTabJobTests.Key(app, Keys.Control | Keys.X);
+                Assert.Equal("Closing\nFig. 9 ", app.Tx.Text);
+                Assert.Contains(app.Seen(new Rectangle(fig.X, fig.Y + 2, 20, 10)), c => c != Color.White.ToArgb());
             }
         }
 
