@@ -198,7 +198,7 @@ namespace TXTextControl
             if (m.Msg == 0x007B && FrameAt(PointToClient(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) != null)
                 return;
             if (m.Msg == 0x000F)
-                RunsBack(LayoutLine(GetLineFromCharIndex(TextLength)));
+                RunsBack(LayoutLine((int)Inside(TextLayout, "Lines") - 1));
             Action markersBack = m.Msg == 0x000F ? HideMarkers() : null;
             base.WndProc(ref m);
             markersBack?.Invoke();
