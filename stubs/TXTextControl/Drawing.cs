@@ -92,10 +92,11 @@ namespace TXTextControl
             return new Font(family, (float)Math.Ceiling(points * 2) / 2);
         }
 
-        // The object whose marker text put in at a position follows: the one just before it or, at a paragraph's
-        // end, the one before that character (there Mono puts new text in the run of the last character but one).
-        internal FrameBase FrameBefore(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 1
-            || (f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n')));
+        // The object whose marker text put in at a position follows: the one just before it or, where there is none
+        // and at a paragraph's end, the one before that character (there Mono puts new text in the run of the last
+        // character but one).
+        internal FrameBase FrameBefore(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 1)
+            ?? Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n'));
 
         // The object whose marker is at a position (text put in there goes in front of it).
         private FrameBase FrameAfter(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos);
