@@ -694,6 +694,18 @@ namespace EvviRen.Tests
                 HomeTabJobTests.Key(app, Keys.Control | Keys.X);
                 Assert.Equal("Closing\nFig. 9 ", app.Tx.Text);
                 Assert.Contains(app.Seen(new Rectangle(fig.X, fig.Y + 2, 20, 10)), c => c != Color.White.ToArgb());
+                // Two charts one after the other at the text's end: text typed after the second is in the text's font.
+                HomeTabJobTests.Key(app, Keys.Control | Keys.A);
+                Type(app, "Two\rPair ");
+                for (int i = 0; i < 2; i++)
+                {
+                    app.Click(2042u);
+                    App.MouseClick(app.Tx, app.Tx.GetPositionFromCharIndex(4) + new Size(1, 5));
+                    HomeTabJobTests.Key(app, Keys.Control | Keys.End);
+                }
+                Type(app, " tail");
+                app.Tx.Select(app.Tx.TextLength - 5, 5);
+                Assert.Equal(app.Tx.Font, app.Tx.SelectionFont);
             }
         }
 
