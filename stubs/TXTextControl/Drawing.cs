@@ -10,6 +10,7 @@
 // TextFrameMarkerLines, goes around the frame's size).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
@@ -95,8 +96,12 @@ namespace TXTextControl
         // The object whose marker text put in at a position follows: the one just before it or, where there is none
         // and at a paragraph's end, the one before that character (there Mono puts new text in the run of the last
         // character but one).
-        internal FrameBase FrameBefore(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 1)
-            ?? Of<FrameBase>().FirstOrDefault(f => f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n'));
+        internal FrameBase FrameBefore(int pos)
+        {
+            List<FrameBase> frames = Of<FrameBase>();
+            return frames.FirstOrDefault(f => f.Pos == pos - 1)
+                ?? frames.FirstOrDefault(f => f.Pos == pos - 2 && (pos == _text.Length || _text[pos] == '\n'));
+        }
 
         // The object whose marker is at a position (text put in there goes in front of it).
         private FrameBase FrameAfter(int pos) => Of<FrameBase>().FirstOrDefault(f => f.Pos == pos);
