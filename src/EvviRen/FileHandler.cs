@@ -203,10 +203,13 @@ namespace EvviRen
             DocumentDirty = true;
         }
 
+        // A recent file that fails to open leaves the current document with its own name.
         public void OpenRecentFile(int index)
         {
+            string fileName = DocumentFileName;
             DocumentFileName = _recentFiles[index].Label;
-            FileOpen();
+            if (!FileOpen())
+                DocumentFileName = fileName;
         }
 
         /// <summary>

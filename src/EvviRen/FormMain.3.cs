@@ -506,11 +506,13 @@ namespace EvviRen
 			case Keys.O:
 				// The open dialog runs only when the document is clean or the user agrees to the
 				// save question. The file name is cleared so that FileOpen does not reopen the
-				// current file.
+				// current file, and given back if opening is cancelled or fails.
 				if (e.Control && !e.Alt && !e.Shift && (!_fileHandler.DocumentDirty || FileSaveQuestion()))
 				{
+					string strFileName = _fileHandler.DocumentFileName;
 					_fileHandler.DocumentFileName = string.Empty;
-					_fileHandler.FileOpen();
+					if (!_fileHandler.FileOpen())
+						_fileHandler.DocumentFileName = strFileName;
 				}
 				break;
 			}
@@ -649,8 +651,11 @@ namespace EvviRen
 					return;
 				}
 			}
+			// A file that fails to open leaves the current document with its own name.
+			string strFileName = _fileHandler.DocumentFileName;
 			_fileHandler.DocumentFileName = _fileDragDrop.FileName;
-			_fileHandler.FileOpen();
+			if (!_fileHandler.FileOpen())
+				_fileHandler.DocumentFileName = strFileName;
 		}
 
 		/// <summary>

@@ -402,7 +402,9 @@ namespace EvviRen
         {
             // 1440 twips make an inch, so this is twips per screen pixel: at 96 DPI it gives 15.
             // The int cast drops any fraction, so 120 DPI gives 12, not 12.0.
-            int iPoint = (int)((float)1440.0 / this._textControl.CreateGraphics().DpiX);
+            int iPoint;
+            using (Graphics graphics = this._textControl.CreateGraphics())
+                iPoint = (int)((float)1440.0 / graphics.DpiX);
             //get selection and insert user break
 
             switch (breakType)

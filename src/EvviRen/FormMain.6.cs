@@ -719,24 +719,26 @@ namespace EvviRen
         /// </summary>
         private void SelectDataSource()
         {
-            DataConnectionDialog dlg = new DataConnectionDialog();
-            // Loading the configuration fills the dialog with its data source and provider choices
-            // before it is shown.
-            DataConnectionConfiguration dccfg = new DataConnectionConfiguration(null);
-
-            dccfg.LoadConfiguration(dlg);
-            // Cancelling the dialog keeps the previous connection and galleries untouched.
-            if (DataConnectionDialog.Show(dlg) == System.Windows.Forms.DialogResult.OK)
+            using (DataConnectionDialog dlg = new DataConnectionDialog())
             {
-                // The new connection replaces the old one. The table list, block list and emptied
-                // field list are rebuilt together so none refers to the previous source.
-                _dbCon = new DataBaseConnection(dlg.SelectedDataProvider.Name, dlg.ConnectionString);
-                ListTablesAndViews();
-                ListAvailableMergeBlocks();
-                // Fields belong to a selected table, so they are cleared until a table is picked
-                // again.
-                _spltBtnGlryInsMergeField.ItemsSource.Clear();
-                UpdateFieldValues();
+                // Loading the configuration fills the dialog with its data source and provider choices
+                // before it is shown.
+                DataConnectionConfiguration dccfg = new DataConnectionConfiguration(null);
+
+                dccfg.LoadConfiguration(dlg);
+                // Cancelling the dialog keeps the previous connection and galleries untouched.
+                if (DataConnectionDialog.Show(dlg) == System.Windows.Forms.DialogResult.OK)
+                {
+                    // The new connection replaces the old one. The table list, block list and emptied
+                    // field list are rebuilt together so none refers to the previous source.
+                    _dbCon = new DataBaseConnection(dlg.SelectedDataProvider.Name, dlg.ConnectionString);
+                    ListTablesAndViews();
+                    ListAvailableMergeBlocks();
+                    // Fields belong to a selected table, so they are cleared until a table is picked
+                    // again.
+                    _spltBtnGlryInsMergeField.ItemsSource.Clear();
+                    UpdateFieldValues();
+                }
             }
         }
 

@@ -814,16 +814,17 @@ namespace EvviRen
         /// </summary>
         void BtnPasteSpecial_ExecuteEvent(object sender, ExecuteEventArgs e)
         {
-            FrmPasteSpecial frmPasteSpecial = 
-                new FrmPasteSpecial { TextControl = _textControl };
-
-			// Pasting happens only when the user confirmed and actually picked a format, because a
-			// null selection cannot be cast to ClipboardFormat.
-			if (frmPasteSpecial.ShowDialog() == DialogResult.OK 
-                && frmPasteSpecial.SelectedItem != null)
-			{
-				_textControl.Paste((ClipboardFormat)frmPasteSpecial.SelectedItem);
-			}
+            using (FrmPasteSpecial frmPasteSpecial = 
+                new FrmPasteSpecial { TextControl = _textControl })
+            {
+				// Pasting happens only when the user confirmed and actually picked a format, because a
+				// null selection cannot be cast to ClipboardFormat.
+				if (frmPasteSpecial.ShowDialog() == DialogResult.OK 
+                    && frmPasteSpecial.SelectedItem != null)
+				{
+					_textControl.Paste((ClipboardFormat)frmPasteSpecial.SelectedItem);
+				}
+            }
         }
 
         /// <summary>

@@ -103,35 +103,36 @@ namespace EvviRen
                 return;
             }
 
-            FrmGoTo frmGoTo = new FrmGoTo();
-
-            // These maxima limit the numbers the dialog accepts, so the collection indexers below
-            // only receive values in range.
-            frmGoTo.MaxPages = this._textControl.Pages;
-            frmGoTo.MaxSections = this._textControl.Sections.Count;
-
-            if(frmGoTo.ShowDialog() != DialogResult.OK)
-                return;
-
-            if(frmGoTo.IsSection)
+            using (FrmGoTo frmGoTo = new FrmGoTo())
             {
-                // Start is one-based and the selection position is zero-based. Moving the
-                // selection also makes GetItem below return the section just jumped to.
-                this._textControl.Selection.Start = this._textControl.Sections[frmGoTo.Number].Start - 1;
-                // If the section starts past the last character, there is no character to measure,
-                // so the view scrolls to the last line instead.
-                if(this._textControl.Sections.GetItem().Start <= this._textControl.TextChars.Count)
-                    this._textControl.ScrollLocation = new Point(this._textControl.ScrollLocation.X, this._textControl.TextChars[this._textControl.Sections.GetItem().Start].Bounds.Top);
-                else
-                    this._textControl.ScrollLocation = new Point(this._textControl.ScrollLocation.X, this._textControl.Lines[this._textControl.Lines.Count].TextBounds.Top);
+                // These maxima limit the numbers the dialog accepts, so the collection indexers below
+                // only receive values in range.
+                frmGoTo.MaxPages = this._textControl.Pages;
+                frmGoTo.MaxSections = this._textControl.Sections.Count;
 
-                return;
+                if(frmGoTo.ShowDialog() != DialogResult.OK)
+                    return;
+
+                if(frmGoTo.IsSection)
+                {
+                    // Start is one-based and the selection position is zero-based. Moving the
+                    // selection also makes GetItem below return the section just jumped to.
+                    this._textControl.Selection.Start = this._textControl.Sections[frmGoTo.Number].Start - 1;
+                    // If the section starts past the last character, there is no character to measure,
+                    // so the view scrolls to the last line instead.
+                    if(this._textControl.Sections.GetItem().Start <= this._textControl.TextChars.Count)
+                        this._textControl.ScrollLocation = new Point(this._textControl.ScrollLocation.X, this._textControl.TextChars[this._textControl.Sections.GetItem().Start].Bounds.Top);
+                    else
+                        this._textControl.ScrollLocation = new Point(this._textControl.ScrollLocation.X, this._textControl.Lines[this._textControl.Lines.Count].TextBounds.Top);
+
+                    return;
+                }
+
+                // This uses the same one-based to zero-based shift as for sections. GetItem then
+                // returns the page that holds the new position.
+                this._textControl.Selection.Start = pages[frmGoTo.Number].Start - 1;
+                this._textControl.ScrollLocation = new Point(this._textControl.ScrollLocation.X, pages.GetItem().Bounds.Top);
             }
-
-            // This uses the same one-based to zero-based shift as for sections. GetItem then
-            // returns the page that holds the new position.
-            this._textControl.Selection.Start = pages[frmGoTo.Number].Start - 1;
-            this._textControl.ScrollLocation = new Point(this._textControl.ScrollLocation.X, pages.GetItem().Bounds.Top);
         }
 
         private void BtnReplace_ExecuteEvent(object sender, ExecuteEventArgs e)
@@ -729,10 +730,12 @@ namespace EvviRen
             if (FrmInputBox.ShowInputBox("Axis title", ref caption))
             {
                 axis.Title = caption;
-                FontDialog fd = new FontDialog { Font = axis.TitleFont };
-                if (fd.ShowDialog() == DialogResult.OK)
+                using (FontDialog fd = new FontDialog { Font = axis.TitleFont })
                 {
-                    axis.TitleFont = fd.Font;
+                    if (fd.ShowDialog() == DialogResult.OK)
+                    {
+                        axis.TitleFont = fd.Font;
+                    }
                 }
             }
         }
@@ -787,10 +790,12 @@ namespace EvviRen
                     this._chartCur.Titles.Add(new ChartTitleProxy());
                 var title = this._chartCur.Titles[0];
                 title.Text = caption;
-                FontDialog fd = new FontDialog { Font = title.Font };
-                if (fd.ShowDialog() == DialogResult.OK)
+                using (FontDialog fd = new FontDialog { Font = title.Font })
                 {
-                    title.Font = fd.Font;
+                    if (fd.ShowDialog() == DialogResult.OK)
+                    {
+                        title.Font = fd.Font;
+                    }
                 }
             }
         }

@@ -117,11 +117,13 @@ namespace EvviRen
 					return;
 			}
 
-			// The old file name is cleared before FileOpen, so the previous name is never kept if
-			// opening is cancelled or fails.
+			// The old file name is cleared so that FileOpen asks for a file. The current document
+			// stays loaded when opening is cancelled or fails, so it gets its name back.
+			string strFileName = _fileHandler.DocumentFileName;
 			_fileHandler.DocumentFileName = String.Empty;
 
-			_fileHandler.FileOpen();
+			if (!_fileHandler.FileOpen())
+				_fileHandler.DocumentFileName = strFileName;
 		}
 
 		private void BtnSave_ExecuteEvent(object sender, ExecuteEventArgs e)
@@ -141,9 +143,11 @@ namespace EvviRen
 		private void BtnOptions_ExecuteEvent(object sender, ExecuteEventArgs e)
 		{
 			// open the options dialog
-			FrmOptions objOptions = new FrmOptions(this._textControl, _miSpellChk_OptionsDialog, _objTXSpellChk);
-			objOptions.FileHandler = _fileHandler;
-			objOptions.ShowDialog();
+			using (FrmOptions objOptions = new FrmOptions(this._textControl, _miSpellChk_OptionsDialog, _objTXSpellChk))
+			{
+				objOptions.FileHandler = _fileHandler;
+				objOptions.ShowDialog();
+			}
 
 			//handle the proofing button in case someone 
 			//changed the spell check setting

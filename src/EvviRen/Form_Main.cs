@@ -630,8 +630,10 @@ namespace EvviRen {
 
         public bool Remove(SeriesProxy item)
         {
+            // False when the series is not in the collection.
+            bool bContained = Contains(item);
             ((IList)Series).Remove(item.Series);
-            return true;
+            return bContained;
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using EvviRen;
 using TXTextControl.DataVisualization;
@@ -47,8 +48,6 @@ namespace ValneRa
       if (_chart.ChartAreas.Count == 0)
         return;
 
-      // Must be set before the numeric values below, because their ValueChanged handlers call
-      // Apply3DSettings, which writes _b3D into Enable3D of every area.
       _b3D = _chart.Is3D;
 
       if (_chart.ChartAreas.Count > 0)
@@ -210,6 +209,10 @@ namespace ValneRa
     //--------------------------------------------------------
     private void Apply3DSettings()
     {
+      // Load sets the numeric controls, which raise ValueChanged: the areas stay as they are.
+      if (_bIsInitializing)
+        return;
+
       foreach (var area in _chart.ChartAreas)
       {
         // Angles are written only while 3D is on, so turning 3D off keeps the last values in the
@@ -251,11 +254,13 @@ namespace ValneRa
 
     /// <summary>
     /// Snapshot taken on Load and used by Cancel. It holds only the first area and the first
-    /// series, and restoring writes those values to every area and every series.
+    /// series, and restoring writes those values to every area and every series, but for 3D
+    /// on or off, which areas that disagree get back each for itself.
     /// </summary>
     private struct ChartProperties
     {
       public bool? Is3D;
+      public bool[] AreasEnable3D;
       public int Inclination;
       public int Perspective;
       public int Rotation;
@@ -266,6 +271,7 @@ namespace ValneRa
     private void SaveChartProperties()
     {
       _savedChartProps.Is3D = _chart.Is3D;
+      _savedChartProps.AreasEnable3D = _chart.ChartAreas.Select(area => area.Area3DStyle.Enable3D).ToArray();
 
       if (_chart.Series.Count > 0)
         _savedChartProps.ChartType = _chart.Series[0].ChartType;
@@ -282,9 +288,10 @@ namespace ValneRa
 
     private void LoadChartProperties()
     {
+      int i = 0;
       foreach (ChartAreaProxy area in _chart.ChartAreas)
       {
-        area.Area3DStyle.Enable3D = _savedChartProps.Is3D ?? false;
+        area.Area3DStyle.Enable3D = _savedChartProps.Is3D ?? _savedChartProps.AreasEnable3D[i++];
         area.Area3DStyle.Inclination = _savedChartProps.Inclination;
         area.Area3DStyle.Perspective = _savedChartProps.Perspective;
         area.Area3DStyle.Rotation = _savedChartProps.Rotation;

@@ -263,5 +263,25 @@ namespace EvviRen.Tests
                 Assert.False(app.Dirty);
             }
         }
+
+        // A chart whose areas differ in 3D: the dialog shows it undecided and opening it changes no area.
+        [Fact]
+        public void Chart_type_dialog_leaves_areas_that_differ_in_3d_as_they_are()
+        {
+            using (var app = AppWithChart())
+            {
+                var chart = Chart(app);
+                chart.ChartAreas.Add(new ChartAreaProxy());
+                string opened = null;
+                FormatChart(app, f =>
+                {
+                    opened = ModalCloser.Named<CheckBox>(f, "cb3D").CheckState + " " + string.Join(",", chart.ChartAreas.Select(a => a.Area3DStyle.Enable3D));
+                    ModalCloser.Named<Button>(f, "btnOK").PerformClick();
+                    return false;
+                });
+                Assert.Equal("Indeterminate True,False", opened);
+                Assert.Equal("True,False", string.Join(",", chart.ChartAreas.Select(a => a.Area3DStyle.Enable3D)));
+            }
+        }
     }
 }
