@@ -209,7 +209,8 @@ namespace ValneRa
     //--------------------------------------------------------
     private void Apply3DSettings()
     {
-      // Load sets the numeric controls, which raise ValueChanged: the areas stay as they are.
+      // Load sets the numeric controls, which raise ValueChanged: the areas stay as they are,
+      // and the first area's values are not pushed to every area.
       if (_bIsInitializing)
         return;
 
@@ -226,11 +227,6 @@ namespace ValneRa
 
     private void Apply3DSettings(ChartAreaProxy area)
     {
-      // Keeps the first area's values from being pushed to every area while Load fills the
-      // controls.
-      if (_bIsInitializing)
-        return;
-
       area.Area3DStyle.Perspective = (int)numPersp.Value;
       area.Area3DStyle.Inclination = (int)numIncl.Value;
       area.Area3DStyle.Rotation = (int)numRot.Value;
