@@ -152,86 +152,86 @@ namespace EvviRen
         /// </summary>
         private void CreateRibbonItems_TabHome()
         {
-            this._tabHome = new RibbonTab(_ribbonMain, (uint)CmdID.Home);
+            this._tabHome = new RibbonTab(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTabHome);
 
             #region Clipboard
             // Groups...
-            this._grpClipboard = new RibbonGroup(_ribbonMain, (uint)CmdID.GrpClipboard);
+            this._grpClipboard = new RibbonGroup(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdGrpClipboard);
 
             // ...and children.
-            this._btnPaste = new RibbonButton(_ribbonMain, (uint)CmdID.ClipboardBtnPaste);
-            this._btnCut = new RibbonButton(_ribbonMain, (uint)CmdID.ClipboardBtnCut);
-            this._btnCopy = new RibbonButton(_ribbonMain, (uint)CmdID.ClipboardBtnCopy);
-            this._btnPasteSpecial = new RibbonButton(_ribbonMain, (uint)CmdID.ClipboardBtnPasteSpecial);
+            this._btnPaste = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnPaste);
+            this._btnCut = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnCut);
+            this._btnCopy = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnCopy);
+            this._btnPasteSpecial = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnPasteSpecial);
             #endregion
 
             #region List
             // Buttons with formatting dialogs.
-            this._btnFmtBullets = new RibbonButton(_ribbonMain, (uint)CmdID.ListBtnFmtBullets);
-            this._btnFmtNumbering = new RibbonButton(_ribbonMain, (uint)CmdID.ListBtnFmtNumbering);
-            this._btnFmtStructured = new RibbonButton(_ribbonMain, (uint)CmdID.ListBtnFmtStructured);
+            this._btnFmtBullets = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnFmtBullets);
+            this._btnFmtNumbering = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnFmtNumbering);
+            this._btnFmtStructured = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnFmtMultiLvl);
 
             // Dynamically generated Styles.
-            this._spltBtnGlryUL = new RibbonSplitButtonGallery(_ribbonMain, (uint)CmdID.ListSpltBtnGlryUL);
-            this._spltBtnGlryOL = new RibbonSplitButtonGallery(_ribbonMain, (uint)CmdID.ListSpltBtnGlryOL);
-            this._spltBtnGlryMultilvl = new RibbonSplitButtonGallery(_ribbonMain, (uint)CmdID.ListSpltBtnGlryMultilvl);
+            this._spltBtnGlryUL = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnLstUnordered);
+            this._spltBtnGlryOL = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnLstOrdered);
+            this._spltBtnGlryMultilvl = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnLstMultiLvl);
 
             // Indentation.
-            this._btnIndDecr = new RibbonButton(_ribbonMain, (uint)CmdID.ListBtnDecrIndent);
-            this._btnIndIncr = new RibbonButton(_ribbonMain, (uint)CmdID.ListBtnIncrIndent);
-            this._btnTabPos = new RibbonButton(_ribbonMain, (uint)CmdID.ListBtnTabPos);
+            this._btnIndDecr = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnIndDecr);
+            this._btnIndIncr = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnIndIncr);
+            this._btnTabPos = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnTabPos);
             #endregion
             #region Paragraph
 
-            this._tglBtnCntrlChar = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphBtnCntrlChar);
+            this._tglBtnCntrlChar = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnCntrlChar);
 
             // Each array is sized from its enum, and every enum value must get a slot below. The
             // loops in AttachRibbonEvents_TabHome subscribe to every element, and a missing slot
             // would be null there.
             this._tglBtnsHorAlign = new RibbonToggleButton[Enum.GetValues(typeof(HorAlignButton)).Length];
-            this._tglBtnsHorAlign[(int)HorAlignButton.Left] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnLeftAlign);
-            this._tglBtnsHorAlign[(int)HorAlignButton.Center] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnCenter);
-            this._tglBtnsHorAlign[(int)HorAlignButton.Right] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnRightAlign);
-            this._tglBtnsHorAlign[(int)HorAlignButton.Justify] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnJustify);
+            this._tglBtnsHorAlign[(int)HorAlignButton.Left] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignLeft);
+            this._tglBtnsHorAlign[(int)HorAlignButton.Center] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignCenter);
+            this._tglBtnsHorAlign[(int)HorAlignButton.Right] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignRight);
+            this._tglBtnsHorAlign[(int)HorAlignButton.Justify] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnHorAlignJust);
 
             // The slots are indexed by enum value, so the order of the enum members does not have
             // to match the order of these lines.
             this._chkBoxesLineSpace = new RibbonCheckBox[Enum.GetValues(typeof(LineSpaceChkBox)).Length];
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_00] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpaceSingle);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_15] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace1pt5);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_50] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpaceDouble);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._2_00] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace2);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._2_50] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace2pt5);
-            this._chkBoxesLineSpace[(int)LineSpaceChkBox._3_00] = new RibbonCheckBox(_ribbonMain, (uint)CmdID.ParagraphChkBoxLineSpace3);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_00] = new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_1_00);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_15] = new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_1_15);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._1_50] = new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_1_50);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._2_00] = new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_2_00);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._2_50] = new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_2_50);
+            this._chkBoxesLineSpace[(int)LineSpaceChkBox._3_00] = new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdChkBoxLnSpace_3_00);
 
             // All eight border buttons share one handler, which tells them apart by sender.
             this._tglBtnsBorder = new RibbonToggleButton[Enum.GetValues(typeof(BorderButton)).Length];
-            this._tglBtnsBorder[(int)BorderButton.Bottom] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderBottom);
-            this._tglBtnsBorder[(int)BorderButton.Top] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderTop);
-            this._tglBtnsBorder[(int)BorderButton.Left] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderLeft);
-            this._tglBtnsBorder[(int)BorderButton.Right] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderRight);
-            this._tglBtnsBorder[(int)BorderButton.InsideVert] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderNone);
-            this._tglBtnsBorder[(int)BorderButton.All] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderAll);
-            this._tglBtnsBorder[(int)BorderButton.Outside] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderOutside);
-            this._tglBtnsBorder[(int)BorderButton.InsideHor] = new RibbonToggleButton(_ribbonMain, (uint)CmdID.ParagraphTglBtnBorderInside);
+            this._tglBtnsBorder[(int)BorderButton.Bottom] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderBottom);
+            this._tglBtnsBorder[(int)BorderButton.Top] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderTop);
+            this._tglBtnsBorder[(int)BorderButton.Left] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderLeft);
+            this._tglBtnsBorder[(int)BorderButton.Right] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderRight);
+            this._tglBtnsBorder[(int)BorderButton.InsideVert] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderInsideVert);
+            this._tglBtnsBorder[(int)BorderButton.All] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderAll);
+            this._tglBtnsBorder[(int)BorderButton.Outside] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderOutside);
+            this._tglBtnsBorder[(int)BorderButton.InsideHor] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdTglBtnBorderInsideHor);
 
-            this._btnParFormat = new RibbonButton(_ribbonMain, (uint)CmdID.ParagraphBtnParFormat);
+            this._btnParFormat = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnParFormat);
             #endregion
 
             #region Styles
             // Gallery with dynamically generated Styles.
-            this._spltBtnGlryStyles = new RibbonSplitButtonGallery(_ribbonMain, (uint)CmdID.StylesSpltBtnGlry);
-            this._btnManageStyles = new RibbonButton(_ribbonMain, (uint)CmdID.StylesBtnManageStyles);
+            this._spltBtnGlryStyles = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdSpltBtnGlryStyles);
+            this._btnManageStyles = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnManageStyles);
             #endregion
 
             #region Font
-            this._fntCntrl = new RibbonFontControl(_ribbonMain, (uint)CmdID.Font);
+            this._fntCntrl = new RibbonFontControl(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdFntCntrol);
             #endregion
 
             #region Editing
-            _btnFind = new RibbonButton(_ribbonMain, (uint)CmdID.EditingBtnFind);
-            _btnReplace = new RibbonButton(_ribbonMain, (uint)CmdID.EditingBtnReplace);
-            _btnGoTo = new RibbonButton(_ribbonMain, (uint)CmdID.EditingBtnGoTo);
+            _btnFind = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnFind);
+            _btnReplace = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnReplace);
+            _btnGoTo = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabHome.cmdBtnGoTo);
             #endregion
         }
 

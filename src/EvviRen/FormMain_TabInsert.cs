@@ -478,25 +478,25 @@ namespace EvviRen
 
         void CreateRibbonItems_TabInsert()
         {
-            _btnInsertTable = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnTableInsert);
-            _drpDnGlrySymbol = new RibbonDropDownGallery(_ribbonMain, RibbonCommands.cmdDrpDnGlrySymbol);
+            _btnInsertTable = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertTable);
+            _drpDnGlrySymbol = new RibbonDropDownGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdDrpDnGlrySymbol);
 
-            _btnBlankPage = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnBlankPage);
-            _btnPageBreak = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnPageBreak);
-            _btnInsertImage = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnInsertImage);
-            _btnInsertHyperlink = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnInsertHyperlink);
-            _btnEditHyperlink = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnEditHyperlink);
-            _btnInsertBookmark = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnInsertBookmark);
-            _btnEditBookmark = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnEditBookmark);
-            _tglBtnShowBookmarkMarkers = new RibbonToggleButton(_ribbonMain, RibbonCommands.cmdTglBtnShowBookmarkMarkers);
-            _btnEditHeader = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnEditHeader);
-            _btnRemoveHeader = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnRemoveHeader);
-            _btnEditFooter = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnEditFooter);
-            _btnRemoveFooter = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnRemoveFooter);
-            _btnInsertTextFrame = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnInsertTextFrame);
-            _tglBtnShowTextFrameMarkerLines = new RibbonToggleButton(_ribbonMain, RibbonCommands.cmdTglBtnShowTextFrameMarkerLines);
-            _btnInsertFile = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnInsertFile);
-            _btnInsertChart = new RibbonButton(_ribbonMain, RibbonCommands.cmdBtnInsertChart);
+            _btnBlankPage = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnBlankPage);
+            _btnPageBreak = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnPageBreak);
+            _btnInsertImage = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertImage);
+            _btnInsertHyperlink = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertHyperlink);
+            _btnEditHyperlink = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditHyperlink);
+            _btnInsertBookmark = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertBookmark);
+            _btnEditBookmark = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditBookmark);
+            _tglBtnShowBookmarkMarkers = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdTglBtnShowBookmarkMarkers);
+            _btnEditHeader = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditHeader);
+            _btnRemoveHeader = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnRemoveHeader);
+            _btnEditFooter = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnEditFooter);
+            _btnRemoveFooter = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnRemoveFooter);
+            _btnInsertTextFrame = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertTextFrame);
+            _tglBtnShowTextFrameMarkerLines = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdTglBtnShowTextFrameMarkerLines);
+            _btnInsertFile = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertFile);
+            _btnInsertChart = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabInsert.cmdBtnInsertChart);
         }
 
         void AttachRibbonEvents_TabInsert()

@@ -564,42 +564,42 @@ namespace EvviRen
         /// </summary>
         private void CreateRibbonItems_TabMailings()
         {
-            _spltBtnGlryInsMergeField = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonCtrlID.BtnGlryInsMergeField);
-            _drpDnGlryMailMrgSelTable = new RibbonDropDownGallery(_ribbonMain, (uint)RibbonCtrlID.DrpDnGlryMailMrgSelTable);
-            _btnSelectDataSource = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnSelectDataSource);
-            _btnInsertIFField = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnInsertIFField);
-            _btnInsertIncludeTextField = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnInsertIncludeTextField);
-            _btnInsertDateField = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnInsertDateField);
-            _btnGoToFirstRecord = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnGoToFirstRecord);
-            _btnGoToPrevRecord = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnGoToPrevRecord);
-            _btnGoToNextRecord = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnGoToNextRecord);
-            _btnGoToLastRecord = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnGoToLastRecord);
-            _tglBtnHighlightMergeFields = new RibbonToggleButton(_ribbonMain, (uint)RibbonCtrlID.TglBtnHighlightMergeFields);
+            _spltBtnGlryInsMergeField = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdSpltBtnGlryInsMergeField);
+            _drpDnGlryMailMrgSelTable = new RibbonDropDownGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdDrpDnGlryMailMrgSelTable);
+            _btnSelectDataSource = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnSelectDataSource);
+            _btnInsertIFField = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnInsertIfField);
+            _btnInsertIncludeTextField = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnInsertIncludeTextField);
+            _btnInsertDateField = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnInsertDateField);
+            _btnGoToFirstRecord = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnGoToFirstRecord);
+            _btnGoToPrevRecord = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnGoToPrevRecord);
+            _btnGoToNextRecord = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnGoToNextRecord);
+            _btnGoToLastRecord = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnGoToLastRecord);
+            _tglBtnHighlightMergeFields = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdTglBtnHighlightMergeFields);
             // The array is sized by the number of FieldDisplayMode values and indexed by their
             // integer value. A new mode needs a matching slot assigned here, or indexing it later
             // finds a null entry.
             _tglBtnFieldDisplayMode = new RibbonToggleButton[Enum.GetValues(typeof(FieldDisplayMode)).Length];
-            _tglBtnFieldDisplayMode[(int)FieldDisplayMode.ShowFieldText] = new RibbonToggleButton(_ribbonMain, (uint)RibbonCtrlID.TglBtnShowFieldText);
-            _tglBtnFieldDisplayMode[(int)FieldDisplayMode.ShowFieldCodes] = new RibbonToggleButton(_ribbonMain, (uint)RibbonCtrlID.TglBtnShowFieldCodes);
-            _tglBtnFieldDisplayMode[(int)FieldDisplayMode.PreviewFields] = new RibbonToggleButton(_ribbonMain, (uint)RibbonCtrlID.TglBtnPreviewMergeFields);
-            _btnMergeIntoCurrent = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeIntoCurrent);
-            _drpDnMergeSaveSingle = new RibbonDropDownButton(_ribbonMain, (uint)RibbonCtrlID.DrpDnMergeSaveSingle);
-            _drpDnMergeIntoIndivDocs = new RibbonDropDownButton(_ribbonMain, (uint)RibbonCtrlID.DrpDnMergeIntoIndivDocs);
-            _btnMergePrint = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergePrint);
-            _btnMergeFinishAndMerge = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeFinishAndMerge);
-            _btnMergeToRTFs = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToRTFs);
-            _btnMergeToDOCXs = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToDOCXs);
-            _btnMergeToDOCs = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToDOCs);
-            _btnMergeToHTMLs = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToHTMLs);
-            _btnMergeToTXTs = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToTXTs);
-            _btnMergeToPDFs = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToPDFs);
-            _btnMergeToPDF = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToPDF);
-            _btnMergeToRTF = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToRTF);
-            _btnMergeToHTML = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToHTML);
-            _btnMergeToDOCX = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToDOCX);
-            _btnMergeToDOC = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToDOC);
-            _btnMergeToTXT = new RibbonButton(_ribbonMain, (uint)RibbonCtrlID.BtnMergeToTXT);
-            _spltBtnGlryInsMergeBlock = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonCtrlID.BtnGlryInsMergeBlock);
+            _tglBtnFieldDisplayMode[(int)FieldDisplayMode.ShowFieldText] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdTglBtnShowFieldText);
+            _tglBtnFieldDisplayMode[(int)FieldDisplayMode.ShowFieldCodes] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdTglBtnShowFieldCodes);
+            _tglBtnFieldDisplayMode[(int)FieldDisplayMode.PreviewFields] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdTglBtnPreviewMergeFields);
+            _btnMergeIntoCurrent = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeIntoCurrent);
+            _drpDnMergeSaveSingle = new RibbonDropDownButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdDrpDnMergeSaveSingle);
+            _drpDnMergeIntoIndivDocs = new RibbonDropDownButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdDrpDnMergeIntoIndivDocs);
+            _btnMergePrint = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergePrint);
+            _btnMergeFinishAndMerge = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeFinishAndMerge);
+            _btnMergeToRTFs = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToRTFs);
+            _btnMergeToDOCXs = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOCXs);
+            _btnMergeToDOCs = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOCs);
+            _btnMergeToHTMLs = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToHTMLs);
+            _btnMergeToTXTs = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToTXTs);
+            _btnMergeToPDFs = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToPDFs);
+            _btnMergeToPDF = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToPDF);
+            _btnMergeToRTF = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToRTF);
+            _btnMergeToHTML = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToHTML);
+            _btnMergeToDOCX = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOCX);
+            _btnMergeToDOC = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToDOC);
+            _btnMergeToTXT = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdBtnMergeToTXT);
+            _spltBtnGlryInsMergeBlock = new RibbonSplitButtonGallery(_ribbonMain, (uint)RibbonMarkupCommand_TabMailings.cmdSpltBtnGlryInsertMergeBlock);
         }
 
         /// <summary>
@@ -751,7 +751,7 @@ namespace EvviRen
         /// <param name="e">Event data.</param>
         private void InputFormat_TopFrameLineChanged(object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)RibbonCtrlInd.BtnOutBordTop];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.Top];
 
             // The top border button mirrors the frame line at the current input position.
             tglBtn.BooleanValue = _textControl.InputFormat.TopFrameLine;
@@ -802,13 +802,13 @@ namespace EvviRen
             switch (fmt)
             {
                 case NumberFormat.ARABIC:
-                    glry.SelectedItem = (uint)NumFmtInd.Arabic;
+                    glry.SelectedItem = (uint)OrderedListGalleryButton._123;
                     break;
                 case NumberFormat.LOWERLETTER:
-                    glry.SelectedItem = (uint)NumFmtInd.LowerLetter;
+                    glry.SelectedItem = (uint)OrderedListGalleryButton.abc;
                     break;
                 case NumberFormat.LOWERROMAN:
-                    glry.SelectedItem = (uint)NumFmtInd.LowerRoman;
+                    glry.SelectedItem = (uint)OrderedListGalleryButton.i_ii_iii;
                     break;
                 case NumberFormat.NONE:
                     // The maximum uint value is the ribbon's invalid index, meaning no gallery
@@ -816,10 +816,10 @@ namespace EvviRen
                     glry.SelectedItem = uint.MaxValue;
                     break;
                 case NumberFormat.UPPERLETTER:
-                    glry.SelectedItem = (uint)NumFmtInd.UpperLetter;
+                    glry.SelectedItem = (uint)OrderedListGalleryButton.ABC;
                     break;
                 case NumberFormat.UPPERROMAN:
-                    glry.SelectedItem = (uint)NumFmtInd.UpperRoman;
+                    glry.SelectedItem = (uint)OrderedListGalleryButton.I_II_III;
                     break;
                 // Formats without a gallery item leave the previous selection as it was, while the
                 // pressed state is still updated.
@@ -839,7 +839,7 @@ namespace EvviRen
         /// <param name="e">Event data.</param>
         private void InputFormat_RightFrameLineChanged(object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)RibbonCtrlInd.BtnOutBordRight];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.Right];
 
             // The right border button mirrors the right frame line of the input format.
             tglBtn.BooleanValue = _textControl.InputFormat.RightFrameLine;
@@ -852,7 +852,7 @@ namespace EvviRen
         /// <param name="e">Event data.</param>
         private void InputFormat_RightAlignedChanged(object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)RibbonCtrlInd.BtnAlignRight];
+            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)HorAlignButton.Right];
 
             // The button is lit only when the value is known and true. A null value, as for a
             // mixed selection, clears it.
@@ -909,22 +909,22 @@ namespace EvviRen
             switch (_textControl.InputFormat.LineSpacing ?? 0)
             {
                 case 100:
-                    chkBox = _chkBoxesLineSpace[(int)RibbonCtrlInd.ChkBoxLineSpace_100];
+                    chkBox = _chkBoxesLineSpace[(int)LineSpaceChkBox._1_00];
                     break;
                 case 115:
-                    chkBox = _chkBoxesLineSpace[(int)RibbonCtrlInd.ChkBoxLineSpace_115];
+                    chkBox = _chkBoxesLineSpace[(int)LineSpaceChkBox._1_15];
                     break;
                 case 150:
-                    chkBox = _chkBoxesLineSpace[(int)RibbonCtrlInd.ChkBoxLineSpace_150];
+                    chkBox = _chkBoxesLineSpace[(int)LineSpaceChkBox._1_50];
                     break;
                 case 200:
-                    chkBox = _chkBoxesLineSpace[(int)RibbonCtrlInd.ChkBoxLineSpace_200];
+                    chkBox = _chkBoxesLineSpace[(int)LineSpaceChkBox._2_00];
                     break;
                 case 250:
-                    chkBox = _chkBoxesLineSpace[(int)RibbonCtrlInd.ChkBoxLineSpace_250];
+                    chkBox = _chkBoxesLineSpace[(int)LineSpaceChkBox._2_50];
                     break;
                 case 300:
-                    chkBox = _chkBoxesLineSpace[(int)RibbonCtrlInd.ChkBoxLineSpace_300];
+                    chkBox = _chkBoxesLineSpace[(int)LineSpaceChkBox._3_00];
                     break;
             }
             // All checkboxes are cleared except the matching one. With no preset match, chkBox is
@@ -945,7 +945,7 @@ namespace EvviRen
         /// <param name="e">Event data.</param>
         private void InputFormat_LeftFrameLineChanged(object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)RibbonCtrlInd.BtnOutBordLeft];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.Left];
 
             // The left border button mirrors the left frame line of the input format.
             tglBtn.BooleanValue = _textControl.InputFormat.LeftFrameLine;
@@ -958,7 +958,7 @@ namespace EvviRen
         /// <param name="e">Event data.</param>
         private void InputFormat_LeftAlignedChanged(object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)RibbonCtrlInd.BtnAlignLeft];
+            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)HorAlignButton.Left];
 
             // A null value, for a selection with mixed alignment, leaves the left button off.
             tglBtn.BooleanValue = _textControl.InputFormat.LeftAligned.HasValue ? (_textControl.InputFormat.LeftAligned == true) ? true : false : false;
@@ -971,7 +971,7 @@ namespace EvviRen
         /// <param name="e">Event data.</param>
         private void InputFormat_JustifiedChanged(object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)RibbonCtrlInd.BtnAlignBoth];
+            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)HorAlignButton.Justify];
 
             // Only a definite true lights the justify button. A null value clears it.
             tglBtn.BooleanValue = _textControl.InputFormat.Justified.HasValue ? (_textControl.InputFormat.Justified == true) ? true : false : false;
