@@ -187,22 +187,22 @@ namespace EvviRen
 
 		private void CreateRibbonItems_TabGrpObjectTools()
 		{
-			_btnObjectProperties = new RibbonButton(_ribbonMain, 9020u);
-			_btnObjArrangeSendToBack = new RibbonButton(_ribbonMain, 9003u);
-			_btnObjArrangeSendBackward = new RibbonButton(_ribbonMain, 9004u);
-			_btnObjArrangeBringForward = new RibbonButton(_ribbonMain, 9005u);
-			_btnObjArrangeBringToFront = new RibbonButton(_ribbonMain, 9006u);
-			_btnObjArrangeBehindText = new RibbonButton(_ribbonMain, 9007u);
-			_btnObjArrangeInFrontOfText = new RibbonButton(_ribbonMain, 9008u);
-			_btnObjArrangeAlignLeft = new RibbonButton(_ribbonMain, 9010u);
-			_btnObjArrangeAlignCenter = new RibbonButton(_ribbonMain, 9011u);
-			_btnObjArrangeAlignRight = new RibbonButton(_ribbonMain, 9012u);
-			_drpDnObjArrangeTextWrap = new RibbonDropDownButton(_ribbonMain, 9013u);
-			_tglBtnObjArrangeWrapInLine = new RibbonToggleButton(_ribbonMain, 9014u);
-			_tglBtnObjArrangeWrapTopBot = new RibbonToggleButton(_ribbonMain, 9015u);
-			_tglBtnObjArrangeWrapSquare = new RibbonToggleButton(_ribbonMain, 9016u);
-			_tglBtnObjArrangeWrapBehind = new RibbonToggleButton(_ribbonMain, 9017u);
-			_tglBtnObjArrangeWrapInFront = new RibbonToggleButton(_ribbonMain, 9018u);
+			_btnObjectProperties = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjectProperties);
+			_btnObjArrangeSendToBack = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeSendToBack);
+			_btnObjArrangeSendBackward = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeSendBackward);
+			_btnObjArrangeBringForward = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeBringForward);
+			_btnObjArrangeBringToFront = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeBringToFront);
+			_btnObjArrangeBehindText = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeBehindText);
+			_btnObjArrangeInFrontOfText = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeInFrontOfText);
+			_btnObjArrangeAlignLeft = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeAlignLeft);
+			_btnObjArrangeAlignCenter = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeAlignCenter);
+			_btnObjArrangeAlignRight = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdBtnObjArrangeAlignRight);
+			_drpDnObjArrangeTextWrap = new RibbonDropDownButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdDrpDnObjArrangeTextWrap);
+			_tglBtnObjArrangeWrapInLine = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdTglBtnObjArrangeWrapInLine);
+			_tglBtnObjArrangeWrapTopBot = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdTglBtnObjArrangeWrapTopBot);
+			_tglBtnObjArrangeWrapSquare = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdTglBtnObjArrangeWrapSquare);
+			_tglBtnObjArrangeWrapBehind = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdTglBtnObjArrangeWrapBehind);
+			_tglBtnObjArrangeWrapInFront = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdTglBtnObjArrangeWrapInFront);
 		}
 
 		private void AttachRibbonEvents_TabGrpObjectTools()
@@ -684,9 +684,9 @@ namespace EvviRen
 		private void CreateRibbonItems()
 		{
 			_btnHelp = new RibbonHelpButton(_ribbonMain, HelpButtonCommandID);
-			_tabGroupTableTools = new RibbonTabGroup(_ribbonMain, 6000u);
-			_tabGroupChartTools = new RibbonTabGroup(_ribbonMain, 7000u);
-			_tabGroupObjectTools = new RibbonTabGroup(_ribbonMain, 9000u);
+			_tabGroupTableTools = new RibbonTabGroup(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTabGrpTableTools);
+			_tabGroupChartTools = new RibbonTabGroup(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpChartTools.cmdTabGrpChartTools);
+			_tabGroupObjectTools = new RibbonTabGroup(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpObjectTools.cmdTabGrpObjectTools);
 			CreateRibbonItems_TabHome();
 			CreateRibbonItems_TabInsert();
 			CreateRibbonItems_TabPageLayout();

@@ -280,23 +280,23 @@ namespace EvviRen
 			_btnTblSplitAbove = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblSplitAbove); 
 			_btnTblSplitBelow = new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdBtnTblSplitBelow);
 
-			// The array is sized from the number of TblCellAlignButton members (12), and each slot
-			// is filled in enum order, TopLeft at 0 through BotJust at 11. A new enum member grows
-			// the array but leaves its slot null until a button is created for it, and the loop in
-			// EnableTblCellAlignBtns would then throw on that null slot.
+			// The array is sized from the number of TblCellAlignButton members, and each member
+			// gets its slot below. A new enum member grows the array but leaves its slot null until
+			// a button is created for it, and the loop in EnableTblCellAlignBtns would then throw
+			// on that null slot.
 			this._tglBtnTblCellAlign = new RibbonToggleButton[Enum.GetValues(typeof(TblCellAlignButton)).Length];
-			_tglBtnTblCellAlign[0] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopLeft);
-			_tglBtnTblCellAlign[1] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopCenter);
-			_tglBtnTblCellAlign[2] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopRight);
-			_tglBtnTblCellAlign[3] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopJust);
-			_tglBtnTblCellAlign[4] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidLeft);
-			_tglBtnTblCellAlign[5] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidCenter);
-			_tglBtnTblCellAlign[6] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidRight);
-			_tglBtnTblCellAlign[7] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidJust);
-			_tglBtnTblCellAlign[8] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotLeft );
-			_tglBtnTblCellAlign[9] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotCenter );
-			_tglBtnTblCellAlign[10] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotRight );
-			_tglBtnTblCellAlign[11]= new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotJust ); 
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopLeft] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopLeft);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopCenter] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopCenter);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopRight] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopRight);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopJust] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignTopJust);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidLeft] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidLeft);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidCenter] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidCenter);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidRight] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidRight);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidJust] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignMidJust);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotLeft] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotLeft );
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotCenter] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotCenter );
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotRight] = new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotRight );
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotJust]= new RibbonToggleButton(_ribbonMain, (uint)RibbonMarkupCommand_TabGrpTableTools.cmdTglBtnTblCellAlignBotJust ); 
 		}
 
 		private void AttachRibbonEvents_TabGrpTableTools()
@@ -326,18 +326,18 @@ namespace EvviRen
 			_btnTblSplitBelow.ExecuteEvent += new EventHandler<ExecuteEventArgs>(BtnTblSplitBelow_ExecuteEvent);
 
 			// All twelve align buttons share one handler, which tells them apart by CommandID.
-			_tglBtnTblCellAlign[0].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[1].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[2].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[3].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[4].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[5].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[6].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[7].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[8].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[9].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[10].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
-			_tglBtnTblCellAlign[11].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopLeft].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopCenter].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopRight].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.TopJust].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidLeft].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidCenter].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidRight].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.MidJust].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotLeft].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotCenter].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotRight].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
+			_tglBtnTblCellAlign[(int)TblCellAlignButton.BotJust].ExecuteEvent += new EventHandler<ExecuteEventArgs>(TglBtnTblCellAlign_ExecuteEvent);
 		}
 		#endregion
 		#region Other Functions

@@ -19,9 +19,7 @@ namespace EvviRen
         void InputFormat_InnerVerticalFrameLinesChanged(
             object sender, EventArgs e)
         {
-            // The border toggle array is indexed by position. Index 7 is the inner vertical line
-            // button, and this index must match the array order used by the other border handlers.
-            RibbonToggleButton tglBtn = _tglBtnsBorder[7];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.InsideVert];
             tglBtn.BooleanValue = _textControl.InputFormat
                 .InnerVerticalFrameLines;
         }
@@ -32,7 +30,7 @@ namespace EvviRen
         void InputFormat_InnerHorizontalFrameLinesChanged(
             object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[6];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.InsideHor];
             tglBtn.BooleanValue = _textControl.InputFormat
                 .InnerHorizontalFrameLines;
         }
@@ -43,9 +41,8 @@ namespace EvviRen
         void InputFormat_CenteredChanged(
             object sender, EventArgs e)
         {
-            // Index 1 of the alignment array is the centered button. A null value, meaning mixed
-            // alignment, shows as not pressed.
-            RibbonToggleButton tglBtn = _tglBtnsHorAlign[1];
+            // A null value, meaning mixed alignment, shows as not pressed.
+            RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)HorAlignButton.Center];
 
             if (_textControl.InputFormat.Centered == null)
                 tglBtn.BooleanValue = false;
@@ -78,11 +75,11 @@ namespace EvviRen
             // current selection unchanged.
             switch (_textControl.InputFormat.BulletCharacter)
             {
-                case '·': _spltBtnGlryUL.SelectedItem = 0U; break;
-                case '-': _spltBtnGlryUL.SelectedItem = 1U; break;
-                case '*': _spltBtnGlryUL.SelectedItem = 2U; break;
-                case '¨': _spltBtnGlryUL.SelectedItem = 3U; break;
-                case '®': _spltBtnGlryUL.SelectedItem = 4U; break;
+                case '·': _spltBtnGlryUL.SelectedItem = (uint)UnorderedListGalleryButton.Bullet; break;
+                case '-': _spltBtnGlryUL.SelectedItem = (uint)UnorderedListGalleryButton.Dash; break;
+                case '*': _spltBtnGlryUL.SelectedItem = (uint)UnorderedListGalleryButton.Asterisk; break;
+                case '¨': _spltBtnGlryUL.SelectedItem = (uint)UnorderedListGalleryButton.Diamond; break;
+                case '®': _spltBtnGlryUL.SelectedItem = (uint)UnorderedListGalleryButton.Arrow; break;
                 case null: _spltBtnGlryUL.SelectedItem = uint.MaxValue; break;
                 default: break;
             }
@@ -94,7 +91,7 @@ namespace EvviRen
         void InputFormat_BoxFrameChanged(
             object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[4];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.Outside];
             tglBtn.BooleanValue = _textControl.InputFormat.BoxFrame;
         }
 
@@ -104,7 +101,7 @@ namespace EvviRen
         void InputFormat_BottomFrameLineChanged(
             object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[3];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.Bottom];
             tglBtn.BooleanValue = _textControl.InputFormat
                 .BottomFrameLine;
         }
@@ -115,7 +112,7 @@ namespace EvviRen
         void InputFormat_AllFrameLinesChanged(
             object sender, EventArgs e)
         {
-            RibbonToggleButton tglBtn = _tglBtnsBorder[5];
+            RibbonToggleButton tglBtn = _tglBtnsBorder[(int)BorderButton.All];
             tglBtn.BooleanValue = _textControl.InputFormat.AllFrameLines;
         }
         

@@ -158,83 +158,83 @@ namespace EvviRen
             switch (buttonCommandID)
             {
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_TM:
-                    strSymbol = SymbolButtonText[0];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.TM];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_szLig:
-                    strSymbol = SymbolButtonText[1];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.SzLig];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_euro:
-                    strSymbol = SymbolButtonText[2];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Euro];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_pound:
-                    strSymbol = SymbolButtonText[3];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Pound];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_yen:
-                    strSymbol = SymbolButtonText[4];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Yen];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_copyright:
-                    strSymbol = SymbolButtonText[5];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Copyright];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_registered:
-                    strSymbol = SymbolButtonText[6];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Registered];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_plusMinus:
-                    strSymbol = SymbolButtonText[7];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.PlusMinus];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_inequal:
-                    strSymbol = SymbolButtonText[8];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Inequal];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_lte:
-                    strSymbol = SymbolButtonText[9];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Lte];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_gte:
-                    strSymbol = SymbolButtonText[10];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Gte];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_division:
-                    strSymbol = SymbolButtonText[11];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Division];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_multiplication:
-                    strSymbol = SymbolButtonText[12];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Multiplication];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_infinity:
-                    strSymbol = SymbolButtonText[13];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Infinity];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_micro:
-                    strSymbol = SymbolButtonText[14];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Micro];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_alpha:
-                    strSymbol = SymbolButtonText[15];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Alpha];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_pi:
-                    strSymbol = SymbolButtonText[16];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Pi];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_omega:
-                    strSymbol = SymbolButtonText[17];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Omega];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_sigma:
-                    strSymbol = SymbolButtonText[18];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Sigma];
                     break;
 
                 case SymbolGalleryButtonCommand.cmdBtnSymbol_smiling:
-                    strSymbol = SymbolButtonText[19];
+                    strSymbol = SymbolButtonText[(int)SymbolButtonTextIndex.Smiling];
                     break;
             }
             // The ribbon holds focus after a click, so focus goes back to the text control first.

@@ -362,9 +362,7 @@ namespace EvviRen
 		}
 
 		/// <summary>
-		/// Syncs the zoom check boxes with the text control's current zoom factor. Indexes 0 to 6
-		/// must follow the creation order in CreateRibbonItems_TabView (25, 50, 75, 100, 150, 200,
-		/// 400 percent).
+		/// Syncs the zoom check boxes with the text control's current zoom factor.
 		/// </summary>
 		private void UpdateZoomCheckBoxes()
 		{
@@ -376,31 +374,31 @@ namespace EvviRen
 			switch (_textControl.ZoomFactor)
 			{
 				case 25:
-					_chkZoom[0].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._025].BooleanValue = true;
 					break;
 
 				case 50:
-					_chkZoom[1].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._050].BooleanValue = true;
 					break;
 
 				case 75:
-					_chkZoom[2].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._075].BooleanValue = true;
 					break;
 
 				case 100:
-					_chkZoom[3].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._100].BooleanValue = true;
 					break;
 
 				case 150:
-					_chkZoom[4].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._150].BooleanValue = true;
 					break;
 
 				case 200:
-					_chkZoom[5].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._200].BooleanValue = true;
 					break;
 
 				case 400:
-					_chkZoom[6].BooleanValue = true;
+					_chkZoom[(int)ZoomButton._400].BooleanValue = true;
 					break;
 			}
 		}
@@ -422,16 +420,16 @@ namespace EvviRen
 			_btnPrintLayout		= new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdBtnPrintLayout);
 			_btnDraft		= new RibbonButton(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdBtnDraft);
 
-			// The array length comes from the ZoomButton enum, so it must have exactly seven
-			// members for indexes 0 to 6 below.
+			// The array length comes from the ZoomButton enum, which has a member for each slot
+			// below.
 			_chkZoom		= new RibbonCheckBox[Enum.GetValues(typeof(ZoomButton)).Length];
-			_chkZoom[0]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_025);
-			_chkZoom[1]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_050);
-			_chkZoom[2]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_075);
-			_chkZoom[3]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_100);
-			_chkZoom[4]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_150);
-			_chkZoom[5]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_200);
-			_chkZoom[6]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_400);
+			_chkZoom[(int)ZoomButton._025]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_025);
+			_chkZoom[(int)ZoomButton._050]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_050);
+			_chkZoom[(int)ZoomButton._075]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_075);
+			_chkZoom[(int)ZoomButton._100]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_100);
+			_chkZoom[(int)ZoomButton._150]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_150);
+			_chkZoom[(int)ZoomButton._200]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_200);
+			_chkZoom[(int)ZoomButton._400]	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkZoom_400);
 
 			_chkRulerHor	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkRulerHor);
 			_chkRulerVert	= new RibbonCheckBox(_ribbonMain, (uint)RibbonMarkupCommand_TabView.cmdChkRulerVert);
@@ -451,13 +449,13 @@ namespace EvviRen
 			_btnDraft.ExecuteEvent += new EventHandler<ExecuteEventArgs>(BtnDraft_ExecuteEvent);
 
 			// All zoom check boxes share one handler, which tells them apart by command ID.
-			_chkZoom[0].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
-			_chkZoom[1].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
-			_chkZoom[2].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
-			_chkZoom[3].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
-			_chkZoom[4].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
-			_chkZoom[5].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
-			_chkZoom[6].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._025].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._050].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._075].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._100].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._150].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._200].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
+			_chkZoom[(int)ZoomButton._400].ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkZoom_ExecuteEvent);
 
 
 			_chkRulerHor.ExecuteEvent += new EventHandler<ExecuteEventArgs>(ChkRulerHor_ExecuteEvent);
