@@ -233,8 +233,7 @@ namespace EvviRen
 			// Strips the anchoring flags so only the wrap part remains; a nonzero result means the
 			// object is anchored or fixed rather than inline, which is the only case that gets the
 			// object tab group.
-			uint num = (uint)(_objSel.InsertionMode & ~(FrameInsertionMode.MoveWithText | FrameInsertionMode.FixedOnPage));
-			return num != 0;
+			return (_objSel.InsertionMode & ~(FrameInsertionMode.MoveWithText | FrameInsertionMode.FixedOnPage)) != 0;
 		}
 
 		private void UpdateContextualObjectTabGroup()
@@ -350,10 +349,10 @@ namespace EvviRen
 		/// </summary>
 		private void UntoggleTextWrapTglBtns()
 		{
-			bool booleanValue = _tglBtnObjArrangeWrapInLine.BooleanValue = false;
-			booleanValue = (_tglBtnObjArrangeWrapTopBot.BooleanValue = false);
-			booleanValue = (_tglBtnObjArrangeWrapSquare.BooleanValue = false);
-			booleanValue = (_tglBtnObjArrangeWrapBehind.BooleanValue = false);
+			_tglBtnObjArrangeWrapInLine.BooleanValue = false;
+			_tglBtnObjArrangeWrapTopBot.BooleanValue = false;
+			_tglBtnObjArrangeWrapSquare.BooleanValue = false;
+			_tglBtnObjArrangeWrapBehind.BooleanValue = false;
 			_tglBtnObjArrangeWrapInFront.BooleanValue = false;
 		}
 
@@ -382,7 +381,7 @@ namespace EvviRen
 		/// </summary>
 		private void FormMain_Load(object sender, EventArgs e)
 		{
-			base.Text = base.ProductName;
+			Text = ProductName;
 			CreateRibbonItems();
 			AttachRibbonEvents();
 			InitRecentItems();
@@ -411,7 +410,7 @@ namespace EvviRen
 				}
 				if (_fileHandler.DocumentFileName != "")
 				{
-					base.Text = _fileHandler.PrintDocumentName;
+					Text = _fileHandler.PrintDocumentName;
 				}
 			}
 			// A new or just opened document starts as unchanged.
@@ -499,8 +498,7 @@ namespace EvviRen
 				}
 				catch (Exception ex)
 				{
-					Exception ex2 = ex;
-					MessageBox.Show(ex2.Message, "Error saving document", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(ex.Message, "Error saving document", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 				break;
 			case Keys.O:
@@ -798,8 +796,7 @@ namespace EvviRen
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				MessageBox.Show(ex2.Message, base.ProductName);
+				MessageBox.Show(ex.Message, ProductName);
 			}
 		}
 
@@ -809,10 +806,10 @@ namespace EvviRen
 		/// </summary>
 		private void LoadAppSettings()
 		{
-			base.StartPosition = FormStartPosition.Manual;
-			base.Size = Settings.Default.LastWindowSize;
-			base.Location = Settings.Default.LastWindowPos;
-			base.WindowState = Settings.Default.LastWindowState;
+			StartPosition = FormStartPosition.Manual;
+			Size = Settings.Default.LastWindowSize;
+			Location = Settings.Default.LastWindowPos;
+			WindowState = Settings.Default.LastWindowState;
 		}
 
 		/// <summary>
@@ -821,18 +818,18 @@ namespace EvviRen
 		/// </summary>
 		private void SaveAppSettings()
 		{
-			if (base.WindowState == FormWindowState.Normal)
+			if (WindowState == FormWindowState.Normal)
 			{
 				Settings.Default.LastWindowPos = new Point(Left, Top);
 				Settings.Default.LastWindowSize = new Size(Width, Height);
 			}
 			else
 			{
-				Settings.Default.LastWindowPos = new Point(base.RestoreBounds.Left, base.RestoreBounds.Top);
-				Settings.Default.LastWindowSize = new Size(base.RestoreBounds.Width, base.RestoreBounds.Height);
+				Settings.Default.LastWindowPos = new Point(RestoreBounds.Left, RestoreBounds.Top);
+				Settings.Default.LastWindowSize = new Size(RestoreBounds.Width, RestoreBounds.Height);
 			}
 			// A minimized window is reopened in its normal state.
-			Settings.Default.LastWindowState = base.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : base.WindowState;
+			Settings.Default.LastWindowState = WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState;
 			Settings.Default.Save();
 		}
 	}

@@ -351,7 +351,7 @@ namespace EvviRen
 			// GetItem returns null when the cursor is outside any table; the null check below
 			// depends on this to hide the table tab group.
 			Table tbl = _textControl.Tables.GetItem();
-			bool bInTbl = !(tbl == null);
+			bool bInTbl = tbl != null;
 			// Available shows the contextual tab group and NotAvailable hides it, so the tab
 			// follows the cursor into and out of tables.
 			_tabGroupTableTools.ContextAvailable = bInTbl ? ContextAvailability.Available : ContextAvailability.NotAvailable;
@@ -368,10 +368,10 @@ namespace EvviRen
 		{
 			// The cell may be null. In that case the align buttons are disabled and
 			// CheckTblCellAlignBtns does nothing, so their pressed state is left unchanged.
-			TableCell cell = (TableCell)tbl.Cells.GetItem();
+			TableCell cell = tbl.Cells.GetItem();
 			EnableSplitAndMergeBtns(tbl);
 			// The align buttons are enabled only when the cursor resolves to a single cell.
-			EnableTblCellAlignBtns(cell == null ? false : true);
+			EnableTblCellAlignBtns(cell != null);
 			CheckTblCellAlignBtns(cell);
 			EnableInsertBtns(tbl);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.ConstrainedExecution;
 using System.Windows.Forms;
 using TXTextControl;
 using RibbonLib;
@@ -937,7 +936,7 @@ namespace EvviRen
             FontControlState.Difference diff = _fntCntrlState.CompareTo(_fntCntrl);
             // A zero difference means nothing changed since the last sync, so the document is not
             // touched.
-            if ((ushort)diff == 0)
+            if (diff == FontControlState.Difference.None)
                 return;
             
             // Each enum value is tested in turn against the difference bits, so several changed
@@ -946,7 +945,7 @@ namespace EvviRen
             foreach (FontControlState.Difference flag in 
                 Enum.GetValues(typeof(FontControlState.Difference)))
             {
-                switch ((FontControlState.Difference)((ushort)diff & (ushort)flag))
+                switch (diff & flag)
                 {
                     case FontControlState.Difference.Family:
                         _textControl.InputFormat.FontFamily = _fntCntrl.Family;

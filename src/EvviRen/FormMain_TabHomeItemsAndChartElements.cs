@@ -445,7 +445,7 @@ namespace EvviRen
             _fntCntrl.Italic = FontPropsFromNullableBool(_textControl.InputFormat.Italic);
             // FontSize is held in twips and the ribbon shows points, so 240 twips displays as 12.
             // A null size means the selection has mixed sizes, and 0 is shown instead.
-            _fntCntrl.Size = (decimal)(_textControl.InputFormat.FontSize != null ? (decimal)_textControl.InputFormat.FontSize.Value / 20 : 0);
+            _fntCntrl.Size = _textControl.InputFormat.FontSize != null ? (decimal)_textControl.InputFormat.FontSize.Value / 20 : 0;
             _fntCntrl.Strikethrough = FontPropsFromNullableBool(_textControl.InputFormat.Strikeout);
             _fntCntrl.Underline = FontUnderlineFromNullableBool(_textControl.InputFormat.Underline);
             // Superscript wins if both flags are set, and any null or false flag falls through to

@@ -241,7 +241,7 @@ namespace EvviRen
             // The symbol goes into the active text part, which may be the main text, a header or
             // footer, or a text frame.
             _textControl.Focus();
-            TXTextControl.IFormattedText textPart = (TXTextControl.IFormattedText)_textControl.TextParts.GetItem();
+            TXTextControl.IFormattedText textPart = _textControl.TextParts.GetItem();
             if (textPart != null)
                 textPart.Selection.Text = strSymbol;
         }
@@ -404,7 +404,7 @@ namespace EvviRen
             // The int cast drops any fraction, so 120 DPI gives 12, not 12.0.
             int iPoint;
             using (Graphics graphics = this._textControl.CreateGraphics())
-                iPoint = (int)((float)1440.0 / graphics.DpiX);
+                iPoint = (int)(1440 / graphics.DpiX);
             //get selection and insert user break
 
             switch (breakType)

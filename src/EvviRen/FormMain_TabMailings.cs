@@ -772,7 +772,7 @@ namespace EvviRen
             NumberFormat numFmt = _textControl.InputFormat.StructuredListFormat;
             // NONE means no structured list at the input position, so the gallery button shows as
             // not pressed.
-            bool isToggled = (numFmt == NumberFormat.NONE) ? false : true;
+            bool isToggled = numFmt != NumberFormat.NONE;
 
             SelectNumberedListGalleryItem(glry, isToggled, numFmt);
         }
@@ -856,7 +856,7 @@ namespace EvviRen
 
             // The button is lit only when the value is known and true. A null value, as for a
             // mixed selection, clears it.
-            tglBtn.BooleanValue = _textControl.InputFormat.RightAligned.HasValue ? (_textControl.InputFormat.RightAligned == true) ? true : false : false;
+            tglBtn.BooleanValue = _textControl.InputFormat.RightAligned == true;
         }
 
         #endregion
@@ -873,7 +873,7 @@ namespace EvviRen
             RibbonSplitButtonGallery glry = _spltBtnGlryOL;
             NumberFormat numFmt = _textControl.InputFormat.NumberedListFormat;
             // Same rule as for structured lists: NONE leaves the ordered list button unpressed.
-            bool isToggled = (numFmt == NumberFormat.NONE) ? false : true;
+            bool isToggled = numFmt != NumberFormat.NONE;
 
             SelectNumberedListGalleryItem(glry, isToggled, numFmt);
         }
@@ -961,7 +961,7 @@ namespace EvviRen
             RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)HorAlignButton.Left];
 
             // A null value, for a selection with mixed alignment, leaves the left button off.
-            tglBtn.BooleanValue = _textControl.InputFormat.LeftAligned.HasValue ? (_textControl.InputFormat.LeftAligned == true) ? true : false : false;
+            tglBtn.BooleanValue = _textControl.InputFormat.LeftAligned == true;
         }
 
         /// <summary>
@@ -974,7 +974,7 @@ namespace EvviRen
             RibbonToggleButton tglBtn = _tglBtnsHorAlign[(int)HorAlignButton.Justify];
 
             // Only a definite true lights the justify button. A null value clears it.
-            tglBtn.BooleanValue = _textControl.InputFormat.Justified.HasValue ? (_textControl.InputFormat.Justified == true) ? true : false : false;
+            tglBtn.BooleanValue = _textControl.InputFormat.Justified == true;
         }
 
         #endregion

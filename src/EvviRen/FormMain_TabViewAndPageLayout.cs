@@ -240,10 +240,6 @@ namespace EvviRen
 				}
 				else
 				{
-					RibbonToggleButton rtb = sender as RibbonToggleButton;
-					if (rtb == null)
-						return;
-
 					FrmTXSpellAd adWindow = new FrmTXSpellAd();
 					adWindow.ShowDialog();
 					btn.BooleanValue = false;
