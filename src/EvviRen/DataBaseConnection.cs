@@ -166,7 +166,7 @@ namespace EvviRen
         {
             if ( _dbCon == null ) return null;
             DataSet Ds = new DataSet();
-            DbDataAdapter DataDapter = _dbProvFact.CreateDataAdapter();
+            DbDataAdapter DataAdapter = _dbProvFact.CreateDataAdapter();
             DbCommand DataCmd = _dbProvFact.CreateCommand();
             DataCmd.Connection = _dbCon;
             DataCmd.CommandType = CommandType.Text;
@@ -177,8 +177,8 @@ namespace EvviRen
                 DataCmd.CommandText = "select * from [" + EscapeName( t ) + "]";
                 try
                 {
-                    DataDapter.SelectCommand = DataCmd;
-                    DataDapter.Fill( Ds, t );
+                    DataAdapter.SelectCommand = DataCmd;
+                    DataAdapter.Fill( Ds, t );
                 }
                 catch ( Exception e )
                 {
@@ -194,15 +194,15 @@ namespace EvviRen
         {
             if ( _dbCon == null ) return null;
             DataTable Tbl = new DataTable( strTable );
-            DbDataAdapter DataDapter = _dbProvFact.CreateDataAdapter();
+            DbDataAdapter DataAdapter = _dbProvFact.CreateDataAdapter();
             DbCommand DataCmd = _dbProvFact.CreateCommand();
             DataCmd.Connection = _dbCon;
             DataCmd.CommandType = CommandType.Text;
             DataCmd.CommandText = "select * from [" + EscapeName( strTable ) + "]";
             try
             {
-                DataDapter.SelectCommand = DataCmd;
-                DataDapter.Fill( Tbl );
+                DataAdapter.SelectCommand = DataCmd;
+                DataAdapter.Fill( Tbl );
             }
             catch ( Exception e )
             {

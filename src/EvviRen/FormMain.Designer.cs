@@ -106,10 +106,6 @@ namespace EvviRen
 		private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_Copy;
 		private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_Paste;
 
-		/// <summary>
-		/// Text frame submenu items use differently named handlers from the chart and image ones,
-		/// so a rename must follow each menu's own handlers.
-		/// </summary>
 		private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront;
 		private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront_bringForward;
 		private ToolStripMenuItem _mnuItem_contextMenu_TextFrames_bringToFront_bringInFrontOfText;
@@ -145,7 +141,7 @@ namespace EvviRen
 		/// </summary>
 		private ToolStripSeparator _tsSep_contextMenu_Text_fields;
 
-		private ToolStripSeparator menuItem1;
+		private ToolStripSeparator _tsSep_contextMenu_Text_table;
 		private ToolStripSeparator toolStripSeparator1;
 		private ToolStripSeparator toolStripSeparator2;
 		private ToolStripSeparator toolStripSeparator4;
@@ -196,7 +192,7 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Text_Character = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Text_Paragraph = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Text_BulletsAndNumbering = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuItem1 = new System.Windows.Forms.ToolStripSeparator();
+			this._tsSep_contextMenu_Text_table = new System.Windows.Forms.ToolStripSeparator();
 			this._mnuItem_contextMenu_Text_InsertTable = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Text_MergeCells = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Text_SplitCells = new System.Windows.Forms.ToolStripMenuItem();
@@ -363,7 +359,7 @@ namespace EvviRen
             this._mnuItem_contextMenu_Text_Character,
             this._mnuItem_contextMenu_Text_Paragraph,
             this._mnuItem_contextMenu_Text_BulletsAndNumbering,
-            this.menuItem1,
+            this._tsSep_contextMenu_Text_table,
             this._mnuItem_contextMenu_Text_InsertTable,
             this._mnuItem_contextMenu_Text_MergeCells,
             this._mnuItem_contextMenu_Text_SplitCells,
@@ -423,11 +419,11 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Text_BulletsAndNumbering.Text = "Bullets and &Numbering...";
 			this._mnuItem_contextMenu_Text_BulletsAndNumbering.Click += new System.EventHandler(this.MnuItem_contextMenu_Text_BulletsAndNumbering_Click);
 			// 
-			// menuItem1
+			// _tsSep_contextMenu_Text_table
 			// 
-			this.menuItem1.MergeIndex = 7;
-			this.menuItem1.Name = "menuItem1";
-			this.menuItem1.Size = new System.Drawing.Size(202, 6);
+			this._tsSep_contextMenu_Text_table.MergeIndex = 7;
+			this._tsSep_contextMenu_Text_table.Name = "_tsSep_contextMenu_Text_table";
+			this._tsSep_contextMenu_Text_table.Size = new System.Drawing.Size(202, 6);
 			// 
 			// _mnuItem_contextMenu_Text_InsertTable
 			// 
@@ -516,7 +512,7 @@ namespace EvviRen
 			this._rulerBarHor.Size = new System.Drawing.Size(920, 25);
 			this._rulerBarHor.TabIndex = 1;
 			this._rulerBarHor.Text = "rulerBar1";
-			this._rulerBarHor.DoubleClick += new System.EventHandler(this.RulerBarVert_DoubleClick);
+			this._rulerBarHor.DoubleClick += new System.EventHandler(this.RulerBarHor_DoubleClick);
 			// 
 			// _imgLstGalleryUL
 			// 
@@ -1131,7 +1127,7 @@ namespace EvviRen
 			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Name = "_mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText";
 			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Size = new System.Drawing.Size(161, 22);
 			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Text = "In Front of Text";
-			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Click += new System.EventHandler(this.TextFrameInFrontOfText_Checked);
+			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Click += new System.EventHandler(this.TextFrameInFrontOfText_Click);
 			// 
 			// toolStripSeparator2
 			// 

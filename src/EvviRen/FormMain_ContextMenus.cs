@@ -414,7 +414,7 @@ namespace EvviRen
 		}
 
 		// Wired to the item's Click event despite its name.
-		private void TextFrameInFrontOfText_Checked(object sender, EventArgs e)
+		private void TextFrameInFrontOfText_Click(object sender, EventArgs e)
 		{
 			SetSelectedObjectInsertionMode(sender, FrameInsertionMode.AboveTheText);
 		}

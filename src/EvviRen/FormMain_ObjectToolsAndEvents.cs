@@ -619,7 +619,7 @@ namespace EvviRen
 			UpdateContextualTabs();
 		}
 
-		private void RulerBarVert_DoubleClick(object sender, EventArgs e)
+		private void RulerBarHor_DoubleClick(object sender, EventArgs e)
 		{
 			_textControl.TabDialog();
 		}

@@ -21,10 +21,10 @@ namespace EvviRen
 				// instance leaves both spell check fields null.
 				AssemblyName objAssemblyName = new AssemblyName(TXSpellAsmName);
 				objTXSpellAsm = Assembly.Load(objAssemblyName);
-				Type obTXSpellType = objTXSpellAsm.GetType(TXSpellCheckerTypeName);
+				Type objTXSpellType = objTXSpellAsm.GetType(TXSpellCheckerTypeName);
 
-				_miSpellChk_OptionsDialog = obTXSpellType.GetMethod("OptionsDialog", Type.EmptyTypes);
-				_objTXSpellChk = Activator.CreateInstance(obTXSpellType);
+				_miSpellChk_OptionsDialog = objTXSpellType.GetMethod("OptionsDialog", Type.EmptyTypes);
+				_objTXSpellChk = Activator.CreateInstance(objTXSpellType);
 			}
 			catch
 			{

@@ -240,7 +240,7 @@ namespace EvviRen
             // While a font preview is being applied, the change events it raises must not
             // overwrite the control or the snapshot. Otherwise cancelling the preview would
             // restore the previewed value instead of the original.
-            if (_bInFontCnrlPreviewEvent)
+            if (_bInFontCntrlPreviewEvent)
                 return;
             
             // A null size means the selection has mixed sizes and is shown as 0. The factor undoes
@@ -259,7 +259,7 @@ namespace EvviRen
             object sender, EventArgs e)
         {
             // Skipped during preview for the same reason as the font size.
-            if (_bInFontCnrlPreviewEvent)
+            if (_bInFontCntrlPreviewEvent)
                 return;
             
             // A null family means mixed fonts in the selection, shown as an empty name.

@@ -69,13 +69,13 @@ namespace EvviRen
 
         #region Event Handlers
 
-        private bool _bInFontCnrlPreviewEvent;
+        private bool _bInFontCntrlPreviewEvent;
         private void FntCntrl_PreviewEvent(object sender, ExecuteEventArgs e)
         {
             // This flag is raised for the whole preview so that other handlers can tell a live
             // preview from a committed change. It is lowered again only after the preview font has
             // been applied.
-            _bInFontCnrlPreviewEvent = true;
+            _bInFontCntrlPreviewEvent = true;
 
             PropVariant eventProps;
 
@@ -86,7 +86,7 @@ namespace EvviRen
             IPropertyStore store = (IPropertyStore)eventProps.Value;
             this.UpdateFontFamilyAndSize(store);
 
-            _bInFontCnrlPreviewEvent = false;
+            _bInFontCntrlPreviewEvent = false;
         }
 
         private void BtnGoTo_ExecuteEvent(object sender, ExecuteEventArgs e)

@@ -159,7 +159,7 @@ namespace EvviRen
 
 		}
 
-		#region Insert Chart PartA
+		#region Chart Text Wrapping
 
 		private void MnuItem_contextMenu_Charts_textWrapping_square_Click(object sender, EventArgs e)
 		{
