@@ -335,7 +335,6 @@ namespace EvviRen
         {
             try
             {
-                _textControl.DocumentTargets.GetItem();
                 string strBookmarkName = "";
                 if (FrmInputBox.ShowInputBox("Target Name:", ref strBookmarkName))
                 {
@@ -362,7 +361,6 @@ namespace EvviRen
         {
             try
             {
-                TXTextControl.HypertextLink hyperTextLink = _textControl.HypertextLinks.GetItem();
                 FrmHyperlink frmHyperlink = new FrmHyperlink();
                 frmHyperlink.TextControl = _textControl;
                 if (frmHyperlink.ShowDialog() == DialogResult.OK)
@@ -534,7 +532,6 @@ namespace EvviRen
 
             try
             {
-                _textControl.Charts.GetItem();
                 MSChartProxy MSChart = new MSChartProxy(new Size(500, 400), is3D);
 
                 ChartingHelper.FillChartWithDummyData(MSChart, chartType);
@@ -785,9 +782,6 @@ namespace EvviRen
                         continue;
 
                     PropVariant propVariant;
-                    simplePropertySet.GetValue(ref RibbonProperties.Label, out propVariant);
-                    string strFilename = (string)propVariant.Value;
-
                     simplePropertySet.GetValue(ref RibbonProperties.Pinned, out propVariant);
                     bool bPinned = (bool)propVariant.Value;
 
