@@ -834,11 +834,7 @@ namespace EvviRen
 			cmdTglBtnTblCellAlignBotRight	= 6041,
 			cmdTglBtnTblCellAlignBotJust	= 6042
 		}
-		/// <summary>
-		/// Unlike the other command enums this one is based on int, so its values need a cast to
-		/// uint where a ribbon control expects one.
-		/// </summary>
-		private enum RibbonMarkupCommand_TabGrpObjectTools : int
+		private enum RibbonMarkupCommand_TabGrpObjectTools : uint
 		{
 			cmdTabGrpObjectTools				= 9000,
 			cmdTabObjTlsFormat					= 9001,
