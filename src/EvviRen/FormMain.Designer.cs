@@ -52,8 +52,8 @@ namespace EvviRen
 		private ToolStripSeparator _toolStripSep_contextMenu_images_belowZOrder;
 		private ToolStripSeparator _toolStripSep_contextMenu_textFrames_belowZOrder;
 
-		private ToolStripSeparator _sep_contextMenu_Images_01;
-		private ToolStripSeparator _sep_contextMenu_Images_03;
+		private ToolStripSeparator _toolStripSep_contextMenu_images_aboveZOrder;
+		private ToolStripSeparator _toolStripSep_contextMenu_images_belowTextWrapping;
 
 		/// <summary>
 		/// The bring-to-front and send-to-back items only open submenus and have no click handler.
@@ -142,10 +142,10 @@ namespace EvviRen
 		private ToolStripSeparator _tsSep_contextMenu_Text_fields;
 
 		private ToolStripSeparator _tsSep_contextMenu_Text_table;
-		private ToolStripSeparator toolStripSeparator1;
-		private ToolStripSeparator toolStripSeparator2;
-		private ToolStripSeparator toolStripSeparator4;
-		private ToolStripSeparator toolStripSeparator6;
+		private ToolStripSeparator _toolStripSep_contextMenu_charts_aboveZOrder;
+		private ToolStripSeparator _toolStripSep_contextMenu_textFrames_belowTextWrapping;
+		private ToolStripSeparator _toolStripSep_contextMenu_charts_belowTextWrapping;
+		private ToolStripSeparator _toolStripSep_contextMenu_textFrames_aboveZOrder;
 
 		#endregion
 
@@ -213,7 +213,7 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Chart_Cut = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Chart_Copy = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Chart_Paste = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this._toolStripSep_contextMenu_charts_aboveZOrder = new System.Windows.Forms.ToolStripSeparator();
 			this._mnuItem_contextMenu_Charts_bringToFront = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Charts_bringToFront_bringToFront = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Charts_bringToFront_bringForward = new System.Windows.Forms.ToolStripMenuItem();
@@ -229,14 +229,14 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Charts_textWrapping_square = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Charts_textWrapping_behindText = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Charts_textWrapping_inFrontOfText = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+			this._toolStripSep_contextMenu_charts_belowTextWrapping = new System.Windows.Forms.ToolStripSeparator();
 			this._contextMenu_Chart_Format = new System.Windows.Forms.ToolStripMenuItem();
 			this._contextMenu_Chart_EditData = new System.Windows.Forms.ToolStripMenuItem();
 			this._contextMenu_Images = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this._mnuItem_contextMenu_Images_Cut = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Images_Copy = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Images_Paste = new System.Windows.Forms.ToolStripMenuItem();
-			this._sep_contextMenu_Images_01 = new System.Windows.Forms.ToolStripSeparator();
+			this._toolStripSep_contextMenu_images_aboveZOrder = new System.Windows.Forms.ToolStripSeparator();
 			this._mnuItem_contextMenu_Images_bringToFront = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Images_bringToFront_bringToFront = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Images_bringToFront_bringForward = new System.Windows.Forms.ToolStripMenuItem();
@@ -252,13 +252,13 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Images_textWrapping_square = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Images_textWrapping_behindText = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_Images_textWrapping_inFrontOfText = new System.Windows.Forms.ToolStripMenuItem();
-			this._sep_contextMenu_Images_03 = new System.Windows.Forms.ToolStripSeparator();
+			this._toolStripSep_contextMenu_images_belowTextWrapping = new System.Windows.Forms.ToolStripSeparator();
 			this._mnuItem_contextMenu_Images_FormatImage = new System.Windows.Forms.ToolStripMenuItem();
 			this._contextMenu_TextFrames = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this._mnuItem_contextMenu_TextFrames_Cut = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_TextFrames_Copy = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_TextFrames_Paste = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+			this._toolStripSep_contextMenu_textFrames_aboveZOrder = new System.Windows.Forms.ToolStripSeparator();
 			this._mnuItem_contextMenu_TextFrames_bringToFront = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_TextFrames_bringToFront_bringToFront = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_TextFrames_bringToFront_bringForward = new System.Windows.Forms.ToolStripMenuItem();
@@ -274,7 +274,7 @@ namespace EvviRen
 			this._mnuItem_contextMenu_TextFrames_textWrapping_square = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_TextFrames_textWrapping_behindText = new System.Windows.Forms.ToolStripMenuItem();
 			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+			this._toolStripSep_contextMenu_textFrames_belowTextWrapping = new System.Windows.Forms.ToolStripSeparator();
 			this._mnuItem_contextMenu_TextFrames_FormatTextFrame = new System.Windows.Forms.ToolStripMenuItem();
 			this._imgLstMailings = new System.Windows.Forms.ImageList(this.components);
 			this._pnlMain.SuspendLayout();
@@ -579,12 +579,12 @@ namespace EvviRen
             this._mnuItem_contextMenu_Chart_Cut,
             this._mnuItem_contextMenu_Chart_Copy,
             this._mnuItem_contextMenu_Chart_Paste,
-            this.toolStripSeparator1,
+            this._toolStripSep_contextMenu_charts_aboveZOrder,
             this._mnuItem_contextMenu_Charts_bringToFront,
             this._mnuItem_contextMenu_Charts_sendToBack,
             this._toolStripSep_contextMenu_charts_belowZOrder,
             this._mnuItem_contextMenu_Charts_textWrapping,
-            this.toolStripSeparator4,
+            this._toolStripSep_contextMenu_charts_belowTextWrapping,
             this._contextMenu_Chart_Format,
             this._contextMenu_Chart_EditData});
 			this._contextMenu_Chart.Name = "ContextMenu_Chart";
@@ -612,10 +612,10 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Chart_Paste.Text = "&Paste";
 			this._mnuItem_contextMenu_Chart_Paste.Click += new System.EventHandler(this.ContextMenu_Chart_Paste_Click);
 			// 
-			// toolStripSeparator1
+			// _toolStripSep_contextMenu_charts_aboveZOrder
 			// 
-			this.toolStripSeparator1.Name = "toolStripSeparator1";
-			this.toolStripSeparator1.Size = new System.Drawing.Size(159, 6);
+			this._toolStripSep_contextMenu_charts_aboveZOrder.Name = "_toolStripSep_contextMenu_charts_aboveZOrder";
+			this._toolStripSep_contextMenu_charts_aboveZOrder.Size = new System.Drawing.Size(159, 6);
 			// 
 			// _mnuItem_contextMenu_Charts_bringToFront
 			// 
@@ -746,10 +746,10 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Charts_textWrapping_inFrontOfText.Text = "In Front of Text";
 			this._mnuItem_contextMenu_Charts_textWrapping_inFrontOfText.Click += new System.EventHandler(this.MnuItem_contextMenu_Charts_textWrapping_inFrontOfText_Click);
 			// 
-			// toolStripSeparator4
+			// _toolStripSep_contextMenu_charts_belowTextWrapping
 			// 
-			this.toolStripSeparator4.Name = "toolStripSeparator4";
-			this.toolStripSeparator4.Size = new System.Drawing.Size(159, 6);
+			this._toolStripSep_contextMenu_charts_belowTextWrapping.Name = "_toolStripSep_contextMenu_charts_belowTextWrapping";
+			this._toolStripSep_contextMenu_charts_belowTextWrapping.Size = new System.Drawing.Size(159, 6);
 			// 
 			// _contextMenu_Chart_Format
 			// 
@@ -771,12 +771,12 @@ namespace EvviRen
             this._mnuItem_contextMenu_Images_Cut,
             this._mnuItem_contextMenu_Images_Copy,
             this._mnuItem_contextMenu_Images_Paste,
-            this._sep_contextMenu_Images_01,
+            this._toolStripSep_contextMenu_images_aboveZOrder,
             this._mnuItem_contextMenu_Images_bringToFront,
             this._mnuItem_contextMenu_Images_sendToBack,
             this._toolStripSep_contextMenu_images_belowZOrder,
             this._mnuItem_contextMenu_Images_textWrapping,
-            this._sep_contextMenu_Images_03,
+            this._toolStripSep_contextMenu_images_belowTextWrapping,
             this._mnuItem_contextMenu_Images_FormatImage});
 			this._contextMenu_Images.Name = "ContextMenu_Images";
 			this._contextMenu_Images.Size = new System.Drawing.Size(158, 176);
@@ -806,11 +806,11 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Images_Paste.Text = "&Paste";
 			this._mnuItem_contextMenu_Images_Paste.Click += new System.EventHandler(this.MnuItem_contextMenu_Images_Paste_Click);
 			// 
-			// _sep_contextMenu_Images_01
+			// _toolStripSep_contextMenu_images_aboveZOrder
 			// 
-			this._sep_contextMenu_Images_01.MergeIndex = 3;
-			this._sep_contextMenu_Images_01.Name = "_sep_contextMenu_Images_01";
-			this._sep_contextMenu_Images_01.Size = new System.Drawing.Size(154, 6);
+			this._toolStripSep_contextMenu_images_aboveZOrder.MergeIndex = 3;
+			this._toolStripSep_contextMenu_images_aboveZOrder.Name = "_toolStripSep_contextMenu_images_aboveZOrder";
+			this._toolStripSep_contextMenu_images_aboveZOrder.Size = new System.Drawing.Size(154, 6);
 			// 
 			// _mnuItem_contextMenu_Images_bringToFront
 			// 
@@ -941,10 +941,10 @@ namespace EvviRen
 			this._mnuItem_contextMenu_Images_textWrapping_inFrontOfText.Text = "In Front of Text";
 			this._mnuItem_contextMenu_Images_textWrapping_inFrontOfText.Click += new System.EventHandler(this.MnuItem_contextMenu_Images_textWrapping_inFrontOfText_Click);
 			// 
-			// _sep_contextMenu_Images_03
+			// _toolStripSep_contextMenu_images_belowTextWrapping
 			// 
-			this._sep_contextMenu_Images_03.Name = "_sep_contextMenu_Images_03";
-			this._sep_contextMenu_Images_03.Size = new System.Drawing.Size(154, 6);
+			this._toolStripSep_contextMenu_images_belowTextWrapping.Name = "_toolStripSep_contextMenu_images_belowTextWrapping";
+			this._toolStripSep_contextMenu_images_belowTextWrapping.Size = new System.Drawing.Size(154, 6);
 			// 
 			// _mnuItem_contextMenu_Images_FormatImage
 			// 
@@ -960,12 +960,12 @@ namespace EvviRen
             this._mnuItem_contextMenu_TextFrames_Cut,
             this._mnuItem_contextMenu_TextFrames_Copy,
             this._mnuItem_contextMenu_TextFrames_Paste,
-            this.toolStripSeparator6,
+            this._toolStripSep_contextMenu_textFrames_aboveZOrder,
             this._mnuItem_contextMenu_TextFrames_bringToFront,
             this._mnuItem_contextMenu_TextFrames_sendToBack,
             this._toolStripSep_contextMenu_textFrames_belowZOrder,
             this._mnuItem_contextMenu_TextFrames_textWrapping,
-            this.toolStripSeparator2,
+            this._toolStripSep_contextMenu_textFrames_belowTextWrapping,
             this._mnuItem_contextMenu_TextFrames_FormatTextFrame});
 			this._contextMenu_TextFrames.Name = "ContextMenu_TextFrames";
 			this._contextMenu_TextFrames.Size = new System.Drawing.Size(183, 176);
@@ -995,10 +995,10 @@ namespace EvviRen
 			this._mnuItem_contextMenu_TextFrames_Paste.Text = "&Paste";
 			this._mnuItem_contextMenu_TextFrames_Paste.Click += new System.EventHandler(this.ContextMenu_TextFrames_Paste_Click);
 			// 
-			// toolStripSeparator6
+			// _toolStripSep_contextMenu_textFrames_aboveZOrder
 			// 
-			this.toolStripSeparator6.Name = "toolStripSeparator6";
-			this.toolStripSeparator6.Size = new System.Drawing.Size(179, 6);
+			this._toolStripSep_contextMenu_textFrames_aboveZOrder.Name = "_toolStripSep_contextMenu_textFrames_aboveZOrder";
+			this._toolStripSep_contextMenu_textFrames_aboveZOrder.Size = new System.Drawing.Size(179, 6);
 			// 
 			// _mnuItem_contextMenu_TextFrames_bringToFront
 			// 
@@ -1129,10 +1129,10 @@ namespace EvviRen
 			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Text = "In Front of Text";
 			this._mnuItem_contextMenu_TextFrames_textWrapping_inFrontOfText.Click += new System.EventHandler(this.TextFrameInFrontOfText_Click);
 			// 
-			// toolStripSeparator2
+			// _toolStripSep_contextMenu_textFrames_belowTextWrapping
 			// 
-			this.toolStripSeparator2.Name = "toolStripSeparator2";
-			this.toolStripSeparator2.Size = new System.Drawing.Size(179, 6);
+			this._toolStripSep_contextMenu_textFrames_belowTextWrapping.Name = "_toolStripSep_contextMenu_textFrames_belowTextWrapping";
+			this._toolStripSep_contextMenu_textFrames_belowTextWrapping.Size = new System.Drawing.Size(179, 6);
 			// 
 			// _mnuItem_contextMenu_TextFrames_FormatTextFrame
 			// 
